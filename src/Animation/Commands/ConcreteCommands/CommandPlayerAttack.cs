@@ -1,0 +1,74 @@
+using Assets.Scripts.Animation.Commands.Infrastructure;
+using Assets.Scripts.Animation.PlayerObjects;
+using Assets.Scripts.Animation.Timer;
+using Assets.Scripts.Interfaces;
+
+namespace Assets.Scripts.Animation.Commands.ConcreteCommands
+{
+    /// <summary>
+    ///     Concrete command that trigger hero to beginning attacking
+    /// </summary>
+    public class CommandPlayerAttack : BasePlayerCommand
+    {
+        #region Fields
+
+        private readonly bool _willReturnBack;
+
+        #endregion Fields
+
+        #region Constructors and Destructors
+
+        public CommandPlayerAttack(ICoroutine updater, ActionAreaGameObject basePlayerObject, bool willReturnBack = false)
+            : base(updater, basePlayerObject)
+        {
+            _willReturnBack = willReturnBack;
+            _Duration = AnimationConstants.GetAttackTime(basePlayerObject.PlayerRole);
+        }
+
+        #endregion Constructors and Destructors
+
+        #region Methods
+
+        /// <summary>
+        ///     Initialize the Timer for this command, if it is necessarily
+        /// </summary>
+        /// <param name="concreteCommandDuration">the duration for concrete command</param>
+        protected override void InitCommandTimer(int concreteCommandDuration)
+        {
+            if (_Timer != null)
+            {
+                return;
+            }
+            _Timer = new AnimationWaiter(_Updater, _PlayerObject.GetComponent<UnityEngine.Animator>());
+            _Timer.StopTimerEvent += OnStopTimer;
+        }
+
+        /// <summary>
+        ///     Reset the state flag, or not
+        /// </summary>
+        protected override void SetDefaultState()
+        {
+            if (_willReturnBack)
+            {
+                _PlayerObject.SetDefaultState();
+            }
+        }
+
+        #endregion Methods
+
+        #region ICommand Members
+
+        /// <summary>
+        ///     This method call by broker for command executing
+        /// </summary>
+        public override void Execute()
+        {
+            InitCommandTimer(_Duration);
+            _IsAtExecution = true;
+            _Timer.Start();
+            _PlayerObject.IsAttack = true;
+        }
+
+        #endregion ICommand Members
+    }
+}

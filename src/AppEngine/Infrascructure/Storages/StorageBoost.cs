@@ -1,0 +1,10 @@
+using Assets.Scripts.AppEngine.Infrascructure.Entity;
+using Assets.Scripts.AppEngine.Infrascructure.Storages.Base;
+
+namespace Assets.Scripts.AppEngine.Infrascructure.Storages
+{
+    public class StorageBoost : BaseRepository<EntityGameBoost>
+    {
+        
+    }
+}

@@ -1,0 +1,21 @@
+namespace Assets.Scripts.AppEngine.PlatformServices
+{
+    public enum PurchaseResult
+    {
+        Succeded,
+        Failed
+    }
+
+    public enum PurchaseConsumeResult
+    {
+        Succeded,
+        Failed
+    }
+
+    public enum PurchaseValidationResult
+    {
+        Succeded,
+        Failed,
+        Error
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Data
+{
+    public interface IDataProviderSupplyer
+    {
+        IDataProviderSimple DataProvider { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using Assets.Scripts.Levels;
+
+namespace Assets.Scripts.Data
+{
+    public interface IObjectIdentifierProviderAtFillGrid
+    {
+        ObjectTypeIdentifier DetectConcreteTypeAtFillGrid();
+    }
+}

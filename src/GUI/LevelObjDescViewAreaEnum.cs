@@ -1,0 +1,10 @@
+namespace Assets.Scripts.GUI
+{
+    public enum LevelObjDescViewAreaEnum
+    {
+        Undefined,
+        PopupLoadout,
+        PopupWin,
+        PopupLose
+    }
+}

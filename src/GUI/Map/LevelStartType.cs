@@ -1,0 +1,7 @@
+namespace Assets.Scripts.GUI.Map
+{
+    public enum LevelStartType
+    {
+        Map,Restart,Continue
+    }
+}

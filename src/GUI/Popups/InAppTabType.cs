@@ -1,0 +1,9 @@
+namespace Assets.Scripts.GUI.Popups
+{
+    public enum InAppTabType
+    {
+        Undefined,
+        CurrencySoft,
+        CurrencyHard
+    }
+}

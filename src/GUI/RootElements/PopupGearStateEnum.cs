@@ -1,0 +1,9 @@
+namespace Assets.Scripts.GUI.RootElements
+{
+    public enum PopupGearStateEnum
+    {
+        Undefined,
+        Inventory,
+        Shop
+    }
+}

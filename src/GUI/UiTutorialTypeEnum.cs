@@ -1,0 +1,7 @@
+namespace Assets.Scripts.GUI
+{
+    public enum UiTutorialTypeEnum
+    {
+        Boost1
+    }
+}

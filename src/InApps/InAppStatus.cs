@@ -1,0 +1,10 @@
+namespace Assets.Scripts.InApps
+{
+    internal enum InAppStatus
+    {
+        InProgress,
+        Success,
+        Failed,
+        None
+    }
+}

@@ -1,0 +1,7 @@
+namespace Infinario.Commands
+{
+    internal interface Command
+    {
+        object Execute();
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections;
+using UnityEngine;
+
+namespace Assets.Scripts.Interfaces
+{
+    public interface ICoroutine
+    {    
+        Coroutine StartCoroutine(IEnumerator routine);
+    }
+}

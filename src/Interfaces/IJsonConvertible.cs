@@ -1,0 +1,10 @@
+/*
+ * Serializes an object into a JSONObject; IJsonRestorable covers the reverse direction.
+ */
+namespace Assets.Scripts.Interfaces
+{
+    public interface IJsonConvertible
+    {
+        JSONObject ConvertToJSON();
+    }
+}

@@ -1,0 +1,12 @@
+namespace Assets.Scripts.Shared
+{
+    public enum ColorEnum : byte
+    {
+        Undefined = 0x00,
+        Red = 0x01,
+        Green = 0x02,
+        Blue = 0x03,
+        Yellow = 0x04,
+        Purple = 0x5,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Shared.DebugTools
+{
+    internal enum TlMessageLevel
+    {
+        Log,
+        Warning,
+        Error
+    }
+}

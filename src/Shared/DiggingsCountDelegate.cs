@@ -1,0 +1,4 @@
+namespace Assets.Scripts.Shared
+{
+    public delegate int DiggingsCountDelegate();
+}

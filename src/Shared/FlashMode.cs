@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Shared
+{
+    public enum FlashMode : byte
+    {
+        GamePlayAct = 0x00,
+        Custom = 0x01,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Shared
+{
+    public interface IJSONSupported 
+    {
+        JSONObject ConvertToJSON();
+
+        bool InitFromJSON(JSONObject obj);
+    }
+}

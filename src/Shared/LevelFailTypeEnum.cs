@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Shared
+{
+    public enum LevelFailTypeEnum : byte
+    {
+        Undefined = 0x00,
+        EndedMoves = 0x01,
+        EndedHealth = 0x02,
+        EndedTime = 0x03,
+    }
+}

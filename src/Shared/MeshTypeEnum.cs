@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Shared
+{
+    public enum MeshTypeEnum : byte
+    {
+        Usual = 0x00,
+        Skinned = 0x01,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Shared
+{
+    public enum ObjectiveNotificationEnum : byte
+    {
+        CheckObjective = 0x00,
+        WithoutCheckingObjective = 0x01,
+    }
+}

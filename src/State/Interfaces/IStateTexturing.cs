@@ -1,0 +1,7 @@
+namespace Assets.Scripts.State.Interfaces
+{
+    public interface IStateTexturing
+    {
+        void ApplyMode(int amountOfObjectsInTrackedList);
+    }
+}

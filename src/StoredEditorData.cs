@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Assets.Scripts
+{
+    public class StoredEditorData : ScriptableObject
+    {
+        public float mobilePPI;
+        public Vector2 mobileRes;
+        public float scaleFactor;
+    }
+}

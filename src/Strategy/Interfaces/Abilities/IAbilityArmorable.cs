@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Strategy.Interfaces.Abilities
+{
+    public interface IAbilityArmorable
+    {
+        int Armor { get; }
+    }
+}

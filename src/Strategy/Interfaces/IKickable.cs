@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Strategy.Interfaces
+{
+    public interface IKickable
+    {
+        int KickCounter { get; set; }
+    }
+}
