@@ -1,0 +1,23 @@
+/*
+ * The first scene's class: it creates the game's services, which live across scenes, then opens the map.
+ */
+using Assets.Scripts.GUI.Map;
+using Assets.Scripts.Navigation.Scenes.Map;
+
+using UnityEngine;
+
+namespace Assets.Scripts.Navigation.Scenes.Main
+{
+    internal class AppDelegate : MonoBehaviour
+    {
+        protected void Awake()
+        {
+            DontDestroyOnLoad(gameObject);
+        }
+
+        protected void Start()
+        {
+            NavigationService.Navigate(new MapNavigationArgs(new LevelNumber(0)));
+        }
+    }
+}

@@ -1,0 +1,124 @@
+/*
+ * Stand-in for Unity's player: it loads scenes from its scene table, runs frames, and carries out the
+ * commands a user types (click, drag, key, frames, wait, show, quit).
+ */
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+using Assets.Scripts.Navigation.Scenes.Main;
+using Assets.Scripts.Navigation.Scenes.Map;
+
+using UnityEngine;
+
+namespace Player
+{
+    public class PlayerHost
+    {
+        public const string FirstScene = "Main";
+
+        /// <summary>Each scene's name and the class that starts it.</summary>
+        private static readonly Dictionary<string, Type> Scenes = new Dictionary<string, Type>
+        {
+            { FirstScene, typeof(AppDelegate) },
+            { MapNavigationArgs.MapSceneName, typeof(MapScene) },
+        };
+
+        public PlayerHost(string dataFolder, string resourcesFolder)
+        {
+            Engine.Reset();
+            Application.persistentDataPath = dataFolder;
+            Resources.RootPath = resourcesFolder;
+            PlayerPrefs.Reload();
+            Engine.SceneLoader = LoadScene;
+        }
+
+        public bool IsQuit
+        {
+            get { return Application.IsQuitRequested; }
+        }
+
+        /// <summary>Loads the first scene and runs frames until it has handed on to the next.</summary>
+        public void Start()
+        {
+            LoadScene(FirstScene);
+            Frames(3);
+        }
+
+        private static void LoadScene(string name)
+        {
+            Type sceneClass;
+            if (!Scenes.TryGetValue(name, out sceneClass))
+            {
+                Debug.LogError("Scene '" + name + "' is not in the player's scene table");
+                return;
+            }
+            new GameObject(name).AddComponent(sceneClass);
+        }
+
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count && !IsQuit; i++) Engine.Frame();
+        }
+
+        /// <summary>Carries out one command line; returns what it prints.</summary>
+        public string Execute(string line)
+        {
+            var parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return string.Empty;
+            var argument = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            switch (parts[0])
+            {
+                case "show":
+                    return Show();
+                case "frames":
+                    Frames(int.Parse(argument, CultureInfo.InvariantCulture));
+                    return string.Empty;
+                case "wait":
+                    Frames((int)Math.Ceiling(float.Parse(argument, CultureInfo.InvariantCulture) / Time.FrameSeconds));
+                    return string.Empty;
+                case "key":
+                    Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), argument));
+                    Frames(1);
+                    return string.Empty;
+                case "click":
+                    return Click(argument);
+                case "quit":
+                    Application.Quit();
+                    return string.Empty;
+                default:
+                    return "unknown command: " + parts[0] + Environment.NewLine;
+            }
+        }
+
+        private string Click(string name)
+        {
+            var target = Engine.ActiveObjects.FirstOrDefault(g => g.name == name);
+            if (target == null) return "no active object named " + name + Environment.NewLine;
+            target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+            Frames(1);
+            return string.Empty;
+        }
+
+        /// <summary>The rendering stand-in: the scene and its active objects as text.</summary>
+        public string Show()
+        {
+            var text = new StringBuilder();
+            text.AppendLine("Scene: " + Application.loadedLevelName);
+            foreach (var root in Engine.ActiveObjects.Where(g => g.transform.parent == null))
+                ShowObject(root.transform, 1, text);
+            return text.ToString();
+        }
+
+        private static void ShowObject(Transform t, int depth, StringBuilder text)
+        {
+            var components = t.GetComponents<Component>().Skip(1).Select(c => c.GetType().Name);
+            text.AppendLine(new string(' ', depth * 2) + t.name + " [" + string.Join(", ", components) + "]");
+            foreach (Transform child in t)
+                if (child.gameObject.activeSelf) ShowObject(child, depth + 1, text);
+        }
+    }
+}
