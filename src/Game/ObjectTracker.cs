@@ -150,7 +150,7 @@ namespace Assets.Scripts.Game
 
         private void MouseMoveAtPressedLeftButton()
         {
-            if (InputHandler.Instance.MouseState != MouseState.Left) return;
+            if (InputHandler.Instance.MouseState != MouseStateEnum.MouseLeftButtonPressed) return;
 
             PuzzleGameObject pretenderForAddingToTrack = GetObjectUnderMouse();
 

@@ -17,5 +17,10 @@ namespace Assets.Scripts.Shared
         ThreePartsBreakableDerbis = 0xc,
         ThreePartsBreakableChest = 0xd,
         ThreePartsBreakableCrate = 0xe,
+        DirtStones = 0xf,
+        HeadLights = 0x10,
+        Null = Undefined,
+        NoTexture = Undefined,
+        NoValid = Undefined,
     }
 }

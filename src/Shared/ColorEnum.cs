@@ -8,5 +8,15 @@ namespace Assets.Scripts.Shared
         Blue = 0x03,
         Yellow = 0x04,
         Purple = 0x5,
+        White = 0x06,
+        Black = 0x07,
+        Violet = 0x08,
+        Null = Undefined,
+        None = Undefined,
+        Empty = Undefined,
+        Unknown = Undefined,
+        Default = Undefined,
+        NonColor = Undefined,
+        ColorError = Undefined,
     }
 }

@@ -4,5 +4,7 @@ namespace Assets.Scripts.Shared
     {
         StandardAnimated = 0x00,
         Digging = 0x01,
+        All = StandardAnimated,
+        None = StandardAnimated,
     }
 }

@@ -4,5 +4,14 @@ namespace Assets.Scripts.Shared
     {
         Grid = 0x000,
         Free = 0x01,
+        Undefined = Grid,
+        None = Grid,
+        NoArea = Grid,
+        NoFlash = Grid,
+        NoneFlash = Grid,
+        One = Grid,
+        Mainback = Grid,
+        InitialRayDirection = Grid,
+        SpecialParticle = Grid,
     }
 }

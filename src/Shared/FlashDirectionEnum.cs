@@ -14,5 +14,6 @@ namespace Assets.Scripts.Shared
         ParticleLeftRight = 0x09,
         ParticleTopBottom = 0x0a,
         ParticleCross = 0x0b,
+        Unknown = Undefined,
     }
 }

@@ -4,5 +4,10 @@ namespace Assets.Scripts.Shared
     {
         GamePlayAct = 0x00,
         Custom = 0x01,
+        Undefined = GamePlayAct,
+        Common = GamePlayAct,
+        Shared = GamePlayAct,
+        Multiple = Custom,
+        FadeOff = Custom,
     }
 }

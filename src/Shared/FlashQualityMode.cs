@@ -4,5 +4,6 @@ namespace Assets.Scripts.Shared
     {
         Simple = 0x00,
         Rich = 0x01,
+        Poor = Simple,
     }
 }

@@ -29,5 +29,7 @@ namespace Assets.Scripts.Shared
         IsWithPowerUpFireTrail = 0x18,
         IsWithPowerUpVanish = 0x19,
         Undefined = 0x1a,
+        IronPocket = IsWithObstaclePocket,
+        DroppingLines = IsWithObstacleDropping,
     }
 }

@@ -6,5 +6,8 @@ namespace Assets.Scripts.Shared
         EndedMoves = 0x01,
         EndedHealth = 0x02,
         EndedTime = 0x03,
+        OutOfSteps = EndedMoves,
+        OutOfHP = EndedHealth,
+        OutOfTime = EndedTime,
     }
 }

@@ -6,5 +6,6 @@ namespace Assets.Scripts.Shared
         Moves = 0x01,
         Time = 0x02,
         MovesAndTime = 0x03,
+        NoLimitation = Undefined,
     }
 }

@@ -33,5 +33,8 @@ namespace Assets.Scripts.Shared
         CollectMatch = 0x0f,
         [InfoAttribute("Dropping")]
         Dropping = 0x10,
+
+        Capture = 0x11,
+        Collect = 0x12,
     }
 }

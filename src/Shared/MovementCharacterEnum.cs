@@ -11,5 +11,8 @@ namespace Assets.Scripts.Shared
         FlashSystemSingleParticle = 0x06,
         FlashSystemAppearingParticle = 0x07,
         NoMovement = 0x08,
+        Undefined = 0x09,
+        GoHorizont = FlashSystemHorizont,
+        GoVert = FlashSystemVertical,
     }
 }

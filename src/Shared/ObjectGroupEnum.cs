@@ -16,5 +16,6 @@ namespace Assets.Scripts.Shared
         Special = 0x0b,
         RunicDoorKey = 0x0c,
         CorsairGroup = 0x0d,
+        Humanoid = 0x0e,
     }
 }

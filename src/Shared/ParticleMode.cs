@@ -5,6 +5,13 @@ namespace Assets.Scripts.Shared
         SingleMoving = 0x00,
         MultipleMoving = 0x01,
         TrackAppearing = 0x02,
-        Independent = 0x03
+        Independent = 0x03,
+        Round = 0x04,
+        Single = SingleMoving,
+        DestroyMode = MultipleMoving,
+        ParticleOutwardsOnlyDestroyables = MultipleMoving,
+        DirectionBroad = MultipleMoving,
+        Precise = MultipleMoving,
+        Startup = MultipleMoving
     }
 }

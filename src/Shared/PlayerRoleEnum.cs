@@ -25,5 +25,11 @@ namespace Assets.Scripts.Shared
         EnemyOgre = 0x12,
         EnemyRockMonster = 0x13,
         EnemyFireDragon = 0x14,
+        None = Undefined,
+        Empty = Undefined,
+        NoRoleAssigned = Undefined,
+        Warrior = MainRoleWarrior,
+        WarriorMain = MainRoleWarrior,
+        Ranger = MainRoleRanger,
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Configuration;
 using Assets.Scripts.Configuration.Interfaces;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.Shared;

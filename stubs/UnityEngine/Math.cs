@@ -101,6 +101,68 @@ namespace UnityEngine
         public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
     }
 
+    /// <summary>An axis-aligned box.</summary>
+    public struct Bounds
+    {
+        private Vector3 _center;
+        private Vector3 _extents;
+
+        public Bounds(Vector3 center, Vector3 size)
+        {
+            _center = center;
+            _extents = size / 2f;
+        }
+
+        public Vector3 center
+        {
+            get { return _center; }
+        }
+
+        public Vector3 size
+        {
+            get { return _extents * 2f; }
+        }
+
+        public Vector3 extents
+        {
+            get { return _extents; }
+        }
+
+        public Vector3 min
+        {
+            get { return _center - _extents; }
+        }
+
+        public Vector3 max
+        {
+            get { return _center + _extents; }
+        }
+
+        /// <summary>Whether the ray enters or starts in the box; distance is where it enters (0 when it starts inside).</summary>
+        internal bool IntersectRay(Ray ray, out float distance)
+        {
+            float enter = 0f, exit = float.PositiveInfinity;
+            float[] origin = { ray.origin.x, ray.origin.y, ray.origin.z };
+            float[] direction = { ray.direction.x, ray.direction.y, ray.direction.z };
+            float[] low = { min.x, min.y, min.z };
+            float[] high = { max.x, max.y, max.z };
+            for (int i = 0; i < 3; i++)
+            {
+                if (direction[i] == 0f)
+                {
+                    if (origin[i] >= low[i] && origin[i] <= high[i]) continue;
+                    distance = 0f;
+                    return false;
+                }
+                float a = (low[i] - origin[i]) / direction[i], b = (high[i] - origin[i]) / direction[i];
+                enter = Math.Max(enter, Math.Min(a, b));
+                exit = Math.Min(exit, Math.Max(a, b));
+            }
+            distance = enter;
+            return enter <= exit;
+        }
+    }
+
     public struct Quaternion
     {
         public float x;
@@ -132,7 +194,7 @@ namespace UnityEngine
             return Euler(euler.x, euler.y, euler.z);
         }
 
-        private static Quaternion Axis(float ax, float ay, float az, float degrees)
+        internal static Quaternion Axis(float ax, float ay, float az, float degrees)
         {
             float half = degrees * Mathf.Deg2Rad / 2f, s = Mathf.Sin(half);
             return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(half));

@@ -2,6 +2,7 @@
  * Stand-in for Unity's object model: Object, GameObject, Component, Behaviour, MonoBehaviour.
  * Objects live in the Engine's scene list; the lifecycle follows Unity's order (Awake and OnEnable on
  * AddComponent, Start before the first Update, Destroy at the end of the frame with OnDestroy).
+ * Instantiate clones an object hierarchy with its components.
  */
 using System;
 using System.Collections;
@@ -67,6 +68,27 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj)
         {
             Engine.DestroyNow(obj);
+        }
+
+        /// <summary>Clones an object; a GameObject or Component clones its whole hierarchy (see GameObject.Clone).</summary>
+        public static Object Instantiate(Object original)
+        {
+            var component = original as Component;
+            var gameObject = original as GameObject ?? (component != null ? component.gameObject : null);
+            if (gameObject == null)
+            {
+                var copy = original.Copy();
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            var map = gameObject.Clone();
+            return map[original];
+        }
+
+        /// <summary>A field-by-field copy of this object.</summary>
+        internal Object Copy()
+        {
+            return (Object)MemberwiseClone();
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -173,6 +195,8 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(required.m_Type0) == null) AddComponent(required.m_Type0);
             var component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
             Components.Add(component);
@@ -194,6 +218,50 @@ namespace UnityEngine
         {
             return Components.Where(c => c).OfType<T>().ToArray();
         }
+
+        public T GetComponentInParent<T>()
+        {
+            for (var t = transform; t != null; t = t.parent)
+            {
+                var found = t.gameObject.GetComponent<T>();
+                if (found != null) return found;
+            }
+            return default(T);
+        }
+
+        #region Unity 4 shortcuts
+
+        public Renderer renderer
+        {
+            get { return GetComponent<Renderer>(); }
+        }
+
+        public Collider collider
+        {
+            get { return GetComponent<Collider>(); }
+        }
+
+        public Camera camera
+        {
+            get { return GetComponent<Camera>(); }
+        }
+
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
+        }
+
+        public GUIText guiText
+        {
+            get { return GetComponent<GUIText>(); }
+        }
+
+        public ParticleSystem particleSystem
+        {
+            get { return GetComponent<ParticleSystem>(); }
+        }
+
+        #endregion
 
         public T GetComponentInChildren<T>()
         {
@@ -227,6 +295,87 @@ namespace UnityEngine
                 received |= Engine.Call(c, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        /// <summary>
+        /// Instantiate's work: copies this object and its children, with a MemberwiseClone of each component
+        /// whose fields that point inside the hierarchy are remapped to the copies; then Awake and OnEnable
+        /// run on the active copies. Returns the map from each original object and component to its copy.
+        /// </summary>
+        internal Dictionary<Object, Object> Clone()
+        {
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            var originals = SelfAndChildren().ToList();
+            foreach (var original in originals)
+            {
+                var copy = new GameObject(original == this ? original.name + "(Clone)" : original.name)
+                {
+                    tag = original.tag,
+                    layer = original.layer,
+                    _activeSelf = original._activeSelf
+                };
+                map[original] = copy;
+                map[original.transform] = copy.transform;
+            }
+            foreach (var original in originals)
+            {
+                var from = original.transform;
+                var to = ((GameObject)map[original]).transform;
+                if (original != this) to.SetParent((Transform)map[from.parent], false);
+                to.localPosition = original == this ? from.position : from.localPosition;
+                to.localRotation = original == this ? from.rotation : from.localRotation;
+                to.localScale = from.localScale;
+                foreach (var component in original.Components.Skip(1).Where(c => c))
+                {
+                    var copy = (Component)component.Copy();
+                    map[component] = copy;
+                    to.gameObject.Components.Add(copy);
+                }
+            }
+            foreach (var copy in map.Values.OfType<Component>().Where(c => !(c is Transform)))
+            {
+                for (var type = copy.GetType(); type != typeof(Object); type = type.BaseType)
+                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        field.SetValue(copy, Remap(field.GetValue(copy), map));
+                var behaviour = copy as MonoBehaviour;
+                if (behaviour != null) behaviour.Started = false;
+                copy.Cloned();
+            }
+            foreach (var original in originals)
+            {
+                var copy = (GameObject)map[original];
+                if (copy.activeInHierarchy) copy.Components.Skip(1).ToList().ForEach(Engine.Activate);
+            }
+            return map;
+        }
+
+        /// <summary>A field's value in a copy: objects of the hierarchy become their copies, lists and arrays are copied, events dropped.</summary>
+        private static object Remap(object value, Dictionary<Object, Object> map)
+        {
+            var obj = value as Object;
+            if (!ReferenceEquals(obj, null))
+            {
+                Object copy;
+                return map.TryGetValue(obj, out copy) ? copy : value;
+            }
+            if (value is Delegate) return null;
+            var array = value as Array;
+            if (array != null)
+            {
+                var copy = (Array)array.Clone();
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            var type = value == null ? null : value.GetType();
+            if (type == null || !type.IsGenericType) return value;
+            if (type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var copy = (IList)Activator.CreateInstance(type);
+                foreach (var item in (IList)value) copy.Add(Remap(item, map));
+                return copy;
+            }
+            if (type.GetGenericTypeDefinition() == typeof(Dictionary<,>)) return Activator.CreateInstance(type, value);
+            return value;
         }
 
         public static GameObject Find(string name)
@@ -276,6 +425,11 @@ namespace UnityEngine
             return gameObject.GetComponents<T>();
         }
 
+        public T GetComponentInParent<T>()
+        {
+            return gameObject.GetComponentInParent<T>();
+        }
+
         public T GetComponentInChildren<T>()
         {
             return gameObject.GetComponentInChildren<T>();
@@ -300,6 +454,45 @@ namespace UnityEngine
         {
             gameObject.SendMessage(methodName, value);
         }
+
+        /// <summary>Called on a component's copy made by Instantiate, once its fields are remapped.</summary>
+        internal virtual void Cloned()
+        {
+        }
+
+        #region Unity 4 shortcuts
+
+        public Renderer renderer
+        {
+            get { return gameObject.renderer; }
+        }
+
+        public Collider collider
+        {
+            get { return gameObject.collider; }
+        }
+
+        public Camera camera
+        {
+            get { return gameObject.camera; }
+        }
+
+        public AudioSource audio
+        {
+            get { return gameObject.audio; }
+        }
+
+        public GUIText guiText
+        {
+            get { return gameObject.guiText; }
+        }
+
+        public ParticleSystem particleSystem
+        {
+            get { return gameObject.particleSystem; }
+        }
+
+        #endregion
     }
 
     public class Behaviour : Component
@@ -316,6 +509,11 @@ namespace UnityEngine
                 if (gameObject != null && gameObject.activeInHierarchy) Engine.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
+    }
+
+    /// <summary>A data object of the game's own, not attached to a game object.</summary>
+    public class ScriptableObject : Object
+    {
     }
 
     public class MonoBehaviour : Behaviour

@@ -128,5 +128,19 @@ namespace UnityEngine
         {
             Rotate(new Vector3(x, y, z));
         }
+
+        /// <summary>Turns by angle degrees about an axis of the object's own.</summary>
+        public void Rotate(Vector3 axis, float angle)
+        {
+            var unit = axis / axis.magnitude;
+            localRotation = localRotation * Quaternion.Axis(unit.x, unit.y, unit.z, angle);
+        }
+
+        /// <summary>Turns about the object's own axes (Self) or the world's axes (World).</summary>
+        public void Rotate(Vector3 eulerAngles, Space relativeTo)
+        {
+            if (relativeTo == Space.Self) Rotate(eulerAngles);
+            else rotation = Quaternion.Euler(eulerAngles) * rotation;
+        }
     }
 }

@@ -320,8 +320,8 @@ namespace Assets.Scripts.AppEngine.PlatformServices {
             {
                 PlatformServices.InfinarioLogPurchaseResults(this);
                 // The outcome is always logged, but the validate event is sent only for
-                // PurchaseResult.success.
-                if (PurchaseResult == PurchaseResult.success)
+                // PurchaseResult.Succeded.
+                if (PurchaseResult == PurchaseResult.Succeded)
                 {
                     PlatformServices.InfinarioLogInAppPurchaseValidate(this);
                 }

@@ -3,7 +3,6 @@ using System.Globalization;
 using Assets.Scripts.AppEngine.Infrascructure.Entity;
 using Assets.Scripts.Extensions;
 using Assets.Scripts.GUI.Engine;
-using Assets.Scripts.Resources;
 using Assets.Scripts.Shared;
 
 namespace Assets.Scripts.GUI.Elements

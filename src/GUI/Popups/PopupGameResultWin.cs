@@ -181,7 +181,7 @@ namespace Assets.Scripts.GUI.Popups
                 if (_spriteStars.IndexOf(star) < count)
                 {
                     GameObject activeStar = UIManager.Instance.InstantiateUiElement(UIElementTypeEnum.StarActive, star.gameObject);
-                    Animation anim = activeStar.GetComponent<Animation>();
+                    UnityEngine.Animation anim = activeStar.GetComponent<UnityEngine.Animation>();
                     SoundManager.Instance.PlaySoundOneShot(_SoundStars[_spriteStars.IndexOf(star)]);
                     yield return StartCoroutine(anim.WhilePlaying(StrStarAnimationName));
                 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Assets.Scripts.Game.GameplayWorkers.BaseClasses;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GamePlay;
+using Assets.Scripts.GamePlay.Helpers;
 using Assets.Scripts.Interfaces;
 using Assets.Scripts.Shared;
 using UnityEngine;
@@ -14,6 +15,8 @@ namespace Assets.Scripts.Game.GameplayWorkers
 	/// </summary>
 	public class WorkerCollectMatch : BaseWorker
 	{
+		private readonly IGamePlayHelper<PuzzleGameObject> _helper;
+
 		public WorkerCollectMatch(ICellSuperVisor cellSuperVisor)
 			: base(cellSuperVisor)
 		{

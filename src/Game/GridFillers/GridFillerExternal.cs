@@ -3,7 +3,7 @@ using Assets.Scripts.Data;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GamePlay;
 using Assets.Scripts.Interfaces;
-using Assets.Scripts.Levels.GameData;
+using static Assets.Scripts.Levels.GameData;
 using Assets.Scripts.Shared;
 
 namespace Assets.Scripts.Game.GridFillers

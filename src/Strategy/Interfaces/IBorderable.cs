@@ -4,7 +4,7 @@ using Assets.Scripts.Shared;
 namespace Assets.Scripts.Strategy.Interfaces
 {
     //Технические обьекты для отрисовки границ
-    public interface IBorderable<T> where T : PuzzleGameObject
+    public interface IBorderable<in T> where T : PuzzleGameObject
     {
         void SetBorder(BorderStructure border);
 

@@ -51,7 +51,7 @@ namespace Assets.Scripts.Strategy.Classes.Movable
                 UnityEngine.Debug.LogError(ErrorMessages.ErrorCallFlashMovableInNonRightContext);
             }
 
-            if (_managerPuzzleObject.Color == Color2Enum.Undefined)
+            if (_managerPuzzleObject.Color == ColorEnum.Undefined)
             {
                 throw new UnityEngine.UnityException(ErrorMessages.ErrorNoValidColor);
             }

@@ -16,6 +16,10 @@ namespace Assets.Scripts.Game.GameplayWorkers.WorkerMagePlayerRole.WorkerMageGro
             _PlayHelper = cellSuperVisor.PlayHelper;
         }
 
+        protected override void Manage()
+        {
+        }
+
         protected override void PreUpdateManageWorker(List<Point> trackedPoints)
         {
         }

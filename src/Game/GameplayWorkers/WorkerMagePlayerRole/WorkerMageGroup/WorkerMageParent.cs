@@ -19,6 +19,10 @@ namespace Assets.Scripts.Game.GameplayWorkers.WorkerMagePlayerRole.WorkerMageGro
 
         #region Private
 
+        protected override void Manage()
+        {
+        }
+
         protected override void PreUpdateManageWorker(List<Point> trackedPoints)
         {
 

@@ -117,7 +117,7 @@ namespace Assets.Scripts.Game.GameplayWorkers.WorkerWarriorPlayerRole.WorkerWarr
         {
             Point keyPoint = keyPoints[0];
             ParticleContext context = new ParticleContext(_GridDimension, Vector.Default, ColorEnum.Red,
-                CommonParticleValidationForDoubleThrow);
+                CommonParticleValidationForDoubleThrow, FlashAreaEnum.Grid);
 
             ParticleContext contextFirst = context.Clone();
             contextFirst.Direction = new Vector(-1, 0);

@@ -143,7 +143,7 @@ namespace Assets.Scripts.Game.GameplayWorkers.WorkerWarriorPlayerRole.WorkerWarr
             IFlashCommandPack pack = new FlashCommandContinuedPack(mainBaseCtx);
             pack.AddCommand(effect);
             ParticleContext particleCtx = new ParticleContext(_GridDimension, Vector.Default, ColorEnum.White, 
-                CommonParticleValidationForSwordThrow, FlashAreaEnum.Grid, colorByStartPoint:true);
+                CommonParticleValidationForSwordThrow, FlashAreaEnum.Grid);
             SetVerticalCommands(particleCtx, powerUpsPositions[0], commandMainPack);
             pack.AddCommand(commandMainPack);
             pack.EndCommandEvent += CallBackFinishCommand;

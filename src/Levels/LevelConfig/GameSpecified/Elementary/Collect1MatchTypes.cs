@@ -18,5 +18,6 @@ namespace Assets.Scripts.Levels.LevelConfig.GameSpecified.Elementary
         Match2,
         Match3,
         Match4,
+        None = Undefined,
     }
 }

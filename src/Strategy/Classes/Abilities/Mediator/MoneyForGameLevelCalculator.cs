@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.AppEngine.Infrascructure.Balance;
 using Assets.Scripts.AppEngine.Infrascructure.Entity;
-using Assets.Scripts.Levels.GameData;
+using static Assets.Scripts.Levels.GameData;
 using Assets.Scripts.Levels.Progress;
 using Assets.Scripts.Shared;
 using Assets.Scripts.Strategy.Interfaces.Abilities;

@@ -1,4 +1,4 @@
-using Assets.Scripts.Levels.GameData;
+using static Assets.Scripts.Levels.GameData;
 using Assets.Scripts.Levels.LevelGamePlayConfig.Classes;
 using Assets.Scripts.Levels.LevelGamePlayConfig.Infrastructure;
 using Assets.Scripts.Shared;
