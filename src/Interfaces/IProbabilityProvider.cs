@@ -4,7 +4,6 @@
  */
 using System.Collections.Generic;
 using Assets.Scripts.Levels;
-using Assets.Scripts.Levels.Replacement;
 
 namespace Assets.Scripts.Interfaces
 {

@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.AppEngine.Infrascructure.Entity;
-using Assets.Scripts.Server.Interfaces.Properties;
 
 namespace Assets.Scripts.Interfaces
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.Shared;
-using Assets.Scripts.Utils;
 
 namespace Assets.Scripts.Levels
 {

@@ -984,7 +984,7 @@ namespace Assets.Scripts.Configuration.Classes
 
         private void SetConfigurationAndAddedParameters(T baseObject, IStrategyConfiguration<T> configuration)
         {
-            baseObject.Configuration = configuration;
+            baseObject.Configuration = (IStrategyConfiguration<PuzzleGameObject>)configuration;
         }
 
         private void SetConfigurationAndAddedParameters(ActionAreaGameObject animatedBaseObject, IStrategyConfigurationForPlayer<ActionAreaGameObject> configuration)

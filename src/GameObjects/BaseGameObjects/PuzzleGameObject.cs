@@ -493,7 +493,7 @@ namespace Assets.Scripts.GameObjects.BaseGameObjects
         public void MoveToPosition(int coordinateX, int coordinateY)
         {
             var point = new Point(coordinateX,coordinateY);
-            Configuration.Movable.MoveToPosition(point);
+            Configuration.Movable.MoveToPosition(point, MovementCharacterEnum.Classic);
         }
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062: Validate arguments of public methods")]
@@ -521,7 +521,7 @@ namespace Assets.Scripts.GameObjects.BaseGameObjects
 
         public void MoveToPosition(FloatPoint point, MovementCharacterEnum movementCharacter = MovementCharacterEnum.Classic)
         {
-            Configuration.Movable.MoveToPosition(point);
+            Configuration.Movable.MoveToPosition(point, movementCharacter);
         }
 
         public void DestroyEffect()

@@ -7,7 +7,6 @@ using Assets.Scripts.Configuration.Interfaces;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.Shared;
 using Assets.Scripts.State.Classes.Border;
-using Assets.Scripts.Strategy.Classes.StateManagers;
 using Assets.Scripts.Strategy.Interfaces;
 
 namespace Assets.Scripts.Strategy.Classes.Borderable
