@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Assets.Scripts.Animation.PlayerObjects;
 using Assets.Scripts.AppEngine.PlatformServices;
-using Assets.Scripts.Factory;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GUI.Engine;
 using Assets.Scripts.GUI.RootElements;

@@ -6,6 +6,7 @@ using Assets.Scripts.Game.GameplayWorkers.Managers;
 using Assets.Scripts.Interfaces;
 using Assets.Scripts.Shared;
 using JetBrains.Annotations;
+using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 
 namespace Assets.Scripts.Game
 {

@@ -10,7 +10,6 @@ using System;
 using Assets.Scripts.Animation.PlayerObjects;
 using Assets.Scripts.Configuration.Interfaces;
 using Assets.Scripts.GameObjects.BaseGameObjects;
-using Assets.Scripts.GameObjects.PuzzleObjects.Interfaces;
 using Assets.Scripts.Interfaces;
 using Assets.Scripts.Shared;
 

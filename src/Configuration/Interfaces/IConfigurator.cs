@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.Scripts.Animation.PlayerObjects;
-using Assets.Scripts.Common.Managers;
 using Assets.Scripts.Configuration.Animations;
 using Assets.Scripts.Game.GameplayWorkers.BaseClasses;
 using Assets.Scripts.GameObjects.BaseGameObjects;

@@ -2,7 +2,6 @@
  * Callback pair for a server request: an error message, or the completed response.
  */
 using System;
-using Assets.Scripts.Shared.Configuration;
 
 namespace Assets.Scripts.Server.Interfaces
 {

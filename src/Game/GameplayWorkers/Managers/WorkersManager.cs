@@ -228,7 +228,7 @@ namespace Assets.Scripts.Game.GameplayWorkers.Managers
 
 			List<Point> points;
 			List<PuzzleGameObject> puzzleGameObjects =
-				_helper.GetGameObjectsByRule(o => o.IsTracked && o.Color != MatchColorEnum.None
+				_helper.GetGameObjectsByRule(o => o.IsTracked && o.Color != ColorEnum.None
 				                                  && o.MoveEffect != null, out points);
 
 			List<PuzzleGameObject> randomizedObjectsList =

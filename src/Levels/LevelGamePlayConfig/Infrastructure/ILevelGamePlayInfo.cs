@@ -10,7 +10,6 @@ using System.Collections.ObjectModel;
 using Assets.Scripts.Animation.PlayerObjects;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GUI;
-using Assets.Scripts.GUI.LevelGUI.Infrastructure;
 using Assets.Scripts.Shared;
 using Assets.Scripts.Levels.LevelGamePlayConfig.Classes;
 using Assets.Scripts.Strategy.Interfaces.Abilities;

@@ -10,7 +10,6 @@ using Assets.Scripts.Game.Managers;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.Shared;
 using Assets.Scripts.Strategy.Interfaces;
-using Assets.Scripts.Utils;
 using UnityEngine;
 
 namespace Assets.Scripts.Strategy.Classes.BackgroundTexturable

@@ -6,7 +6,6 @@
  * style and ignores start.
  */
 using Assets.Scripts.Configuration.Interfaces;
-using Assets.Scripts.Controller.GameObjectsController;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.Interfaces;
 using Assets.Scripts.Shared;

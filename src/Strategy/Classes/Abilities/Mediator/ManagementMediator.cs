@@ -8,7 +8,6 @@
  */
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Game.Controllers.GameFieldControllers;
 using Assets.Scripts.Interfaces;
 using Assets.Scripts.Levels;
 using Assets.Scripts.Levels.LevelGamePlayConfig.Infrastructure;
