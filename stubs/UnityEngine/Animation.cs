@@ -76,11 +76,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying
-        {
-            get { return _states.Values.Any(s => s.enabled); }
-        }
-
         public bool IsPlaying(string name)
         {
             AnimationState state;

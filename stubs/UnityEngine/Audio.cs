@@ -1,6 +1,5 @@
 /*
- * Stand-ins for Unity's audio: a clip is a blank placeholder; a source keeps whether it plays, and a
- * play lasts a fixed short time. Nothing is heard.
+ * Stand-ins for Unity's audio: a clip is a blank placeholder, and a source plays nothing.
  */
 namespace UnityEngine
 {
@@ -10,19 +9,9 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        /// <summary>How long a play lasts, in seconds.</summary>
-        public const float PlaySeconds = 1f;
-
-        private float _playedAt = float.NegativeInfinity;
-
-        public bool isPlaying
-        {
-            get { return Time.time < _playedAt + PlaySeconds; }
-        }
-
+        /// <summary>There is no sound device: playing has nothing to do.</summary>
         public void Play()
         {
-            _playedAt = Time.time;
         }
     }
 }

@@ -52,13 +52,6 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
-        /// <summary>The screen point (pixels) of a world point; z is its distance in front of the camera.</summary>
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            var local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            return new Vector3(local.x / UnitsPerPixel + pixelWidth / 2f, local.y / UnitsPerPixel + pixelHeight / 2f, local.z);
-        }
-
         /// <summary>The ray from the camera's plane at a screen point, along the camera's forward axis.</summary>
         public Ray ScreenPointToRay(Vector3 position)
         {
