@@ -4,9 +4,7 @@ namespace Assets.Scripts.Levels
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using Assets.Scripts.Animation.PlayerObjects;
-    using Assets.Scripts.Engine.Common.Helpers;
     using Assets.Scripts.GameObjects.BaseGameObjects;
-    using Assets.Scripts.GameObjects.Puzzles.Classes;
     using Assets.Scripts.GUI;
     using Assets.Scripts.Levels.LevelConfig.GameSpecified;
     using Assets.Scripts.Levels.LevelConfig.GameSpecified.Elementary;

@@ -3,6 +3,7 @@
  * damage, health and level. UpdateFrom merges the combat values into a score entry.
  */
 using System.Collections.Generic;
+using Assets.Scripts.Levels.LevelConfig.GameSpecified;
 using Assets.Scripts.Levels.LevelGamePlayConfig.Infrastructure;
 using Assets.Scripts.Shared;
 
@@ -28,6 +29,12 @@ namespace Assets.Scripts.Levels.LevelGamePlayConfig.Classes
             _health = health;
             _level = level;
             _scoreMultiplier = 1;
+        }
+
+        /// <summary>An enemy's spec: the level's damage and health scaled by the enemy type's proportions.</summary>
+        public GameUnitSpec(int damage, int health, EnemyProportions proportions, int level)
+            : this((int)(damage * proportions.Damage), (int)(health * proportions.Health), level)
+        {
         }
 
         /// <summary>
