@@ -1,13 +1,19 @@
 /*
  * A hero's power stats: damage, health and armor. Gear stats and level stats are added together
- * into the hero's full stats, and subtracted to show what changes.
+ * into the hero's full stats, and subtracted to show what changes. They are read from and written
+ * to JSON as {"damage":n,"health":n,"armor":n}.
  */
 using System;
+using System.Collections.Generic;
 
 namespace Assets.Scripts.Shared
 {
     public struct StructGamePowerStats
     {
+        private const String JSONStringDamage = "damage";
+        private const String JSONStringHealth = "health";
+        private const String JSONStringArmor = "armor";
+
         private Int32 _damage;
         private Int32 _health;
         private Int32 _armor;
@@ -32,6 +38,24 @@ namespace Assets.Scripts.Shared
         public Int32 Armor
         {
             get { return _armor; }
+        }
+
+        public JSONObject ConvertToJSON()
+        {
+            var obj = new JSONObject(JSONObject.Type.OBJECT);
+            obj.AddField(JSONStringDamage, _damage);
+            obj.AddField(JSONStringHealth, _health);
+            obj.AddField(JSONStringArmor, _armor);
+            return obj;
+        }
+
+        public void UpdateFromJSON(JSONObject obj)
+        {
+            Dictionary<String, String> statsJson = obj.ToDictionary();
+
+            _damage = Int32.Parse(statsJson[JSONStringDamage]);
+            _health = Int32.Parse(statsJson[JSONStringHealth]);
+            _armor = Int32.Parse(statsJson[JSONStringArmor]);
         }
 
         public static StructGamePowerStats operator +(StructGamePowerStats a, StructGamePowerStats b)

@@ -4,7 +4,6 @@ using System.Linq;
 using Assets.Scripts.AppEngine.Helpers;
 using Assets.Scripts.AppEngine.Infrascructure.Entity;
 using Assets.Scripts.AppEngine.Infrascructure.Storages.Base;
-using Assets.Scripts.AppEngine.StaticInfo;
 using Assets.Scripts.AppEngine.UserFileSystem;
 using Assets.Scripts.Game;
 using Assets.Scripts.Game.Managers;

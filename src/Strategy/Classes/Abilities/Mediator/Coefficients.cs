@@ -1,4 +1,5 @@
 using Assets.Scripts.AppEngine.Infrascructure.Balance;
+using ConstAndHelpers = Assets.Scripts.AppEngine.Infrascructure.Balance.ConstAndHelpers;
 
 namespace Assets.Scripts.Strategy.Classes.Abilities.Mediator
 {

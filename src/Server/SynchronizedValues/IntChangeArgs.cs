@@ -3,7 +3,7 @@
  */
 using System;
 
-namespace Assets.Scripts.Shared
+namespace Assets.Scripts.Server.SynchronizedValues
 {
     public class IntChangeArgs : EventArgs
     {

@@ -1,0 +1,60 @@
+/*
+ * Saves the player's repositories (heroes with their gear, the player's gear) to player prefs, where
+ * their synchronizers load them from, and scores a gear collection so that two versions of it can
+ * be compared.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.AppEngine.Infrascructure.Entity;
+using Assets.Scripts.AppEngine.Infrascructure.Storages;
+using Assets.Scripts.AppEngine.UserFileSystem;
+
+namespace Assets.Scripts.AppEngine.Helpers
+{
+    public static class HelperDataSync
+    {
+        // The player prefs keys the repositories' synchronizers load from.
+        private const String StrPPKeyHeroes = "hero_storage";
+        private const String StrPPKeyGearPlayer = "p_gear_storage";
+
+        /// <summary>
+        /// Saves all heroes, their equipped gear and the current hero.
+        /// </summary>
+        public static void SyncRepositoryHero()
+        {
+            var repositoryHeroes = (RepositoryHeroes)RepositoryHeroes.Instance;
+
+            PlayerPrefsHelper.BeginUpdate();
+            PlayerPrefsHelper.SetString(StrPPKeyHeroes, repositoryHeroes.ConvertToJSON().ToString());
+            PlayerPrefsHelper.EndUpdate();
+        }
+
+        /// <summary>
+        /// Saves the gear the player owns but does not wear.
+        /// </summary>
+        public static void SyncRepositoryGearPlayer()
+        {
+            PlayerPrefsHelper.SetString(StrPPKeyGearPlayer, RepositoryGearPlayer.Instance.ConvertToJSON().ToString());
+        }
+
+        /// <summary>
+        /// Saves every repository that holds gear, together: the player's gear and the heroes.
+        /// </summary>
+        public static void SyncAllGearableRepositories()
+        {
+            PlayerPrefsHelper.BeginUpdate();
+            SyncRepositoryGearPlayer();
+            SyncRepositoryHero();
+            PlayerPrefsHelper.EndUpdate();
+        }
+
+        /// <summary>
+        /// The worth of a gear collection: the sum of its items' levels.
+        /// </summary>
+        public static Single GetEvaluatedCoeffForGearCollection(IEnumerable<EntityGear> gearCollection)
+        {
+            return gearCollection.Sum(gear => (Single)gear.Level);
+        }
+    }
+}
