@@ -1,7 +1,8 @@
 /*
  * The first scene's class: it creates the game's services, which live across scenes, then opens the map.
  */
-using Assets.Scripts.GUI.Map;
+using Assets.Scripts.Levels;
+using Assets.Scripts.Levels.Progress;
 using Assets.Scripts.Navigation.Scenes.Map;
 
 using UnityEngine;
@@ -17,7 +18,8 @@ namespace Assets.Scripts.Navigation.Scenes.Main
 
         protected void Start()
         {
-            NavigationService.Navigate(new MapNavigationArgs(new LevelNumber(0)));
+            LevelsProgressStorage.InitInstance();
+            NavigationService.Navigate(new MapNavigationArgs(GameData.LevelNumber));
         }
     }
 }

@@ -1,0 +1,55 @@
+using System;
+
+using Assets.Scripts.GUI.Map;
+using Assets.Scripts.Levels;
+using Assets.Scripts.Levels.Progress;
+using Assets.Scripts.Server.Levels;
+
+using UnityEngine;
+
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LevelsTests
+    {
+        [Fact]
+        public void LevelFileLoadsIntoLevelInfo()
+        {
+            TestPlayer.Start();
+
+            LevelsLoader.InitializeLevelInfo(new LevelNumber(1));
+
+            var objectives = GameData.LevelInfo.LevelObjectivesConfig;
+            Assert.Equal(2, objectives.KillEnemies);
+            Assert.True(objectives.Moves);
+            Assert.Equal(20, objectives.MovesCount);
+        }
+
+        [Fact]
+        public void GlobalOptionsComeFromTheirFile()
+        {
+            TestPlayer.Start();
+
+            Assert.True(GameData.Instance.GlobalLevelOptions.UseExternalGridFiller);
+            Assert.False(GameData.Instance.GlobalLevelOptions.OpenAllLevels);
+        }
+
+        [Fact]
+        public void ProgressIsReadBackAfterRestart()
+        {
+            TestPlayer.Start();
+            var level = new LevelNumber(2);
+            LevelsProgressStorage.Instance.Update(level, new LevelProgress(420, 2, 30, 1, 55, true));
+
+            PlayerPrefs.Reload();
+            var restarted = (LevelsProgressStorage)Activator.CreateInstance(typeof(LevelsProgressStorage), true);
+
+            var progress = restarted.LevelsProgress[level.LevelIndex];
+            Assert.Equal(420, progress.Score);
+            Assert.Equal(2, progress.Stars);
+            Assert.True(progress.HasWon);
+            Assert.Equal(level.LevelIndex, restarted.LastLevelPlayed.LevelIndex);
+        }
+    }
+}
