@@ -36,7 +36,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ProgressIsReadBackAfterRestart()
+        public void WonLevelIsReadBackAfterRestartAndTheNextOneIsCurrent()
         {
             TestPlayer.Start();
             var level = new LevelNumber(2);
@@ -50,6 +50,7 @@ namespace Game.Tests
             Assert.Equal(2, progress.Stars);
             Assert.True(progress.HasWon);
             Assert.Equal(level.LevelIndex, restarted.LastLevelPlayed.LevelIndex);
+            Assert.Equal(level.Next.LevelIndex, restarted.CurrentLevel.LevelIndex);
         }
     }
 }
