@@ -1524,23 +1524,11 @@ namespace Assets.Scripts.Shared
                     return GameConstants.PositionDefaultMainRoleWarrior;
                 case PlayerRoleEnum.MainRoleRanger:
                     return GameConstants.PositionDefaultMainRoleRanger;
-                case PlayerRoleEnum.EnemySkeleton:
-                case PlayerRoleEnum.EnemySkeletonArcher:
-                case PlayerRoleEnum.EnemyForestGoblin:
-                case PlayerRoleEnum.EnemyUndead:
-                case PlayerRoleEnum.EnemyUndeadBrute:
-                case PlayerRoleEnum.EnemyBrigandArcher:
-                case PlayerRoleEnum.EnemyGhost:
-                case PlayerRoleEnum.EnemyImp:
-                case PlayerRoleEnum.EnemySkeletonSoldier:
-                case PlayerRoleEnum.EnemyCaveTroll:
-                case PlayerRoleEnum.EnemyDesertOrcArcher:
-                case PlayerRoleEnum.EnemyForestElfArcher:
-                case PlayerRoleEnum.EnemyOgre:
-                case PlayerRoleEnum.EnemyRockMonster:
-                case PlayerRoleEnum.EnemyFireDragon:
-                    return GameConstants.PositionDefaultEnemyPerson;
                 default:
+                    if (playerRole.IsEnemyType())
+                    {
+                        return GameConstants.PositionDefaultEnemyPerson;
+                    }
                     throw new UnityException(ErrorMessages.ErrorNoValidPlayerTypeForDefaultTransformation);
             }
         }
@@ -1605,23 +1593,11 @@ namespace Assets.Scripts.Shared
                     return GameConstants.MainRoleScaleFactorWarrior;
                 case PlayerRoleEnum.MainRoleRanger:
                     return GameConstants.MainRoleScaleFactorRanger;
-                case PlayerRoleEnum.EnemySkeleton:
-                case PlayerRoleEnum.EnemySkeletonArcher:
-                case PlayerRoleEnum.EnemyForestGoblin:
-                case PlayerRoleEnum.EnemyUndead:
-                case PlayerRoleEnum.EnemyUndeadBrute:
-                case PlayerRoleEnum.EnemyBrigandArcher:
-                case PlayerRoleEnum.EnemyGhost:
-                case PlayerRoleEnum.EnemyImp:
-                case PlayerRoleEnum.EnemySkeletonSoldier:
-                case PlayerRoleEnum.EnemyCaveTroll:
-                case PlayerRoleEnum.EnemyDesertOrcArcher:
-                case PlayerRoleEnum.EnemyForestElfArcher:
-                case PlayerRoleEnum.EnemyOgre:
-                case PlayerRoleEnum.EnemyRockMonster:
-                case PlayerRoleEnum.EnemyFireDragon:
-                    return GameConstants.ScalingDefaultEnemyPerson;
                 default:
+                    if (playerRole.IsEnemyType())
+                    {
+                        return GameConstants.ScalingDefaultEnemyPerson;
+                    }
                     throw new UnityException(ErrorMessages.ErrorNoValidPlayerTypeForDefaultTransformation);
             }
         }
