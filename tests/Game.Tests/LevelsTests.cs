@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 
 using Assets.Scripts.GUI.Map;
 using Assets.Scripts.Levels;
 using Assets.Scripts.Levels.Progress;
 using Assets.Scripts.Server.Levels;
+using Assets.Scripts.Shared;
 
 using UnityEngine;
 
@@ -24,6 +26,20 @@ namespace Game.Tests
             Assert.Equal(2, objectives.KillEnemies);
             Assert.True(objectives.Moves);
             Assert.Equal(20, objectives.MovesCount);
+        }
+
+        [Fact]
+        public void DownloadedEncryptedLevelWinsOverTheShippedOne()
+        {
+            TestPlayer.Start();
+            var shipped = File.ReadAllText(Path.Combine(Resources.RootPath, "Levels", "Level_002.EQLevel"));
+            var changed = shipped.Replace("<KillEnemies>2</KillEnemies>", "<KillEnemies>3</KillEnemies>");
+            FileExtensions.TextToCache("Levels/Level_002", ".EQLevel", HelperCrypt.Crypt(changed));
+
+            LevelsLoader.InitializeLevelInfo(new LevelNumber(1));
+
+            Assert.Equal(3, GameData.LevelInfo.LevelObjectivesConfig.KillEnemies);
+            Assert.Equal(20, GameData.LevelInfo.LevelObjectivesConfig.MovesCount);
         }
 
         [Fact]
