@@ -68,5 +68,22 @@ namespace Game.Tests
             Assert.Equal(level.LevelIndex, restarted.LastLevelPlayed.LevelIndex);
             Assert.Equal(level.Next.LevelIndex, restarted.CurrentLevel.LevelIndex);
         }
+
+        [Fact]
+        public void FiveWonLevelsPayTheirRewardsOnceWithTheGroupBonus()
+        {
+            TestPlayer.Start();
+            var storage = LevelsProgressStorage.Instance;
+            for (int i = 5; i < 10; i++)
+            {
+                storage.Update(new LevelNumber(i), new LevelProgress(100, 1, 10, 1, 5, true));
+            }
+            var bonus = GameData.LevelInfo.GlobalSpecificationsConfig.HardCurrencyRewardOn5LevelGropFinished;
+
+            var reward = storage.GetAndClearRewardOn5Finished(new LevelNumber(9), 2);
+
+            Assert.Equal(new LevelReward(50, 5 + bonus, 25), reward);
+            Assert.Equal(LevelReward.Zero, storage.GetAndClearRewardOn5Finished(new LevelNumber(9), 2));
+        }
     }
 }
