@@ -1,5 +1,4 @@
 using System;
-using Assets.Scripts.AppEngine.PlatformServices.ServiceEventDispatcher.EventArgsImpl;
 using Assets.Scripts.GUI.Map;
 
 namespace Assets.Scripts.AppEngine.PlatformServices

@@ -15,14 +15,11 @@ namespace Assets.Scripts.AppEngine.PlatformServices {
     using System.Net.Security;
     using System.Xml.Schema;
     using System.Xml.Serialization;
-    using Assets.Scripts.AppEngine.Infrascructure.GearData;
     using Assets.Scripts.AppEngine.Infrascructure.User;
     using Assets.Scripts.AppEngine.PlatformServices.AnalyticEvents;
     using Assets.Scripts.AppEngine.UserFileSystem;
-    using Assets.Scripts.GameFlow.CardMatching;
     using Assets.Scripts.PlatformServices.AnalyticEvents;
     using Assets.Scripts.Server;
-    using Assets.Scripts.Server.PurchasingDesriptor;
     using Prime31;
     using UnityEngine;
 

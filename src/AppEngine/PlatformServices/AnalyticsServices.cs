@@ -12,24 +12,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.AppEngine.Infrascructure.User;
-using Assets.Scripts.AppEngine.PlatformServices.EventHandlers;
-using Assets.Scripts.GUI.Controls;
-using Assets.Scripts.GUI.Logic;
 using Assets.Scripts.GUI.Map;
-using Assets.Scripts.GUI.Popups.Specific;
-using Assets.Scripts.GUI.Views;
 using Assets.Scripts.Levels;
 using Assets.Scripts.Levels.Progress;
 using Assets.Scripts.Navigation.Scenes;
 using Assets.Scripts.Server;
 using Assets.Scripts.Server.Store.Purchases;
-using Assets.Scripts.Server.ThirdPartyServices.AdIntegration;
-using Assets.Scripts.Server.ThirdPartyServices.Facebook;
 using Assets.Scripts.Shared;
-using Assets.Scripts.Server.Store.Purchases.Parse;
 using Assets.Scripts.AppEngine.Infrascructure.Storages;
 using Prime31;
-using ServerCore.Store;
 using UnityEngine;
 
 namespace Assets.Scripts.AppEngine.PlatformServices

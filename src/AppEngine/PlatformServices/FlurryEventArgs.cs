@@ -1,5 +1,4 @@
 using Assets.Scripts.GUI.Map;
-using Assets.Scripts.IAPPurchases.GooglePlay;
 
 namespace Assets.Scripts.AppEngine.PlatformServices
 {

@@ -13,9 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.PlatformServices.AnalyticEvents;
-using Assets.Scripts.PlatformServices.Remote.DataContracts.PurchaseDC;
 using Assets.Scripts.Shared.DebugTools;
-using Com.Google.AndroidMarket;
 using UnityEngine;
 
 namespace Assets.Scripts.AppEngine.PlatformServices
