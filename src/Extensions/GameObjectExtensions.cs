@@ -7,6 +7,15 @@ namespace Assets.Scripts.Extensions
 {
     public static class GameObjectExtensions
     {
+        /// <summary>Enables or disables every button under the game object.</summary>
+        public static void SetButtonStateInAllChildren(this GameObject gameObject, bool isEnabled)
+        {
+            foreach (var button in gameObject.GetComponentsInChildren<UIButton>(true))
+            {
+                button.isEnabled = isEnabled;
+            }
+        }
+
         public static void SetLayerRecursively(this GameObject gameObject, int layer)
         {
             gameObject.layer = layer;

@@ -98,6 +98,8 @@ namespace Player
         {
             var target = Engine.ActiveObjects.FirstOrDefault(g => g.name == name);
             if (target == null) return "no active object named " + name + Environment.NewLine;
+            var collider = target.GetComponent<Collider>();
+            if (collider != null && !collider.enabled) return name + " does not take clicks now" + Environment.NewLine;
             target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
             Frames(1);
             return string.Empty;

@@ -1,6 +1,7 @@
 /*
- * Stand-in for Unity's Resources: text assets are read from the game's Resources/ folder; art loads as
- * a blank placeholder object of the asked type.
+ * Stand-in for Unity's Resources: text assets are read from the game's Resources/ folder; prefabs are
+ * views, Resources/<path>.view files built into templates by ViewLoader; art loads as a blank placeholder
+ * object of the asked type.
  */
 using System;
 using System.IO;
@@ -33,12 +34,20 @@ namespace UnityEngine
             return (T)Load(path, typeof(T));
         }
 
+        /// <summary>A view as its template GameObject (or the template's component of a component type), a text asset, or art.</summary>
         public static Object Load(string path, Type type)
         {
+            var view = Path.GetFullPath(Path.Combine(RootPath ?? "Resources", path + ViewLoader.Extension));
+            bool prefab = type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+            if (prefab && File.Exists(view))
+            {
+                var template = ViewLoader.Load(view);
+                return type == typeof(Object) || type == typeof(GameObject) ? template : template.GetComponent(type);
+            }
             var file = FindFile(path);
             if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
                 return new TextAsset { name = Path.GetFileName(path), bytes = File.ReadAllBytes(file) };
-            if (type == typeof(Object) || type == typeof(TextAsset) || type == typeof(GameObject)) return null;
+            if (prefab || type == typeof(TextAsset)) return null;
             var placeholder = (Object)Activator.CreateInstance(type, true);
             placeholder.name = Path.GetFileName(path);
             return placeholder;

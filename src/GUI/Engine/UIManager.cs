@@ -11,10 +11,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Accounts.NetworkService;
 using Assets.Scripts.AppEngine.Infrascructure.Entity;
 using Assets.Scripts.Configuration.UnitAbilities;
 using Assets.Scripts.Extensions;
+using Assets.Scripts.GUI.Map;
 using Assets.Scripts.Game.Managers;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GUI.RootElements;
@@ -26,7 +26,6 @@ using Assets.Scripts.Navigation;
 using Assets.Scripts.Navigation.Scenes.Map;
 using Assets.Scripts.Animation.PlayerObjects;
 using Assets.Scripts.GUI.Popups;
-using Assets.Scripts.GUI.ViewHelpers;
 using Assets.Scripts.Shared;
 
 namespace Assets.Scripts.GUI.Engine

@@ -1,6 +1,7 @@
 using System.Collections;
 using Assets.Scripts.Audio;
 using Assets.Scripts.Extensions;
+using Assets.Scripts.GUI.Map;
 using Assets.Scripts.GUI.Engine;
 using Assets.Scripts.GUI.RootElements.Base;
 using JetBrains.Annotations;

@@ -14,6 +14,7 @@ using Assets.Scripts.AppEngine.Infrascructure.Asset.Base.Managers;
 using Assets.Scripts.AppEngine.PlatformServices;
 using Assets.Scripts.Audio;
 using Assets.Scripts.Extensions;
+using Assets.Scripts.GUI.Map;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GUI.Engine;
 using Assets.Scripts.Levels.Progress;

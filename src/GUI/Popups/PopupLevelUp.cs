@@ -24,6 +24,7 @@ namespace Assets.Scripts.GUI.Popups
 	using Assets.Scripts.AppEngine.Infrascructure.Serializer.Base.Interfaces;
 	using Assets.Scripts.Audio;
 	using Assets.Scripts.Extensions;
+	using Assets.Scripts.GUI.Map;
 	using Assets.Scripts.Game.Managers;
 	using Assets.Scripts.Interfaces;
 	using Assets.Scripts.AppEngine;

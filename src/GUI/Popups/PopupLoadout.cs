@@ -4,6 +4,7 @@ using Assets.Scripts.Animation.PlayerObjects;
 using Assets.Scripts.AppEngine.Infrascructure.User;
 using Assets.Scripts.AppEngine.PlatformServices;
 using Assets.Scripts.Extensions;
+using Assets.Scripts.GUI.Map;
 using Assets.Scripts.Game.Managers;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GUI.Engine;
