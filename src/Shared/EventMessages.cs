@@ -74,5 +74,7 @@ namespace Assets.Scripts.Shared
         public const string EventTrackStopWork = "EventTrackStopWork";
         public const string EventTransparencyZero = "EventTransparencyZero";
         public const string EventWorkersQueueFinish = "EventWorkersQueueFinish";
+        public const string EventMeetLastTrackedPointAtPlayers = "EventMeetLastTrackedPointAtPlayers";
+        public const string EventRequireOpenUpdateAtPlayers = "EventRequireOpenUpdateAtPlayers";
     }
 }
