@@ -52,6 +52,12 @@ namespace Assets.Scripts.Interfaces
         
         void AddGameObject(ObjectTypeEnum objectType, FloatPoint point, out T baseGameObject, FlashAreaEnum flashArea);
         void AddGameObject(ObjectTypeEnum objectType, out T baseGameObject, FlashAreaEnum flashArea);
+        void AddGameObject(ObjectTypeEnum objectType, Point point, out T baseGameObject);
+        void AddGameObject(ObjectTypeEnum objectType, Point point, out T baseGameObject, FlashAreaEnum flashArea);
+        void AddGameObject(ObjectTypeEnum objectType, Point point, FlashAreaEnum flashArea);
+        void AddGameObject(GamePlayActUnit playActUnit, ObjectTypeEnum objectTypeEnum, Point point, out T baseObject);
+        void AddGameObject(GamePlayActUnit playActUnit, ObjectTypeEnum objectTypeEnum, Point point, out T baseObject, FlashAreaEnum flashArea);
+        void AddGameObject(ObjectTypeEnum objectTypeEnum, Point point, out T baseObject, ObjectTypeEnum flashBase, FlashAreaEnum flashArea);
         ActionAreaGameObject GetAnimatedPlayerObject(PlayerRoleEnum playerRole, bool isMannequin = false);
         void AddMixFillBarPanes(FloatPoint startPoint, ColorEnum[] colorsArray);
         void ClearAllAnimatedPlayers(bool isMannequin = false);

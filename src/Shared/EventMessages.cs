@@ -23,6 +23,9 @@ namespace Assets.Scripts.Shared
         public const string EventMeetLastTrackedPointAtKnifeBash = "EventMeetLastTrackedPointAtKnifeBash";
         public const string EventMeetLastTrackedPointAtKnifeThrow = "EventMeetLastTrackedPointAtKnifeThrow";
         public const string EventMeetLastTrackedPointAtPreciseShot = "EventMeetLastTrackedPointAtPreciseShot";
+        public const string EventMeetLastTrackedPointAtRunicDoor = "EventMeetLastTrackedPointAtRunicDoor";
+        public const string EventMeetLastTrackedPointAtSlimes = "EventMeetLastTrackedPointAtSlimes";
+        public const string EventMeetLastTrackedPointAtThreePartsBreakable = "EventMeetLastTrackedPointAtThreePartsBreakable";
         public const string EventMeetLastTrackedPointAtShieldBash = "EventMeetLastTrackedPointAtShieldBash";
         public const string EventMeetLastTrackedPointAtSwipe = "EventMeetLastTrackedPointAtSwipe";
         public const string EventMeetLastTrackedPointAtSwordBash = "EventMeetLastTrackedPointAtSwordBash";
@@ -48,6 +51,9 @@ namespace Assets.Scripts.Shared
         public const string EventRequireOpenUpdateAtKnifeBash = "EventRequireOpenUpdateAtKnifeBash";
         public const string EventRequireOpenUpdateAtKnifeThrow = "EventRequireOpenUpdateAtKnifeThrow";
         public const string EventRequireOpenUpdateAtPreciseShot = "EventRequireOpenUpdateAtPreciseShot";
+        public const string EventRequireOpenUpdateAtRunicDoor = "EventRequireOpenUpdateAtRunicDoor";
+        public const string EventRequireOpenUpdateAtSlimes = "EventRequireOpenUpdateAtSlimes";
+        public const string EventRequireOpenUpdateAtThreePartsBreakable = "EventRequireOpenUpdateAtThreePartsBreakable";
         public const string EventRequireOpenUpdateAtShieldBash = "EventRequireOpenUpdateAtShieldBash";
         public const string EventRequireOpenUpdateAtSwipe = "EventRequireOpenUpdateAtSwipe";
         public const string EventRequireOpenUpdateAtSwordBash = "EventRequireOpenUpdateAtSwordBash";
