@@ -10,7 +10,6 @@ using Assets.Scripts.Game;
 using Assets.Scripts.Game.GameplayWorkers.BaseClasses;
 using Assets.Scripts.Game.GameplayWorkers.Managers;
 using Assets.Scripts.Game.Managers;
-using Assets.Scripts.Game.MouseTapInput;
 using Assets.Scripts.Game.PostGamePlayActs;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GamePlay.Helpers;

@@ -17,12 +17,9 @@ namespace Assets.Scripts.Game.Managers
     using Assets.Scripts.Strategy;
     using Assets.Scripts.Strategy.Classes;
     using Assets.Scripts.Strategy.Classes.Abilities.Mediator;
-    using Assets.Scripts.Strategy.Classes.SceneGameDrivers;
     using Assets.Scripts.Strategy.Interfaces;
-    using Assets.Scripts.Strategy.ObjectsFactories;
     using Assets.Scripts.Game.GridFillers;
     using Assets.Scripts.Game.Kernel;
-    using Assets.Scripts.Structures.EquipmentEntityHelper;
 
     public class GamePlayManager<T, U>
         where T : PuzzleGameObject

@@ -7,7 +7,6 @@ using Assets.Scripts.Configuration.Constants;
 using Assets.Scripts.Data;
 using Assets.Scripts.Extensions;
 using Assets.Scripts.Game;
-using Assets.Scripts.Game.DroppingAndMoving.Helpers;
 using Assets.Scripts.Game.GameplayWorkers.BaseClasses;
 using Assets.Scripts.Game.GameplayWorkers.WorkerRangerPlayerRole.WorkerRangerGroup;
 using Assets.Scripts.Game.GameplayWorkers.WorkerWarriorPlayerRole.WorkerAggregators;
@@ -17,7 +16,6 @@ using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.Interfaces;
 using Assets.Scripts.Levels;
 using Assets.Scripts.Shared;
-using Assets.Scripts.Shared.Dialogs;
 using Assets.Scripts.Strategy.Classes.Abilities.Mediator;
 using UnityEngine;
 
