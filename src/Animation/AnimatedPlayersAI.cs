@@ -14,7 +14,6 @@ using Assets.Scripts.GamePlay;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.Animation.PlayerObjects;
 using Assets.Scripts.Interfaces;
-using Assets.Scripts.IO;
 using Assets.Scripts.Shared;
 using Assets.Scripts.Strategy.Classes.Abilities;
 using Assets.Scripts.Strategy.Classes.Abilities.Mediator;

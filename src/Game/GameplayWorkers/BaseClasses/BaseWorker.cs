@@ -210,6 +210,7 @@ public abstract class BaseWorker
     protected bool _IsActual;
 
     protected IGamePlayHelper<PuzzleGameObject> _PlayHelper;
+    protected IGamePlayHelper<PuzzleGameObject> kf { get { return _PlayHelper; } set { _PlayHelper = value; } }
 
     #endregion
 
