@@ -1,4 +1,7 @@
-/* Static access for workers to the play helper and the grid dimension of the current cell supervisor. */
+/*
+ * Access for workers to the play helper and the grid dimension of the current cell supervisor: as
+ * static calls, and as extension calls that a worker makes on itself.
+ */
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -61,5 +64,54 @@ namespace Assets.Scripts.Game.GameplayWorkers.BaseClasses
         {
             PlayHelper.AddOneDirectionRayPointsToBuffer(pointsBuffer, specificColor, startPoint, directionVector, validationFunction, out endPointOfRay);
         }
+
+        #region Calls a worker makes on itself
+
+        public static List<PuzzleGameObject> GetGameObjectsByPoints(this BaseWorker worker, List<Point> points)
+        {
+            return GetGameObjectsByPoints(points);
+        }
+
+        public static PuzzleGameObject GetGameObjectByPoint(this BaseWorker worker, Point point)
+        {
+            return PlayHelper.GetGameObjectByPoint(point);
+        }
+
+        public static bool IsValidWarriorPowerUpWorker(this BaseWorker worker, List<PuzzleGameObject> listOfObjectsInTrack, out GamePlayActUnit playActUnit)
+        {
+            return IsValidWarriorPowerUpWorker(listOfObjectsInTrack, out playActUnit);
+        }
+
+        public static List<Point> GetNeighboursByTrackedObjects(this BaseWorker worker, List<Point> trackedPoints, ObjectTypeEnum typeOfInterest)
+        {
+            return GetNeighboursByTrackedObjects(trackedPoints, typeOfInterest);
+        }
+
+        public static IEnumerable<Point> GetOneStepCrossPointsForPoint(this BaseWorker worker, Point point)
+        {
+            return PlayHelper.GetOneStepCrossPointsForPoint(point);
+        }
+
+        public static List<Point> GetRandomNeighboursAroundPointWithValidation(this BaseWorker worker, Point keyPoint, int amount, Func<PuzzleGameObject, bool> validationFunction)
+        {
+            return PlayHelper.GetRandomNeighboursAroundPointWithValidation(keyPoint, amount, validationFunction);
+        }
+
+        public static bool SetTexturesDiggings(this BaseWorker worker, List<Point> diggingPoints)
+        {
+            return SetTexturesDiggings(diggingPoints);
+        }
+
+        public static IEnumerator WaitWhileScalingDown(this BaseWorker worker, Action action)
+        {
+            return WaitWhileScalingDown(action);
+        }
+
+        public static IEnumerator WaitWhileScalingGrow(this BaseWorker worker, Action action)
+        {
+            return WaitWhileScalingGrow(action);
+        }
+
+        #endregion
     }
 }
