@@ -9,11 +9,13 @@ using System.Linq;
 using System;
 using Assets.Scripts.Animation.Commands;
 using Assets.Scripts.Animation;
+using Assets.Scripts.AppEngine.Infrascructure.User;
 using Assets.Scripts.Audio;
 using Assets.Scripts.Configuration.Constants;
 using Assets.Scripts.Configuration.PredefinedCollections;
 using Assets.Scripts.Configuration;
 using Assets.Scripts.Extensions;
+using Assets.Scripts.Game.Managers;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.Interfaces;
 using Assets.Scripts.Levels;
@@ -352,6 +354,14 @@ namespace Assets.Scripts.Shared
 
         #region Conversions
 
+        /// <summary>
+        /// The engine colour of a piece colour, as the pool manager gives it.
+        /// </summary>
+        public static Color ConvertToSystemColor(this ColorEnum color)
+        {
+            return PoolManager.GetSimpleColor(color);
+        }
+
         public static FloatPoint AdeptPosition(Point point)
         {
             return new FloatPoint(point.X, point.Y);
@@ -461,9 +471,47 @@ namespace Assets.Scripts.Shared
             action(argument);
         }
 
+        /// <summary>
+        /// Waits a frame, then while any stored object moves along its own track, then runs the
+        /// action.
+        /// </summary>
+        public static IEnumerator WaitWhileMovementOwnTrack<T>(Action action, IObjectStorage<T> objectsStorage)
+            where T : PuzzleGameObject
+        {
+            yield return null;
+            while (objectsStorage.IsObjectsAtMoveOwnTrack())
+            {
+                yield return null;
+            }
+            action();
+        }
+
+        /// <summary>
+        /// Waits a frame, then while any stored object plays its fall-down effect, then runs the
+        /// action.
+        /// </summary>
+        public static IEnumerator WaitWhileFallDown<T>(Action action, IObjectStorage<T> objectsStorage)
+            where T : PuzzleGameObject
+        {
+            yield return null;
+            while (objectsStorage.IsObjectsAtFallDown())
+            {
+                yield return null;
+            }
+            action();
+        }
+
         #endregion
 
         #region Level rules
+
+        /// <summary>
+        /// Whether the player has energy left to start a level.
+        /// </summary>
+        public static bool IsCanPlayLevel()
+        {
+            return UserProfileManager.Instance.Energy.TotalValue > 0;
+        }
 
         /// <summary>
         /// Whether the moves or time spent (stats) have reached the level's limit; the fail type

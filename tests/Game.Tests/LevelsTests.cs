@@ -43,6 +43,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BrokenLevelFileIsLoggedAndItsObjectivesAreNotTaken()
+        {
+            TestPlayer.Start();
+            FileExtensions.TextToCache("Levels/Level_002", ".EQLevel", "<Level><LevelObjectivesConfig><KillEnemies>3");
+            var output = new StringWriter();
+            var standardOutput = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                LevelsLoader.InitializeLevelInfo(new LevelNumber(1));
+            }
+            finally
+            {
+                Console.SetOut(standardOutput);
+            }
+
+            Assert.Contains("Error: The XML text is not loaded", output.ToString());
+            Assert.Equal(0, GameData.LevelInfo.LevelObjectivesConfig.KillEnemies);
+        }
+
+        [Fact]
         public void GlobalOptionsComeFromTheirFile()
         {
             TestPlayer.Start();

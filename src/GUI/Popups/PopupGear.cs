@@ -113,7 +113,7 @@ namespace Assets.Scripts.GUI.Popups
 
         private void AddGearToGridBySlotType(GearSlotTypeEnum typeSlot, IRepositoryGeneric<EntityGear> repository)
         {
-            var gearsWhereRequestSlot = repository.GetMany(w => (w.HeroType == _hero.Role || w.HeroType == PlayerRoleEnum.None ) && w.TypeGear.GetAttribute<GearGroupAttribute>().Value == typeSlot);
+            var gearsWhereRequestSlot = repository.GetMany(w => (w.DependencyRole == _hero.Role || w.DependencyRole == PlayerRoleEnum.None ) && w.TypeGear.GetAttribute<GearGroupAttribute>().Value == typeSlot);
             gearsWhereRequestSlot = gearsWhereRequestSlot.OrderBy(o => o.Level);
 
             if (StaticUserUiDataStorage.IsFirstTimeShowGear.Value)
@@ -128,8 +128,8 @@ namespace Assets.Scripts.GUI.Popups
             foreach (var item in arrGearsReq)
             {
                 
-                if (StaticUserUiDataStorage.FreeSkinIsOn.Value && StaticUserUiDataStorage.FreeSkinPlayerRole == item.HeroType &&
-                    StaticUserUiDataStorage.FreeSkinSkinResourcePath == item.ClassName)
+                if (StaticUserUiDataStorage.FreeSkinIsOn.Value && StaticUserUiDataStorage.FreeSkinPlayerRole == item.DependencyRole &&
+                    StaticUserUiDataStorage.FreeSkinSkinResourcePath == item.Name)
                 {
                     continue;
                 }

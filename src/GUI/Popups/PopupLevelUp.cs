@@ -20,8 +20,6 @@ namespace Assets.Scripts.GUI.Popups
 
 	using Assets.Scripts.AppEngine.Infrascructure.Balance;
 	using Assets.Scripts.AppEngine.Infrascructure.Balance.Base.Interfaces;
-	using Assets.Scripts.AppEngine.Infrascructure.Persistance.Base.Interfaces;
-	using Assets.Scripts.AppEngine.Infrascructure.Serializer.Base.Interfaces;
 	using Assets.Scripts.Audio;
 	using Assets.Scripts.Extensions;
 	using Assets.Scripts.GUI.Map;

@@ -11,7 +11,6 @@ using Assets.Scripts.Server.Facebook;
 using Assets.Scripts.Shared;
 using System;
 using Assets.Scripts.AppEngine;
-using Assets.Scripts.AppEngine.DI.MessageCenter;
 using Assets.Scripts.AppEngine.Helpers;
 
 namespace Assets.Scripts.GUI.Popups

@@ -7,6 +7,7 @@
 using System.Xml;
 
 using Assets.Scripts.Shared;
+using UnityEngine;
 
 namespace Assets.Scripts.Levels.LevelConfig.Custom
 {
@@ -29,7 +30,7 @@ namespace Assets.Scripts.Levels.LevelConfig.Custom
 
         /// <summary>
         /// Loads plain or crypted XML text into a new document. Returns false, keeping the current
-        /// document, when the text is missing or is not XML.
+        /// document, when the text is missing or is not XML (which is logged).
         /// </summary>
         public virtual bool TryLoadFromText(string text)
         {
@@ -49,8 +50,9 @@ namespace Assets.Scripts.Levels.LevelConfig.Custom
             {
                 document.LoadXml(xmlText);
             }
-            catch (XmlException)
+            catch (XmlException e)
             {
+                Debug.LogError("The XML text is not loaded: " + e.Message);
                 return false;
             }
 

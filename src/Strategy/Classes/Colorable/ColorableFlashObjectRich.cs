@@ -7,7 +7,6 @@ using Assets.Scripts.Configuration.Interfaces;
 using Assets.Scripts.Game.Managers;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.Levels;
-using Assets.Scripts.Levels.GameActionPreUtils;
 using Assets.Scripts.Shared;
 using UnityEngine;
 

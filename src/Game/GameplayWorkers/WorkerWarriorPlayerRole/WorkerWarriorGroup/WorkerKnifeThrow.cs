@@ -10,7 +10,6 @@ using Assets.Scripts.Game.Effects;
 using Assets.Scripts.Game.GameplayWorkers.BaseClasses;
 using Assets.Scripts.GameObjects;
 using Assets.Scripts.GameObjects.BaseGameObjects;
-using Assets.Scripts.GameObjects.Particles;
 using Assets.Scripts.GamePlay;
 using Assets.Scripts.Interfaces;
 using Assets.Scripts.Shared;

@@ -2,8 +2,6 @@ using System;
 using Assets.Scripts.AppEngine.Infrascructure.Entity;
 using Assets.Scripts.Configuration.Animations;
 using Assets.Scripts.Interfaces;
-using Assets.Scripts.Levels.LevelGamePlayConfig.Infrastructure.SpecMakers;
-using Assets.Scripts.Levels.LevelGamePlayConfig.Infrastructure.Unit;
 using Assets.Scripts.Shared;
 using Assets.Scripts.Strategy.Classes.Abilities.Attackable.Enemies;
 using Assets.Scripts.Strategy.Classes.Abilities.Healthable.Enemies;

@@ -4,8 +4,6 @@ using Assets.Scripts.AppEngine.Infrascructure.Storages;
 using Assets.Scripts.Configuration.Animations;
 using Assets.Scripts.Interfaces;
 using Assets.Scripts.Levels;
-using Assets.Scripts.Levels.LevelGamePlayConfig.Infrastructure.SpecMakers;
-using Assets.Scripts.Levels.LevelGamePlayConfig.Infrastructure.Unit;
 using Assets.Scripts.Shared;
 using Assets.Scripts.Strategy.Classes.Abilities.Armorable;
 using Assets.Scripts.Strategy.Classes.Abilities.Attackable.MainRoles;

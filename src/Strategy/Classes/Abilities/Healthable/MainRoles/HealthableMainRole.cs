@@ -1,7 +1,6 @@
 using Assets.Scripts.AppEngine.Infrascructure.Entity;
 using Assets.Scripts.AppEngine.PlatformServices;
 using Assets.Scripts.Levels;
-using Assets.Scripts.Levels.LevelGamePlayConfig.Infrastructure.Unit;
 using Assets.Scripts.Shared;
 using Assets.Scripts.Strategy.Interfaces.Abilities;
 

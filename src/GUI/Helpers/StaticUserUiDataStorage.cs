@@ -1,0 +1,26 @@
+/*
+ * What the UI remembers about the player for the running session: whether the gear popup shows its
+ * items for the first time, and the free skin on offer (off unless an offer turns it on).
+ */
+using Assets.Scripts.Shared;
+
+namespace Assets.Scripts.GUI.Helpers
+{
+    public static class StaticUserUiDataStorage
+    {
+        public static readonly UiFlag IsFirstTimeShowGear = new UiFlag(true);
+        public static readonly UiFlag FreeSkinIsOn = new UiFlag(false);
+        public static PlayerRoleEnum FreeSkinPlayerRole;
+        public static string FreeSkinSkinResourcePath;
+
+        public class UiFlag
+        {
+            public bool Value;
+
+            public UiFlag(bool value)
+            {
+                Value = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+/*
+ * A downloaded level file: its 0-based slot and its text as the server sent it.
+ */
+using System;
+
+namespace Assets.Scripts.Server.Requests
+{
+    public class LevelRequestResult : EventArgs
+    {
+        public LevelRequestResult(int levelNumber, string levelContent)
+        {
+            LevelNumber = levelNumber;
+            LevelContent = levelContent;
+        }
+
+        public int LevelNumber { get; private set; }
+        public string LevelContent { get; private set; }
+    }
+}

@@ -1,0 +1,16 @@
+/*
+ * A level file that the server has in a newer form than the client: its slot, the 0-based index
+ * of LevelsUpdater.Hashes (80 and 81 are the two shared XML files).
+ */
+namespace Assets.Scripts.Server.Requests
+{
+    public class LevelUpdateInfo
+    {
+        public LevelUpdateInfo(int levelNumber)
+        {
+            LevelNumber = levelNumber;
+        }
+
+        public int LevelNumber { get; private set; }
+    }
+}
