@@ -318,8 +318,8 @@ namespace Assets.Scripts.Configuration
 					"Prefabs/AnimatedPersons/AP_" + enemyRolesTypes[i]);
 			}
 
-			UriResourceDictionaryAnimatedObjects.Add(PlayerRoleEnum.WarriorMain, "Prefabs/AnimatedPersons/AP_Warrior");
-			UriResourceDictionaryAnimatedObjects.Add(PlayerRoleEnum.Ranger, "Prefabs/AnimatedPersons/AP_Ranger");
+			UriResourceDictionaryAnimatedObjects.Add(PlayerRoleEnum.MainRoleWarrior, "Prefabs/AnimatedPersons/AP_Warrior");
+			UriResourceDictionaryAnimatedObjects.Add(PlayerRoleEnum.MainRoleRanger, "Prefabs/AnimatedPersons/AP_Ranger");
 		}
 
 		#region UriString Getters

@@ -107,7 +107,7 @@ namespace Assets.Scripts.GUI
 
         private static void FillDictionaryAvatarTextures()
         {
-            UiAvatarTextures.Add(PlayerRoleEnum.Warrior, Resources.Load<Texture2D>(PathDefaultAvatarTextures + "MainRoleWarrior"));
+            UiAvatarTextures.Add(PlayerRoleEnum.MainRoleWarrior, Resources.Load<Texture2D>(PathDefaultAvatarTextures + "MainRoleWarrior"));
         }
 
         private static void FillDictionaryInAppTitles()
@@ -231,7 +231,7 @@ namespace Assets.Scripts.GUI
             if (!UiAvatarTextures.ContainsKey(role))
             {
                 Debug.LogError("No default avatar for " + role);
-                return UiAvatarTextures[PlayerRoleEnum.Warrior];
+                return UiAvatarTextures[PlayerRoleEnum.MainRoleWarrior];
             }
 
             return UiAvatarTextures[role];

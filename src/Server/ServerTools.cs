@@ -1,8 +1,9 @@
 /*
- * The player's state with the game server: the logged-in user and the authorization with it.
- * Nothing logs in yet, so there is no user and IsLogged stays false.
+ * The player's state with the game server: the logged-in user and the authorization with it. It
+ * follows the Facebook sign-in: signed in, the Facebook user is the server's user.
  */
 using System;
+using Assets.Scripts.Server.Facebook;
 
 namespace Assets.Scripts.Server
 {
@@ -19,6 +20,12 @@ namespace Assets.Scripts.Server
             get { return _instance ?? (_instance = new ServerTools()); }
         }
 
+        private ServerTools()
+        {
+            FbManager.Instance.LoggedIn += OnLoggedIn;
+            FbManager.Instance.LoggedOut += OnLoggedOut;
+        }
+
         public ServerUser User { get; private set; }
 
         public bool IsLogged
@@ -27,5 +34,33 @@ namespace Assets.Scripts.Server
         }
 
         public bool IsAuthorizationCompleted { get; private set; }
+
+        private void OnLoggedIn(ServerUser user)
+        {
+            var isOtherUser = User == null || User.Id != user.Id;
+            User = user;
+            IsAuthorizationCompleted = true;
+            if (isOtherUser)
+            {
+                Raise(FbIdChanged);
+            }
+            Raise(LoginStateChanged);
+            Raise(AuthorizationCompleted);
+        }
+
+        private void OnLoggedOut()
+        {
+            User = null;
+            IsAuthorizationCompleted = false;
+            Raise(LoginStateChanged);
+        }
+
+        private static void Raise(Action handler)
+        {
+            if (handler != null)
+            {
+                handler();
+            }
+        }
     }
 }

@@ -28,8 +28,5 @@ namespace Assets.Scripts.Shared
         None = Undefined,
         Empty = Undefined,
         NoRoleAssigned = Undefined,
-        Warrior = MainRoleWarrior,
-        WarriorMain = MainRoleWarrior,
-        Ranger = MainRoleRanger,
     }
 }

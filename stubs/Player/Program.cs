@@ -1,9 +1,16 @@
 /*
- * The start: a console program standing in for Unity's player executable.
+ * The start: a console program standing in for Unity's player executable. It starts the game
+ * server's stand-in on this machine and points the game's server setting at it.
  * Usage: Player [dataFolder] [resourcesFolder]; then one command a line on standard input.
  */
 using System;
 using System.IO;
+
+using Assets.Scripts.Server.Requests;
+
+using GameServer;
+
+using UnityEngine;
 
 namespace Player
 {
@@ -14,12 +21,15 @@ namespace Player
             var dataFolder = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "Data");
             var resourcesFolder = args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "Resources");
             var host = new PlayerHost(dataFolder, resourcesFolder);
+            var server = new GameServerStandIn(resourcesFolder);
+            PlayerPrefs.SetString(Request.ServerUrlKey, server.Start());
             host.Start();
             string line;
             while (!host.IsQuit && (line = Console.ReadLine()) != null)
             {
                 Console.Write(host.Execute(line));
             }
+            server.Stop();
             return 0;
         }
     }

@@ -1,9 +1,20 @@
 /*
- * The first scene's class: it creates the game's services, which live across scenes, then opens the map.
+ * The first scene's class: it creates the game's services, which live across scenes, in the order
+ * their constructors need, has them load their data (and check it with the server), then opens the
+ * map.
  */
+using Assets.Scripts.AppEngine.Infrascructure.Balance;
+using Assets.Scripts.AppEngine.Infrascructure.Storages;
+using Assets.Scripts.AppEngine.Infrascructure.User;
+using Assets.Scripts.AppEngine.PlatformServices;
+using Assets.Scripts.Audio;
+using Assets.Scripts.InApps;
 using Assets.Scripts.Levels;
 using Assets.Scripts.Levels.Progress;
 using Assets.Scripts.Navigation.Scenes.Map;
+using Assets.Scripts.Server;
+using Assets.Scripts.Server.Levels;
+using Assets.Scripts.Server.Store;
 
 using UnityEngine;
 
@@ -18,7 +29,32 @@ namespace Assets.Scripts.Navigation.Scenes.Main
 
         protected void Start()
         {
+            var platformServices = AppEngine.PlatformServices.PlatformServices.InitInstance();
+            var userProfile = UserProfileManager.InitInstance();
+            AnalyticsServices.InitInstance(platformServices, ServerTools.Instance, userProfile);
+
+            var gearGlobal = RepositoryGearGlobal.InitInstance();
+            var gearPlayer = RepositoryGearPlayer.InitInstance(gearGlobal);
+            var heroes = RepositoryHeroes.InitInstance(gearPlayer);
+            gearGlobal.Synchronizer.LoadFromClient();
+            gearPlayer.Synchronizer.LoadFromClient();
+            heroes.Synchronizer.LoadFromClient();
+            var balance = GameBalanceManager.InitInstance();
+            balance.LoadAllFromClient();
+
             LevelsProgressStorage.InitInstance();
+            EnergyRestoreTimer.InitInstance();
+            InAppsManager.InitInstance(PurchaseStorage.InitInstance(gearGlobal));
+            LevelsUpdater.InitInstance();
+
+            gearGlobal.Synchronizer.MakeCheckRequestToServer();
+            gearPlayer.Synchronizer.MakeCheckRequestToServer();
+            heroes.Synchronizer.MakeCheckRequestToServer();
+            balance.MakeAllCheckRequestToServer();
+
+            SoundManager.Instance.LoadSettings();
+            SoundManager.Instance.InitComponentsWithSettings();
+
             NavigationService.Navigate(new MapNavigationArgs(GameData.LevelNumber));
         }
     }
