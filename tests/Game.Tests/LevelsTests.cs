@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 
+using Assets.Scripts.Animation.PlayerObjects;
+using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GUI.Map;
 using Assets.Scripts.Levels;
 using Assets.Scripts.Levels.Progress;
@@ -26,6 +28,19 @@ namespace Game.Tests
             Assert.Equal(2, objectives.KillEnemies);
             Assert.True(objectives.Moves);
             Assert.Equal(20, objectives.MovesCount);
+        }
+
+        [Fact]
+        public void LevelInfoTurnsIntoTheGameplayRules()
+        {
+            TestPlayer.Start();
+            LevelsLoader.InitializeLevelInfo(new LevelNumber(0));
+
+            var rules = new LevelGamePlayInfoProvider<PuzzleGameObject, ActionAreaGameObject>().GetLevelGamePlayInfo(GameData.LevelInfo);
+
+            Assert.Equal(LevelPrimaryObjectiveEnum.Score, rules.ObjectivesPack.PrimaryObjective.PrimaryObjectiveType);
+            Assert.Equal(15, rules.ObjectivesPack.Restriction.MovesAmount);
+            Assert.Equal(2, rules.ScoreRequiredForStars.GetStars(250));
         }
 
         [Fact]
