@@ -2,8 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 using Assets.Scripts.Navigation.Scenes.Main;
+using Assets.Scripts.Server.Requests;
+
+using UnityEngine;
 
 using Player;
 
@@ -19,7 +23,7 @@ namespace Game.Tests
     /// </summary>
     internal static class TestPlayer
     {
-        public static PlayerHost Start(string dataFolder = null)
+        public static PlayerHost Start(string dataFolder = null, string serverUrl = null)
         {
             foreach (var type in typeof(AppDelegate).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
             {
@@ -30,12 +34,32 @@ namespace Game.Tests
                 }
             }
             DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-            var host = new PlayerHost(DataFolder, Path.Combine(RepoRoot(), "Resources"));
+            var host = new PlayerHost(DataFolder, ResourcesFolder);
+            if (serverUrl != null)
+            {
+                PlayerPrefs.SetString(Request.ServerUrlKey, serverUrl);
+            }
             host.Start();
             return host;
         }
 
         public static string DataFolder { get; private set; }
+
+        public static string ResourcesFolder
+        {
+            get { return Path.Combine(RepoRoot(), "Resources"); }
+        }
+
+        /// <summary>Runs frames, giving the server's answers time to come, until the condition holds.</summary>
+        public static void FramesUntil(this PlayerHost host, Func<bool> condition)
+        {
+            for (int i = 0; i < 500 && !condition(); i++)
+            {
+                host.Frames(1);
+                Thread.Sleep(10);
+            }
+            Assert.True(condition());
+        }
 
         private static string RepoRoot()
         {

@@ -1,0 +1,104 @@
+using System.IO;
+using System.Linq;
+
+using Assets.Scripts.AppEngine.Infrascructure.Balance;
+using Assets.Scripts.AppEngine.Infrascructure.Balance.ConstAndHelpers;
+using Assets.Scripts.AppEngine.Infrascructure.Storages;
+using Assets.Scripts.AppEngine.Infrascructure.User;
+using Assets.Scripts.GUI.Map;
+using Assets.Scripts.Levels;
+using Assets.Scripts.Levels.Progress;
+using Assets.Scripts.Server;
+using Assets.Scripts.Server.Facebook;
+using Assets.Scripts.Server.Levels;
+
+using GameServer;
+
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ServerTests
+    {
+        [Fact]
+        public void RepositoriesTakeTheServersCopyWhenTheirHashDiffersAndNotAgainWhenEqual()
+        {
+            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
+            var url = server.Start();
+            var coefficients = File.ReadAllText(Path.Combine(TestPlayer.ResourcesFolder, "Storages", "BalanceRepoCoefficients.json"));
+            server.SetSharedGroup("balance_coeff", coefficients.Replace("1.02", "2.5"));
+            try
+            {
+                var host = TestPlayer.Start(null, url);
+                host.FramesUntil(() => GameBalanceManager.Instance.GetCoefficientValueByType(BalanceCoeffTypeEnum.KMoves) == 2.5f);
+
+                var gets = server.ReceivedCommands.Count(c => c == "get");
+                host = TestPlayer.Start(TestPlayer.DataFolder, url);
+                host.FramesUntil(() => server.ReceivedCommands.Count(c => c == "check") == 12);
+                host.Frames(10);
+
+                Assert.Equal(2.5f, GameBalanceManager.Instance.GetCoefficientValueByType(BalanceCoeffTypeEnum.KMoves));
+                Assert.Equal(gets, server.ReceivedCommands.Count(c => c == "get"));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void SignedInCurrencyAndLevelProgressReachTheServerAndItsTotalsComeBack()
+        {
+            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
+            var url = server.Start();
+            try
+            {
+                var host = TestPlayer.Start(null, url);
+                FbManager.Instance.FbLogin();
+                host.FramesUntil(() => ServerTools.Instance.IsLogged);
+                var userId = ServerTools.Instance.User.Id;
+
+                UserProfileManager.Instance.ModifySoftCurrencyValue(150);
+                LevelsProgressStorage.Instance.Update(new LevelNumber(0), new LevelProgress(420, 2, 30, 1, 55, true));
+                int energy, soft = 0, hard;
+                host.FramesUntil(() => server.TryGetTotals(userId, out energy, out soft, out hard) && server.GetProgress(userId, "_points_lt_1") != null);
+                host.FramesUntil(() => UserProfileManager.Instance.CurrencySoft.DifferenceValue == 0);
+
+                Assert.Equal(150, soft);
+                Assert.Equal(150, UserProfileManager.Instance.CurrencySoft.SynchronizedValue);
+                Assert.Equal("420", server.GetProgress(userId, "_points_lt_1"));
+            }
+            finally
+            {
+                FbManager.Instance.FbLogout();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void LevelChangedOnTheServerIsDownloadedAndPlayedAndRemovedWhenTheServerDropsIt()
+        {
+            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
+            var url = server.Start();
+            var shipped = File.ReadAllText(Path.Combine(TestPlayer.ResourcesFolder, "Levels", "Level_002.EQLevel"));
+            server.SetLevel(1, shipped.Replace("<KillEnemies>2</KillEnemies>", "<KillEnemies>4</KillEnemies>"));
+            try
+            {
+                var host = TestPlayer.Start(null, url);
+                host.FramesUntil(() => LevelsLoader.LevelExistInCache(2));
+
+                LevelsLoader.InitializeLevelInfo(new LevelNumber(1));
+
+                Assert.Equal(4, GameData.LevelInfo.LevelObjectivesConfig.KillEnemies);
+
+                server.RemoveLevel(1);
+                host = TestPlayer.Start(TestPlayer.DataFolder, url);
+                host.FramesUntil(() => !LevelsLoader.LevelExistInCache(2));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+    }
+}
