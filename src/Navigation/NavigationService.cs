@@ -1,7 +1,9 @@
 /*
  * Moves between scenes: Navigate loads the scene that the args name; the new scene reports itself
- * through SetCurrentScene once it starts, and receives the args.
+ * through SetCurrentScene once it starts, receives the args, and the change is registered with the
+ * analytics (which shows or hides the ad banner).
  */
+using Assets.Scripts.AppEngine.PlatformServices;
 using Assets.Scripts.Navigation.Scenes;
 
 using UnityEngine;
@@ -28,6 +30,7 @@ namespace Assets.Scripts.Navigation
             }
             CurrentScene = scene;
             scene.OnNavigatedTo(_args);
+            AnalyticsServices.Instance.RegisterSceneChanged(scene.SceneType);
         }
     }
 }

@@ -9,6 +9,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 
+using Assets.Scripts.GUI.Map;
+using Assets.Scripts.GUI.RootElements.Base;
 using Assets.Scripts.Navigation.Scenes.Main;
 using Assets.Scripts.Navigation.Scenes.Map;
 
@@ -96,7 +98,7 @@ namespace Player
 
         private string Click(string name)
         {
-            var target = Engine.ActiveObjects.FirstOrDefault(g => g.name == name);
+            var target = Engine.ActiveObjects.FirstOrDefault(g => PathOf(g).EndsWith("/" + name));
             if (target == null) return "no active object named " + name + Environment.NewLine;
             var collider = target.GetComponent<Collider>();
             if (collider != null && !collider.enabled) return name + " does not take clicks now" + Environment.NewLine;
@@ -105,22 +107,38 @@ namespace Player
             return string.Empty;
         }
 
-        /// <summary>The rendering stand-in: the scene and its active objects as text.</summary>
+        private static string PathOf(GameObject gameObject)
+        {
+            var path = string.Empty;
+            for (var t = gameObject.transform; t != null; t = t.parent) path = "/" + t.name + path;
+            return path;
+        }
+
+        /// <summary>
+        /// The rendering stand-in: the scene, its root objects, each open UI element with its labels'
+        /// texts and the buttons that take clicks, and the map's levels.
+        /// </summary>
         public string Show()
         {
             var text = new StringBuilder();
             text.AppendLine("Scene: " + Application.loadedLevelName);
-            foreach (var root in Engine.ActiveObjects.Where(g => g.transform.parent == null))
-                ShowObject(root.transform, 1, text);
+            text.AppendLine("Objects: " + string.Join(", ", Engine.ActiveObjects.Where(g => g.transform.parent == null).Select(g => g.name)));
+            foreach (var element in Engine.ActiveObjects.Select(g => g.GetComponent<EQUIElement>()).Where(e => e != null))
+            {
+                var labels = element.GetComponentsInChildren<UILabel>().Where(l => l.gameObject.activeInHierarchy)
+                    .Select(l => l.name + " \"" + l.text + "\"");
+                var buttons = element.GetComponentsInChildren<UIButton>()
+                    .Where(b => b.gameObject.activeInHierarchy && b.GetComponent<Collider>() != null && b.GetComponent<Collider>().enabled)
+                    .Select(b => b.name);
+                text.AppendLine("UI " + element.GetType().Name + ": " + string.Join(", ", labels) + "; buttons: " + string.Join(", ", buttons));
+            }
+            var levels = Engine.ActiveObjects.Select(g => g.GetComponent<LevelButton>()).Where(b => b != null).OrderBy(b => b.LevelNumber.LevelIndex).ToList();
+            if (levels.Count > 0)
+            {
+                var open = levels.Where(b => b.IsOpened).Select(b => b.LevelNumber.RealNumber + "(" + b.Stars + " stars)");
+                text.AppendLine("Levels open: " + string.Join(", ", open) + "; " + levels.Count(b => !b.IsOpened) + " locked");
+            }
             return text.ToString();
-        }
-
-        private static void ShowObject(Transform t, int depth, StringBuilder text)
-        {
-            var components = t.GetComponents<Component>().Skip(1).Select(c => c.GetType().Name);
-            text.AppendLine(new string(' ', depth * 2) + t.name + " [" + string.Join(", ", components) + "]");
-            foreach (Transform child in t)
-                if (child.gameObject.activeSelf) ShowObject(child, depth + 1, text);
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Game.Tests
 
                 var gets = server.ReceivedCommands.Count(c => c == "get");
                 host = TestPlayer.Start(TestPlayer.DataFolder, url);
-                host.FramesUntil(() => server.ReceivedCommands.Count(c => c == "check") == 12);
+                host.FramesUntil(() => server.ReceivedCommands.Count(c => c == "check") == 8);
                 host.Frames(10);
 
                 Assert.Equal(2.5f, GameBalanceManager.Instance.GetCoefficientValueByType(BalanceCoeffTypeEnum.KMoves));

@@ -1,7 +1,7 @@
 /*
  * Saves the player's repositories (heroes with their gear, the player's gear) to player prefs, where
- * their synchronizers load them from, and scores a gear collection so that two versions of it can
- * be compared.
+ * their synchronizers load them from, and, signed in, to the server; and scores a gear collection
+ * so that two versions of it can be compared.
  */
 using System;
 using System.Collections.Generic;
@@ -9,6 +9,8 @@ using System.Linq;
 using Assets.Scripts.AppEngine.Infrascructure.Entity;
 using Assets.Scripts.AppEngine.Infrascructure.Storages;
 using Assets.Scripts.AppEngine.UserFileSystem;
+using Assets.Scripts.Interfaces;
+using Assets.Scripts.Server;
 
 namespace Assets.Scripts.AppEngine.Helpers
 {
@@ -28,6 +30,7 @@ namespace Assets.Scripts.AppEngine.Helpers
             PlayerPrefsHelper.BeginUpdate();
             PlayerPrefsHelper.SetString(StrPPKeyHeroes, repositoryHeroes.ConvertToJSON().ToString());
             PlayerPrefsHelper.EndUpdate();
+            SendToServer(repositoryHeroes);
         }
 
         /// <summary>
@@ -36,6 +39,18 @@ namespace Assets.Scripts.AppEngine.Helpers
         public static void SyncRepositoryGearPlayer()
         {
             PlayerPrefsHelper.SetString(StrPPKeyGearPlayer, RepositoryGearPlayer.Instance.ConvertToJSON().ToString());
+            SendToServer(RepositoryGearPlayer.Instance);
+        }
+
+        /// <summary>
+        /// Signed in, the server's copy of the repository becomes the saved one.
+        /// </summary>
+        private static void SendToServer(IDataSynchronizable repository)
+        {
+            if (ServerTools.Instance.IsLogged)
+            {
+                repository.Synchronizer.MakeResetRequestToServer();
+            }
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 /*
  * The first scene's class: it creates the game's services, which live across scenes, in the order
- * their constructors need, has them load their data (and check it with the server), then opens the
- * map.
+ * their constructors need, has them load their data (and check the shared data with the server; the
+ * player's own gear and heroes are merged with the server's copy once signed in), then opens the map.
  */
 using Assets.Scripts.AppEngine.Infrascructure.Balance;
 using Assets.Scripts.AppEngine.Infrascructure.Storages;
@@ -48,9 +48,14 @@ namespace Assets.Scripts.Navigation.Scenes.Main
             LevelsUpdater.InitInstance();
 
             gearGlobal.Synchronizer.MakeCheckRequestToServer();
-            gearPlayer.Synchronizer.MakeCheckRequestToServer();
-            heroes.Synchronizer.MakeCheckRequestToServer();
             balance.MakeAllCheckRequestToServer();
+            gearPlayer.Synchronizer.DataGetRequestCompleted += (sender, e) => gearPlayer.Sync(e.SomeObject);
+            heroes.Synchronizer.DataGetRequestCompleted += (sender, e) => heroes.Sync(e.SomeObject);
+            ServerTools.Instance.AuthorizationCompleted += () =>
+            {
+                gearPlayer.Synchronizer.MakeGetAllRequestToServerAuth();
+                heroes.Synchronizer.MakeGetAllRequestToServerAuth();
+            };
 
             SoundManager.Instance.LoadSettings();
             SoundManager.Instance.InitComponentsWithSettings();
