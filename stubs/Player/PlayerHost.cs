@@ -11,6 +11,7 @@ using System.Text;
 
 using Assets.Scripts.GUI.Map;
 using Assets.Scripts.GUI.RootElements.Base;
+using Assets.Scripts.Navigation.Scenes.Game;
 using Assets.Scripts.Navigation.Scenes.Main;
 using Assets.Scripts.Navigation.Scenes.Map;
 
@@ -27,6 +28,7 @@ namespace Player
         {
             { FirstScene, typeof(AppDelegate) },
             { MapNavigationArgs.MapSceneName, typeof(MapScene) },
+            { GameNavigationArgs.GameSceneName, typeof(GameScene) },
         };
 
         public PlayerHost(string dataFolder, string resourcesFolder)

@@ -1,6 +1,8 @@
 /*
  * Stand-in for Unity's Application: the data folder, level loading, quitting, platform and network.
  */
+using System.Linq;
+
 namespace UnityEngine
 {
     public enum RuntimePlatform
@@ -52,9 +54,14 @@ namespace UnityEngine
             Engine.LoadLevel(name);
         }
 
+        /// <summary>Every active object gets OnApplicationQuit, then the player program ends.</summary>
         public static void Quit()
         {
             IsQuitRequested = true;
+            foreach (var gameObject in Engine.ActiveObjects.ToList())
+            {
+                gameObject.SendMessage("OnApplicationQuit", null, SendMessageOptions.DontRequireReceiver);
+            }
         }
 
         internal static void Reset()

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Navigation.Scenes.Game
 {
     internal class GameNavigationArgs : NavigationArgs
     {
-        private const string GameSceneName = "GameScene";
+        public const string GameSceneName = "GameScene";
 
         public readonly LevelNumber LevelNumber;
 

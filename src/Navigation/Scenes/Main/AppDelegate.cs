@@ -30,6 +30,7 @@ namespace Assets.Scripts.Navigation.Scenes.Main
         protected void Start()
         {
             var platformServices = AppEngine.PlatformServices.PlatformServices.InitInstance();
+            AppEngine.PlatformServices.PlatformServices.Instance.AppodealActivate();
             var userProfile = UserProfileManager.InitInstance();
             AnalyticsServices.InitInstance(platformServices, ServerTools.Instance, userProfile);
 
@@ -60,7 +61,13 @@ namespace Assets.Scripts.Navigation.Scenes.Main
             SoundManager.Instance.LoadSettings();
             SoundManager.Instance.InitComponentsWithSettings();
 
+            AnalyticsServices.Instance.RegisterAppLaunched();
             NavigationService.Navigate(new MapNavigationArgs(GameData.LevelNumber));
+        }
+
+        protected void OnApplicationQuit()
+        {
+            AnalyticsServices.Instance.RegisterApplicationQuit();
         }
     }
 }

@@ -1,0 +1,50 @@
+/*
+ * The game scene: a level is played here. It brings in the UI root, starts the game manager on the
+ * loaded level's board and rules, opens the game bar and, with the game paused, the loadout popup.
+ * The back button opens the pause popup. Leaving the scene ends the UI and the game manager.
+ */
+using Assets.Scripts.Animation.PlayerObjects;
+using Assets.Scripts.Game.Managers;
+using Assets.Scripts.GameObjects.BaseGameObjects;
+using Assets.Scripts.GUI;
+using Assets.Scripts.GUI.Engine;
+using Assets.Scripts.GUI.Popups;
+using Assets.Scripts.GUI.RootElements;
+using Assets.Scripts.Levels;
+using Assets.Scripts.Navigation.Scenes.Map;
+
+using UnityEngine;
+
+namespace Assets.Scripts.Navigation.Scenes.Game
+{
+    internal class GameScene : BaseScene
+    {
+        public override SceneType SceneType
+        {
+            get { return SceneType.Game; }
+        }
+
+        public override void BackButtonActions()
+        {
+            UIManager.Instance.CreateNewUIElement<PopupPause>(UIElementTypeEnum.PopupPause, UIManager.Instance.GetUiElement<EQUIGameplay>());
+        }
+
+        public override void OnNavigatedTo(NavigationArgs args)
+        {
+            Instantiate(Resources.Load(MapScene.UIRootViewPath));
+            var levelGamePlayInfo = new LevelGamePlayInfoProvider<PuzzleGameObject, ActionAreaGameObject>().GetLevelGamePlayInfo(GameData.LevelInfo);
+            var grid = GameData.LevelInfo.ElementGrid;
+            var gamePlayManager = GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.InitInstance(grid.Columns, grid.Rows, levelGamePlayInfo);
+            UIManager.Instance.SubscribeOnGamePlayManagerEvents();
+            UIManager.Instance.CreateNewUIElement<EQUIGameplay>(UIElementTypeEnum.GamePlay);
+            gamePlayManager.Pause(true);
+            UIManager.Instance.CreateNewUIElement<PopupLoadout>(UIElementTypeEnum.PopupLoadout);
+        }
+
+        public override void OnNavigatedFrom()
+        {
+            UIManager.Instance.DestroyInstance();
+            GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.DestroyInstance();
+        }
+    }
+}
