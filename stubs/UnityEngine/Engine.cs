@@ -31,6 +31,12 @@ namespace UnityEngine
         /// <summary>Forgets every object and all state, as a fresh start of the player does.</summary>
         public static void Reset()
         {
+            // The objects of the last run end with it, as at the end of a process.
+            foreach (var g in Objects)
+            {
+                foreach (var c in g.Components) c.IsDestroyed = true;
+                g.IsDestroyed = true;
+            }
             Objects.Clear();
             Coroutines.Clear();
             PendingDestroy.Clear();

@@ -349,7 +349,7 @@ namespace UnityEngine
             return map;
         }
 
-        /// <summary>A field's value in a copy: objects of the hierarchy become their copies, lists and arrays are copied, events dropped.</summary>
+        /// <summary>A field's value in a copy: objects of the hierarchy become their copies, lists, arrays and dictionaries are copied, events dropped.</summary>
         private static object Remap(object value, Dictionary<Object, Object> map)
         {
             var obj = value as Object;
@@ -374,7 +374,7 @@ namespace UnityEngine
                 foreach (var item in (IList)value) copy.Add(Remap(item, map));
                 return copy;
             }
-            if (type.GetGenericTypeDefinition() == typeof(Dictionary<,>)) return Activator.CreateInstance(type, value);
+            if (value is IDictionary) return Activator.CreateInstance(type, value);
             return value;
         }
 

@@ -4,6 +4,8 @@
  * music. While a popup is over the map, the map takes no clicks. The back button closes the popup,
  * or asks whether to quit.
  */
+using System.Linq;
+
 using Assets.Scripts.Audio;
 using Assets.Scripts.GUI;
 using Assets.Scripts.GUI.Engine;
@@ -27,7 +29,12 @@ namespace Assets.Scripts.Navigation.Scenes.Map
 
         public override void BackButtonActions()
         {
-            var popup = UIManager.Instance.GetUiElement<PopupBase>();
+            // The top popup is the one drawn highest.
+            var popup = FindObjectsOfType<PopupBase>().OrderBy(p =>
+            {
+                p.CalculateTopLayerDepthValue();
+                return p.LastDepthValue;
+            }).LastOrDefault();
             if (popup != null)
             {
                 popup.Close();
