@@ -637,7 +637,7 @@ namespace Assets.Scripts.Shared
                 ObjectTypeEnum.EnemySkeletonArcher,
                 ObjectTypeEnum.EnemyUndead,
                 ObjectTypeEnum.EnemyUndeadBrute,
-                ObjectTypeEnum.EnemyGhost,
+                // not EnemyGhost: Strings gives that name to the ghost death FX
                 ObjectTypeEnum.EnemyBrigandArcher,
                 ObjectTypeEnum.EnemyCaveTroll,
                 ObjectTypeEnum.EnemyForestGoblin,

@@ -9,11 +9,16 @@ using System.IO;
 using System.Linq;
 using System.Text;
 
+using Assets.Scripts.Animation.PlayerObjects;
+using Assets.Scripts.Game;
+using Assets.Scripts.Game.Managers;
+using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GUI.Map;
 using Assets.Scripts.GUI.RootElements.Base;
 using Assets.Scripts.Navigation.Scenes.Game;
 using Assets.Scripts.Navigation.Scenes.Main;
 using Assets.Scripts.Navigation.Scenes.Map;
+using Assets.Scripts.Shared;
 
 using UnityEngine;
 
@@ -90,6 +95,8 @@ namespace Player
                     return string.Empty;
                 case "click":
                     return Click(argument);
+                case "drag":
+                    return Drag(argument);
                 case "quit":
                     Application.Quit();
                     return string.Empty;
@@ -109,6 +116,37 @@ namespace Player
             return string.Empty;
         }
 
+        /// <summary>
+        /// Presses the mouse on the first board cell ("X,Y"), moves it through the others a frame each,
+        /// and releases it on the last.
+        /// </summary>
+        private string Drag(string argument)
+        {
+            if (!GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.IsInstasntiated) return "no board" + Environment.NewLine;
+            var points = argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(ScreenPointOfCell).ToList();
+            if (points.Count == 0) return "drag needs board cells X,Y" + Environment.NewLine;
+            foreach (var point in points)
+            {
+                Input.SetMouse(point, true);
+                Frames(1);
+            }
+            Input.SetMouse(points[points.Count - 1], false);
+            Frames(1);
+            return string.Empty;
+        }
+
+        /// <summary>Where the main camera shows the centre of a board cell, placed as the pieces place themselves.</summary>
+        private static Vector3 ScreenPointOfCell(string cell)
+        {
+            var xy = cell.Split(',').Select(n => int.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+            var area = ObjectsStorage<PuzzleGameObject>.Instance.Area;
+            var world = new Vector3((xy[0] + area.StartPositionX) * 0.99f + 0.044f, (xy[1] + area.StartPositionY) * 0.99f + 0.4f, -2f);
+            var camera = Camera.main;
+            var local = camera.transform.InverseTransformPoint(world);
+            var pixelsPerUnit = camera.pixelHeight / (2f * camera.orthographicSize);
+            return new Vector3(local.x * pixelsPerUnit + camera.pixelWidth / 2f, local.y * pixelsPerUnit + camera.pixelHeight / 2f, 0f);
+        }
+
         private static string PathOf(GameObject gameObject)
         {
             var path = string.Empty;
@@ -118,7 +156,8 @@ namespace Player
 
         /// <summary>
         /// The rendering stand-in: the scene, its root objects, each open UI element with its labels'
-        /// texts and the buttons that take clicks, and the map's levels.
+        /// texts and the buttons that take clicks, the map's levels, the board (each cell's piece type and
+        /// colour, top row first) and the hero's and enemy's health.
         /// </summary>
         public string Show()
         {
@@ -140,7 +179,40 @@ namespace Player
                 var open = levels.Where(b => b.IsOpened).Select(b => b.LevelNumber.RealNumber + "(" + b.Stars + " stars)");
                 text.AppendLine("Levels open: " + string.Join(", ", open) + "; " + levels.Count(b => !b.IsOpened) + " locked");
             }
+            if (GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.IsInstasntiated)
+            {
+                ShowBoard(text);
+                var storage = ObjectsStorage<PuzzleGameObject>.Instance;
+                foreach (var player in storage.GetMainRoleObjects().Concat(storage.GetEnemyRoleObjects()))
+                {
+                    text.AppendLine((Helper.IsMainRoleType(player.PlayerRole) ? "Hero " : "Enemy ") + player.PlayerRole + ": health " + player.CurrentHealth + "/" + player.BaseHealth);
+                }
+            }
             return text.ToString();
+        }
+
+        /// <summary>The board's pieces by cell (type, and colour where the type does not name it); "." is an empty cell.</summary>
+        private static void ShowBoard(StringBuilder text)
+        {
+            var dimension = GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.Dimension;
+            var cells = new string[dimension.DimX, dimension.DimY];
+            foreach (var piece in ObjectsStorage<PuzzleGameObject>.Instance)
+            {
+                var at = piece.Coordinates;
+                if (piece.ObjectGroup == ObjectGroupEnum.Flash || piece.ObjectGroup == ObjectGroupEnum.FlashSystem
+                    || piece.ObjectType == ObjectTypeEnum.ScoreText || piece.ObjectType == ObjectTypeEnum.LabelText
+                    || at.X < 0 || at.Y < 0 || at.X >= dimension.DimX || at.Y >= dimension.DimY || cells[at.X, at.Y] != null) continue;
+                var name = piece.ObjectType.ToString();
+                var color = piece.Color;
+                cells[at.X, at.Y] = color == ColorEnum.Undefined || name.EndsWith(color.ToString()) ? name : name + "/" + color;
+            }
+            var width = cells.Cast<string>().Max(c => c == null ? 1 : c.Length);
+            text.AppendLine("Board " + dimension.DimX + "x" + dimension.DimY + " (row y: cells x=0..):");
+            for (int y = dimension.DimY - 1; y >= 0; y--)
+            {
+                var row = Enumerable.Range(0, dimension.DimX).Select(x => (cells[x, y] ?? ".").PadRight(width));
+                text.AppendLine("  " + y + ": " + string.Join(" ", row).TrimEnd());
+            }
         }
     }
 }

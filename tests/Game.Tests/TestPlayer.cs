@@ -4,6 +4,10 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 
+using Assets.Scripts.Animation.PlayerObjects;
+using Assets.Scripts.Game;
+using Assets.Scripts.Game.Managers;
+using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.Navigation.Scenes.Main;
 using Assets.Scripts.Server.Requests;
 
@@ -25,7 +29,9 @@ namespace Game.Tests
     {
         public static PlayerHost Start(string dataFolder = null, string serverUrl = null)
         {
-            foreach (var type in typeof(AppDelegate).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+            var gameTypes = typeof(AppDelegate).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                .Concat(new[] { typeof(GamePlayManager<PuzzleGameObject, ActionAreaGameObject>), typeof(ObjectsStorage<PuzzleGameObject>) });
+            foreach (var type in gameTypes)
             {
                 foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
                     .Where(f => f.Name == "_instance" || f.Name == "<Instance>k__BackingField"))

@@ -91,7 +91,8 @@ namespace Assets.Scripts.Configuration.Classes
         {
             if (_dictionaryFlashConfiguration.ContainsKey(gamePlayActUnit))
                 return _dictionaryFlashConfiguration[gamePlayActUnit];
-            throw new UnityException(ErrorMessages.ErrorCanNotFindKeyInConfiguratorForFlash);
+            // the board's own acts (Standard, Players...) have no entry: they take the plain act's effects
+            return _dictionaryFlashConfiguration[GamePlayActUnit.WithoutAction];
         }
 
         public void InitGamePlayWorkersAndSetConfiguration(ICellSuperVisor cellSuperVisor, out IRepositoryWorkers<BaseWorker> workersRepository)

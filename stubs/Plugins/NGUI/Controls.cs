@@ -1,8 +1,8 @@
 /*
  * Stand-in for the NGUI plug-in: the controls the player works. A button runs its onClick list when it
  * gets NGUI's OnClick message and is enabled; toggles, progress bars, sliders and inputs keep their
- * value and run their onChange/onSubmit list when it changes or is submitted; a grid lays out its
- * children in cells; a scroll view keeps its panel.
+ * value and run their onChange/onSubmit list when it changes or is submitted (a clicked slider goes to its
+ * other end); a grid lays out its children in cells; a scroll view keeps its panel.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -129,9 +129,14 @@ public class UIProgressBar : MonoBehaviour
     }
 }
 
-/// <summary>A progress bar that the player drags.</summary>
+/// <summary>A progress bar that the player drags; with no thumb position in the stand-in, a click moves it to the other end.</summary>
 public class UISlider : UIProgressBar
 {
+    private void OnClick()
+    {
+        if (!enabled || (collider != null && !collider.enabled)) return;
+        value = value < 0.5f ? 1f : 0f;
+    }
 }
 
 /// <summary>A text box: it keeps its text; Submit runs onSubmit with current set to it.</summary>

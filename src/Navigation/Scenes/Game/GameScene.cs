@@ -1,6 +1,7 @@
 /*
- * The game scene: a level is played here. It brings in the UI root, starts the game manager on the
- * loaded level's board and rules, opens the game bar and, with the game paused, the loadout popup.
+ * The game scene: a level is played here. It brings in the UI root and the board's camera, starts
+ * the game manager on the loaded level's board and rules, opens the game bar and, with the game
+ * paused, the loadout popup.
  * The back button opens the pause popup. Leaving the scene ends the UI and the game manager.
  */
 using Assets.Scripts.Animation.PlayerObjects;
@@ -19,6 +20,8 @@ namespace Assets.Scripts.Navigation.Scenes.Game
 {
     internal class GameScene : BaseScene
     {
+        private const string GameViewPath = "Prefabs/Scenes/Game";
+
         public override SceneType SceneType
         {
             get { return SceneType.Game; }
@@ -32,6 +35,7 @@ namespace Assets.Scripts.Navigation.Scenes.Game
         public override void OnNavigatedTo(NavigationArgs args)
         {
             Instantiate(Resources.Load(MapScene.UIRootViewPath));
+            Instantiate(Resources.Load(GameViewPath));
             var levelGamePlayInfo = new LevelGamePlayInfoProvider<PuzzleGameObject, ActionAreaGameObject>().GetLevelGamePlayInfo(GameData.LevelInfo);
             var grid = GameData.LevelInfo.ElementGrid;
             var gamePlayManager = GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.InitInstance(grid.Columns, grid.Rows, levelGamePlayInfo);

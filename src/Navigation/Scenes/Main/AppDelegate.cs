@@ -8,6 +8,7 @@ using Assets.Scripts.AppEngine.Infrascructure.Storages;
 using Assets.Scripts.AppEngine.Infrascructure.User;
 using Assets.Scripts.AppEngine.PlatformServices;
 using Assets.Scripts.Audio;
+using Assets.Scripts.Configuration;
 using Assets.Scripts.InApps;
 using Assets.Scripts.Levels;
 using Assets.Scripts.Levels.Progress;
@@ -29,6 +30,7 @@ namespace Assets.Scripts.Navigation.Scenes.Main
 
         protected void Start()
         {
+            Strings.InitResources();
             var platformServices = AppEngine.PlatformServices.PlatformServices.InitInstance();
             AppEngine.PlatformServices.PlatformServices.Instance.AppodealActivate();
             var userProfile = UserProfileManager.InitInstance();

@@ -172,6 +172,10 @@ namespace Assets.Scripts.Strategy.Classes.Abilities.Mediator
             AddSpecToDictionary(result, ObjectTypeEnum.GameObjectPuzzleBuffGoldArmor);
             AddSpecToDictionary(result, ObjectTypeEnum.GameObjectPuzzleBuffGoldChest);
             AddSpecToDictionary(result, ObjectTypeEnum.GameObjectBuffAntiAbsorbtion);
+
+            // The other pieces that the specifications score (runes, specials, puzzle enemies)
+            foreach (var objectType in LevelInfo.GlobalSpecificationsConfig.ScoreSpecification.Keys)
+                if (!result.ContainsKey(new GameUnitStruct(objectType))) AddSpecToDictionary(result, objectType);
         }
     }
 }
