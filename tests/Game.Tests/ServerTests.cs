@@ -47,7 +47,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SignedInCurrencyAndLevelProgressReachTheServerAndItsTotalsComeBack()
+        public void SignedInTheHeroesGearCurrencyAndLevelProgressReachTheServerAndItsTotalsComeBack()
         {
             var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
             var url = server.Start();
@@ -67,6 +67,7 @@ namespace Game.Tests
                 Assert.Equal(150, soft);
                 Assert.Equal(150, UserProfileManager.Instance.CurrencySoft.SynchronizedValue);
                 Assert.Equal("420", server.GetProgress(userId, "_points_lt_1"));
+                host.FramesUntil(() => server.ReceivedCommands.Count(c => c == "reset") == 2);
             }
             finally
             {

@@ -3,6 +3,7 @@
  * their constructors need, has them load their data (and check the shared data with the server; the
  * player's own gear and heroes are merged with the server's copy once signed in), then opens the map.
  */
+using Assets.Scripts.AppEngine.Helpers;
 using Assets.Scripts.AppEngine.Infrascructure.Balance;
 using Assets.Scripts.AppEngine.Infrascructure.Storages;
 using Assets.Scripts.AppEngine.Infrascructure.User;
@@ -42,6 +43,7 @@ namespace Assets.Scripts.Navigation.Scenes.Main
             gearGlobal.Synchronizer.LoadFromClient();
             gearPlayer.Synchronizer.LoadFromClient();
             heroes.Synchronizer.LoadFromClient();
+            HelperDataSync.SyncAllGearableRepositories();
             var balance = GameBalanceManager.InitInstance();
             balance.LoadAllFromClient();
 
