@@ -24,7 +24,7 @@ namespace Assets.Scripts.Navigation
 
         public static void SetCurrentScene(BaseScene scene)
         {
-            if (CurrentScene != null)
+            if ((object)CurrentScene != null)
             {
                 CurrentScene.OnNavigatedFrom();
             }

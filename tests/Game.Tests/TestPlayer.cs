@@ -34,7 +34,7 @@ namespace Game.Tests
             foreach (var type in gameTypes)
             {
                 foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-                    .Where(f => f.Name == "_instance" || f.Name == "<Instance>k__BackingField"))
+                    .Where(f => f.Name == "_instance" || f.Name == "<Instance>k__BackingField" || f.Name == "<CurrentScene>k__BackingField"))
                 {
                     field.SetValue(null, null);
                 }

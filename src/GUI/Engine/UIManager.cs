@@ -110,9 +110,11 @@ namespace Assets.Scripts.GUI.Engine
             return true;
 
           break;
+        default:
+          return true;
       }
 
-      return true;
+      return false;
     }
 
     private IEnumerator CoroutineShowPopupOutOfConstraint(LevelFailTypeEnum typeLevelFail)

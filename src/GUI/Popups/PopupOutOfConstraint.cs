@@ -62,8 +62,8 @@ namespace Assets.Scripts.GUI.Popups
         public override void Close()
         {
             GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.Pause(false);
-            _serviceLevelProcess.DestructHero();
             base.Close();
+            _serviceLevelProcess.DestructHero();
         }
 
         private void Buy()
@@ -94,6 +94,8 @@ namespace Assets.Scripts.GUI.Popups
         private void OnTimeTicked()
         {
             _LblTimer.text = _timer.CurrentTime.ToString(CultureInfo.InvariantCulture);
+            if (_timer.CurrentTime <= 0)
+                OnTimeEnded();
         }
 
         private void OnTimeEnded()

@@ -5,6 +5,7 @@
  * The back button opens the pause popup. Leaving the scene ends the UI and the game manager.
  */
 using Assets.Scripts.Animation.PlayerObjects;
+using Assets.Scripts.AppEngine.Infrascructure.Storages;
 using Assets.Scripts.Game.Managers;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.GUI;
@@ -49,6 +50,8 @@ namespace Assets.Scripts.Navigation.Scenes.Game
         {
             UIManager.Instance.DestroyInstance();
             GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.DestroyInstance();
+            // The next game's pieces need the object storage that the game manager took with it.
+            ((RepositoryHeroes)RepositoryHeroes.Instance).InitObjectStorage();
         }
     }
 }
