@@ -94,6 +94,18 @@ namespace Game.Tests
             host.Frames(2);
         }
 
+        [Fact]
+        public void LevelStartFromTheLoadoutIsLoggedWithItsCause()
+        {
+            var host = TestPlayer.Start();
+            host.Execute("click Select_Level_Expand_0/Level_1");
+            host.Frames(2);
+
+            var output = Output(() => host.Execute("click BtnStartGame"));
+
+            Assert.Matches(@"\[Flurry\] Level Started \{.*Map", output);
+        }
+
         private static string Output(Action action)
         {
             var output = new StringWriter();

@@ -115,6 +115,7 @@ namespace Assets.Scripts.GUI.Popups
                 _gamePlayManager.ActivateGame();
             }
             UserProfileManager.Instance.ModifyEnergy(-1, true);
+            AnalyticsServices.Instance.RegisterLevelStarted();
         }
 
         private void SetStars(int countStars)
