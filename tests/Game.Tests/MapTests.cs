@@ -54,6 +54,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OpenLevelOpensTheGameWithItsLoadoutWhoseCloseReturnsToTheMap()
+        {
+            var host = TestPlayer.Start();
+
+            host.Execute("click Select_Level_Expand_0/Level_1");
+            host.Frames(2);
+            Assert.Contains("UI PopupLoadout: LblLevelNumber \"1\"", host.Show());
+
+            host.Execute("click btnClose");
+            host.Frames(2);
+            Assert.Contains("Scene: Map", host.Show());
+        }
+
+        [Fact]
         public void BackButtonAsksToQuitAndYesQuits()
         {
             var host = TestPlayer.Start();
