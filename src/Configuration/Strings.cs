@@ -199,7 +199,7 @@ namespace Assets.Scripts.Configuration
 					{ObjectTypeEnum.SoulsEscapeRainbow, "Prefabs/CartoonFX/CFX2 Prefabs (Mobile)/HeroDeath/CFXM2_SoulsEscape_Rainbow"},
 					{ObjectTypeEnum.HeartBroke, "Prefabs/CartoonFX/CFX2 Prefabs (Mobile)/HeroDeath/CFXM2_BrokenHeart"},
 					
-					{ObjectTypeEnum.EnemyGhost, "Prefabs/CartoonFX/CFX2 Prefabs (Mobile)/EnemyDeath/CFXM2_EnemyDeathGhost"},
+					{ObjectTypeEnum.CFXM2_EnemyDeathGhost, "Prefabs/CartoonFX/CFX2 Prefabs (Mobile)/EnemyDeath/CFXM2_EnemyDeathGhost"},
 					{ObjectTypeEnum.EnemySkull, "Prefabs/CartoonFX/CFX2 Prefabs (Mobile)/EnemyDeath/CFXM2_EnemyDeathSkull"},
 					{ObjectTypeEnum.EnemySkullEye, "Prefabs/CartoonFX/CFX2 Prefabs (Mobile)/EnemyDeath/CFXM2_SkullEyes"},
 					{ObjectTypeEnum.EnemySkullEyePurple, "Prefabs/CartoonFX/CFX2 Prefabs (Mobile)/EnemyDeath/CFXM2_SkullEyes_Purple"},

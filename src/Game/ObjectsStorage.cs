@@ -256,6 +256,7 @@ namespace Assets.Scripts.Game
                 for (int i = 0; i < row.Length; i++)
                 {
                     row[i] = Instantiate(pair.Value[i]).GetComponent<BaseReliefObject>();
+                    row[i].Speed = Animation.Commands.AnimationConstants.BackgroundScrollerSpeed;
                 }
                 rows.Add(row);
             }

@@ -376,6 +376,11 @@ namespace Assets.Scripts.GamePlay
 		/// </summary>
 		private void StopGameplayActMovements()
 		{
+			// The first enemy piece to come onto the board brings its enemy into the battle.
+			if (!_animatedPlayersAI.IsEnemyExists())
+			{
+				InitEnemyRoleFirstTime();
+			}
 			OnChanged(EventMessages.EventMovementStopInternalUsing, null);
             StartCoroutine(_helper.WaitWhileFallDown(StopGamePlayActEffectsMovements));
 		}

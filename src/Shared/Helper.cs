@@ -637,7 +637,7 @@ namespace Assets.Scripts.Shared
                 ObjectTypeEnum.EnemySkeletonArcher,
                 ObjectTypeEnum.EnemyUndead,
                 ObjectTypeEnum.EnemyUndeadBrute,
-                // not EnemyGhost: Strings gives that name to the ghost death FX
+                ObjectTypeEnum.EnemyGhost,
                 ObjectTypeEnum.EnemyBrigandArcher,
                 ObjectTypeEnum.EnemyCaveTroll,
                 ObjectTypeEnum.EnemyForestGoblin,

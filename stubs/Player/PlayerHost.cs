@@ -9,6 +9,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 
+using Assets.Scripts.Animation.BackGround;
+using Assets.Scripts.Animation.BackGround.Relief;
 using Assets.Scripts.Animation.PlayerObjects;
 using Assets.Scripts.Game;
 using Assets.Scripts.Game.Managers;
@@ -35,6 +37,9 @@ namespace Player
             { MapNavigationArgs.MapSceneName, typeof(MapScene) },
             { GameNavigationArgs.GameSceneName, typeof(GameScene) },
         };
+
+        /// <summary>Where the battle background's first relief was before the last frame ran.</summary>
+        private float? _reliefXBeforeLastFrame;
 
         public PlayerHost(string dataFolder, string resourcesFolder)
         {
@@ -70,7 +75,18 @@ namespace Player
 
         public void Frames(int count)
         {
-            for (int i = 0; i < count && !IsQuit; i++) Engine.Frame();
+            for (int i = 0; i < count && !IsQuit; i++)
+            {
+                _reliefXBeforeLastFrame = FirstReliefX();
+                Engine.Frame();
+            }
+        }
+
+        private static float? FirstReliefX()
+        {
+            var scroller = UnityEngine.Object.FindObjectOfType<BackGroundScroller>();
+            var relief = scroller == null ? null : scroller.GetComponentInChildren<BaseReliefObject>();
+            return relief == null ? (float?)null : relief.transform.position.x;
         }
 
         /// <summary>Carries out one command line; returns what it prints.</summary>
@@ -157,7 +173,8 @@ namespace Player
         /// <summary>
         /// The rendering stand-in: the scene, its root objects, each open UI element with its labels'
         /// texts and the buttons that take clicks, the map's levels, the board (each cell's piece type and
-        /// colour, top row first) and the hero's and enemy's health.
+        /// colour, top row first), the hero's and enemy's health with what they do, and whether the battle's
+        /// background scrolls.
         /// </summary>
         public string Show()
         {
@@ -185,10 +202,32 @@ namespace Player
                 var storage = ObjectsStorage<PuzzleGameObject>.Instance;
                 foreach (var player in storage.GetMainRoleObjects().Concat(storage.GetEnemyRoleObjects()))
                 {
-                    text.AppendLine((Helper.IsMainRoleType(player.PlayerRole) ? "Hero " : "Enemy ") + player.PlayerRole + ": health " + player.CurrentHealth + "/" + player.BaseHealth);
+                    text.AppendLine((Helper.IsMainRoleType(player.PlayerRole) ? "Hero " : "Enemy ") + player.PlayerRole + ": health " + player.CurrentHealth + "/" + player.BaseHealth + StateOf(player));
                 }
+                ShowBackground(text);
             }
             return text.ToString();
+        }
+
+        /// <summary>What a person in the battle does now, from its animator's flags (", walking"), or nothing.</summary>
+        private static string StateOf(ActionAreaGameObject player)
+        {
+            var states = new[]
+            {
+                Tuple.Create("walking", player.IsWalking), Tuple.Create("attacking", player.IsAttack || player.IsSuperAttack),
+                Tuple.Create("hit", player.IsDamage || player.IsSuperDamage), Tuple.Create("winning", player.IsVictory),
+                Tuple.Create("dying", player.IsDestruction),
+            };
+            return string.Concat(states.Where(s => s.Item2).Select(s => ", " + s.Item1));
+        }
+
+        /// <summary>The battle's background: its location and whether its reliefs moved in the last frame.</summary>
+        private void ShowBackground(StringBuilder text)
+        {
+            var scroller = UnityEngine.Object.FindObjectOfType<BackGroundScroller>();
+            if (scroller == null) return;
+            var x = FirstReliefX();
+            text.AppendLine("Background " + scroller.LocationType + ": " + (x != null && x != _reliefXBeforeLastFrame ? "scrolling" : "still"));
         }
 
         /// <summary>The board's pieces by cell (type, and colour where the type does not name it); "." is an empty cell.</summary>

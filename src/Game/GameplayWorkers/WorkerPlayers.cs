@@ -2,7 +2,8 @@
  * Plays the fight in the action area after a move. At the start it takes the filtering set of the
  * tracked pieces and the points of the enemy pieces among them; at the last tracked point it calls
  * PlayersAI.PlayInPreUpdate, so the hero attacks when enemy pieces were tracked and the enemy
- * attacks otherwise, then leaves the play unit (opening the engine after the short workers).
+ * attacks otherwise; the tracked enemy pieces with no lives left leave the board; then it leaves the
+ * play unit (opening the engine after the short workers).
  */
 using System.Collections.Generic;
 using Assets.Scripts.Game.GameplayWorkers.BaseClasses;
@@ -58,6 +59,16 @@ namespace Assets.Scripts.Game.GameplayWorkers
             AnimationScenario scenario;
             _CellSuperVisor.PlayersAI.PlayInPreUpdate(AttackTypeEnum.Person, _filteringSet,
                 _enemiesPointsInTrack, out scenario);
+
+            // Enemy pieces whose lives are used up leave the board like the runes.
+            foreach (var point in _enemiesPointsInTrack)
+            {
+                var cell = _CellSuperVisor.Container[point.X, point.Y];
+                if (cell.GamePlayObject != null && cell.GamePlayObject.CurrentHealth <= 0)
+                {
+                    _CellSuperVisor.WorkersManager.ShowScoreAndRemoveSingleObject(cell);
+                }
+            }
 
             OutOfPlayUnit();
         }

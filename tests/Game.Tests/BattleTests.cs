@@ -1,0 +1,266 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+using Assets.Scripts.Animation.BackGround;
+using Assets.Scripts.Animation.BackGround.Relief;
+using Assets.Scripts.Animation.PlayerObjects;
+using Assets.Scripts.Configuration;
+using Assets.Scripts.Game;
+using Assets.Scripts.Game.Managers;
+using Assets.Scripts.GameObjects.BaseGameObjects;
+using Assets.Scripts.GamePlay;
+using Assets.Scripts.Levels;
+using Assets.Scripts.Shared;
+using Assets.Scripts.Strategy.Classes.Abilities.Mediator;
+using Assets.Scripts.Strategy.Interfaces.Abilities;
+
+using UnityEngine;
+
+using Player;
+
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The battle beside the board on level 2 (kill two skeletons; hero damage 14, armour 4; enemy
+    /// health 40, damage 5), played in level 1's place on a fixed board: top row (y=4) first, colours
+    /// of runes, "E" and a colour for a skeleton's head.
+    /// </summary>
+    public class BattleTests
+    {
+        private static readonly string[] Runes =
+        {
+            "Yellow Green Blue Red Yellow",
+            "Green Yellow Red Blue Green",
+            "Blue Red Blue Yellow Red",
+            "Yellow Blue Green Green Yellow",
+            "Red Red Red Red Green",
+        };
+
+        private static readonly string[] WithHeads =
+        {
+            "Yellow Green Blue Red Yellow",
+            "Green Yellow Red Blue Green",
+            "Blue Red Blue Yellow Red",
+            "Yellow Blue Green Green ERed",
+            "Red Red ERed Red Green",
+        };
+
+        /// <summary>Two red runes and a red head on the bottom row.</summary>
+        private const string ChainWithHead = "drag 0,0 1,0 2,0";
+
+        /// <summary>Three blue runes.</summary>
+        private const string ChainOfRunes = "drag 0,2 1,1 2,2";
+
+        [Fact]
+        public void HeroAppearsAndWalksWhileTheBackgroundScrollsWithNoEnemy()
+        {
+            var player = Play(Runes);
+            var x = Relief().transform.position.x;
+            player.Execute("frames 5");
+            var show = player.Execute("show");
+
+            Assert.True(Hero().IsAppeared);
+            Assert.True(Hero().IsWalking);
+            Assert.NotEqual(x, Relief().transform.position.x);
+            Assert.Contains(", walking\nBackground Forest: scrolling", show);
+            Assert.DoesNotContain("\nEnemy ", show);
+        }
+
+        [Fact]
+        public void EnemyAppearsWhenTheFirstEnemyPieceDoes()
+        {
+            var player = Play(Runes, level => level.Replace("<RunesDropChance>85<", "<RunesDropChance>1<")
+                .Replace("<EnemyDropChance>15<", "<EnemyDropChance>100<"));
+            UnityEngine.Random.InitState(1);
+
+            player.Execute("drag 0,0 1,0 2,0");
+            player.Execute("wait 3");
+            var show = player.Execute("show");
+
+            Assert.Contains("EnemySkeleton", string.Join(" ", Enumerable.Range(0, 5).SelectMany(y => Row(show, y))));
+            Assert.Contains("\nEnemy EnemySkeleton: health 40/40\nBackground Forest: still", show);
+            Assert.False(Hero().IsWalking);
+        }
+
+        [Fact]
+        public void ChainThroughEnemyPiecesMakesTheHeroAttackAndTheEnemyLoseTheBalancedDamage()
+        {
+            var player = Play(WithHeads);
+            var attacked = false;
+
+            player.Execute(ChainWithHead);
+            for (var i = 0; i < 90; i++)
+            {
+                player.Frames(1);
+                attacked |= Hero().IsAttack;
+            }
+
+            Assert.True(attacked);
+            Assert.Equal(40 - Mathf.RoundToInt(Hero().Damage * Mathf.Pow(Coefficients.KPieces, 3)), Enemy().CurrentHealth);
+            Assert.DoesNotContain("EnemySkeleton/Red", Row(player.Execute("show"), 0));
+        }
+
+        [Fact]
+        public void KilledEnemyExplodesCountsTowardsTheObjectiveAndTheHeroWalksOn()
+        {
+            var player = Play(WithHeads, level => level.Replace("<EnemyHealth>40<", "<EnemyHealth>10<"));
+            var explosions = Helper.GetEnemyDisappearingEffects()
+                .Select(t => Path.GetFileName(Strings.UriResourceDictionaryMainObjects[t]) + "(Clone)").ToList();
+            var exploded = false;
+
+            player.Execute(ChainWithHead);
+            for (var i = 0; i < 300; i++)
+            {
+                player.Frames(1);
+                exploded |= Engine.ActiveObjects.Any(g => explosions.Contains(g.name));
+            }
+
+            Assert.True(exploded);
+            Assert.Empty(ObjectsStorage<PuzzleGameObject>.Instance.GetEnemyRoleObjects());
+            Assert.Equal(1, CellSuperVisor.Instance.Scorer.Aggregator.KilledEnemies);
+            Assert.True(Hero().IsWalking);
+        }
+
+        [Fact]
+        public void ChainWithoutEnemyPiecesLetsTheEnemyHitTheHero()
+        {
+            var player = Play(WithHeads);
+
+            player.Execute(ChainOfRunes);
+            player.Execute("wait 3");
+
+            // The enemy's damage of 5 less the hero's armour of 4, times KDmgMin (1).
+            Assert.Equal(Hero().BaseHealth - 1, Hero().CurrentHealth);
+            Assert.Equal(40, Enemy().CurrentHealth);
+        }
+
+        [Fact]
+        public void HeroAtZeroHealthReachesTheLevelsHealthLimit()
+        {
+            var player = Play(WithHeads, level => level.Replace("<EnemyDamage>5<", "<EnemyDamage>500<"));
+            var events = Events();
+
+            player.Execute(ChainOfRunes);
+            player.Execute("wait 3");
+
+            Assert.Equal(0, Hero().CurrentHealth);
+            Assert.Contains(EventMessages.EventLevelObjectivesAtRestriction + " " + LevelFailTypeEnum.EndedHealth, events);
+        }
+
+        [Fact]
+        public void EnemyDamageAboveTheArmourHitsByTheDifferenceTimesKDmgMin()
+        {
+            TestPlayer.Start();
+
+            Assert.Equal(6 * Coefficients.KDmgMin, Formulas.GetBalancedEnemyDamaged(new Fighter(0, 4), new Fighter(10, 0)));
+        }
+
+        [Fact]
+        public void EnemyDamageNotAboveTheArmourHitsInFull()
+        {
+            TestPlayer.Start();
+
+            Assert.Equal(3f, Formulas.GetBalancedEnemyDamaged(new Fighter(0, 4), new Fighter(3, 0)));
+            Assert.Equal(4f, Formulas.GetBalancedEnemyDamaged(new Fighter(0, 4), new Fighter(4, 0)));
+        }
+
+        [Fact]
+        public void HeroDamageGrowsByKPiecesForEachPieceAndKPowerupsForEachComboPowerUp()
+        {
+            TestPlayer.Start();
+            var plain = new FilteringSet(new PowerUpsInTrack(0, 0, 0), 3, new List<Guid>());
+            var combos = new FilteringSet(new PowerUpsInTrack(1, 0, 1), 4, new List<Guid>());
+
+            Assert.Equal(14 * Math.Pow(Coefficients.KPieces, 3), Formulas.GetBalancedHeroDamaged(plain, new Fighter(14, 0)), 3);
+            Assert.Equal(14 * Math.Pow(Coefficients.KPieces, 4) * Math.Pow(Coefficients.KPowerups, 2),
+                Formulas.GetBalancedHeroDamaged(combos, new Fighter(14, 0)), 3);
+        }
+
+        /// <summary>Level 2 (changed as given) in level 1's place with this board, started, the hero come.</summary>
+        private static PlayerHost Play(string[] board, Func<string, string> change = null)
+        {
+            var player = TestPlayer.Start();
+            var elements = Enumerable.Range(0, 25).Select(i =>
+            {
+                var cell = board[i / 5].Split(' ')[i % 5];
+                return string.Format("<Element X=\"{0}\" Y=\"{1}\" ExternalType=\"{2}\" />", i % 5, 4 - i / 5,
+                    cell.StartsWith("E") ? "EnemySkeleton\" Color=\"" + cell.Substring(1) : "Rune" + cell);
+            });
+            var level = File.ReadAllText(Path.Combine(Resources.RootPath, "Levels", "Level_002.EQLevel"))
+                .Replace("</ElementGrid>", string.Concat(elements) + "</ElementGrid>");
+            FileExtensions.TextToCache("Levels/Level_001", ".EQLevel", HelperCrypt.Crypt(change == null ? level : change(level)));
+            player.Execute("click Select_Level_Expand_0/Level_1");
+            player.Execute("frames 2");
+            player.Execute("click BtnStartGame");
+            player.Execute("wait 2");
+            return player;
+        }
+
+        private static ActionAreaGameObject Hero()
+        {
+            return ObjectsStorage<PuzzleGameObject>.Instance.GetMainRoleObjects().Single();
+        }
+
+        private static ActionAreaGameObject Enemy()
+        {
+            return ObjectsStorage<PuzzleGameObject>.Instance.GetEnemyRoleObjects().Single();
+        }
+
+        private static BaseReliefObject Relief()
+        {
+            return UnityEngine.Object.FindObjectOfType<BackGroundScroller>().GetComponentInChildren<BaseReliefObject>();
+        }
+
+        /// <summary>The game manager's events from now on: name and what they carry.</summary>
+        private static List<string> Events()
+        {
+            var events = new List<string>();
+            GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.GamePlayManagerEvent += (sender, e) => events.Add(e.Info + " " + e.SomeObject);
+            return events;
+        }
+
+        /// <summary>The colours (or piece types) of a board row in the show output.</summary>
+        private static string[] Row(string show, int y)
+        {
+            var row = Regex.Match(show, "^  " + y + ": (.*)$", RegexOptions.Multiline).Groups[1].Value;
+            return row.Split(' ').Where(c => c.Length > 0).Select(c => c.StartsWith("Rune") ? c.Substring(4) : c).ToArray();
+        }
+
+        /// <summary>A fighter with only a damage and an armour, for the formulas.</summary>
+        private class Fighter : IAbilities, IAbilityAttackable, IAbilityArmorable
+        {
+            public Fighter(int damage, int armor)
+            {
+                Damage = damage;
+                Armor = armor;
+            }
+
+            public int Damage { get; private set; }
+
+            public int Armor { get; private set; }
+
+            public IAbilityAttackable AbilityAttackable { get { return this; } }
+
+            public IAbilityHealthable AbilityHealthable { get { return null; } }
+
+            public IAbilitiEquipmentable AbilitiEquipmentable { get { return null; } }
+
+            public IAbilityArmorable AbilityArmorable { get { return this; } }
+
+            public PlayerRoleEnum PlayerRole { get { return PlayerRoleEnum.Undefined; } }
+
+            public GameAreaEnum GameArea { get { return GameAreaEnum.ActionArea; } }
+
+            public Guid ID { get { return Guid.Empty; } }
+
+            public void Attack(AttackTypeEnum attackType)
+            {
+            }
+        }
+    }
+}
