@@ -22,5 +22,16 @@ namespace Assets.Scripts.Shared
         Null = Undefined,
         NoTexture = Undefined,
         NoValid = Undefined,
+        CannonTextureBrown = 0x11,
+        Desert = 0x12,
+        Forest = 0x13,
+        FunRightDown = 0x14,
+        Obstacle3PartsBrown = 0x15,
+        SpecialCollectCarrot = 0x16,
+        SpecialCollectGreen = 0x17,
+        SpecialCollectPea = 0x18,
+        Swamp = 0x19,
+        Volcano = 0x1a,
+        Wind = 0x1b,
     }
 }

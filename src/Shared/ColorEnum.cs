@@ -18,5 +18,8 @@ namespace Assets.Scripts.Shared
         Default = Undefined,
         NonColor = Undefined,
         ColorError = Undefined,
+        BlueDark = 0x9,
+        Brown = 0xa,
+        Cyan = 0xb,
     }
 }

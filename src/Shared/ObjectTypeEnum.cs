@@ -401,5 +401,28 @@ namespace Assets.Scripts.Shared
         // New non-XML types (after CFXM2_SoulsEscape_Rainbow = 4197)
         IndependentParticle = 4198,
         ObstaclePocketAdded = 4199,
+        // Types of the built-in test levels (InternalTests)
+        Empty = Undefined,
+        Random = 4200,
+        Gatherable = 4201,
+        GoalMolder = 4202,
+        RuneViolet = 4203,
+        EnemyGroup1 = 4204,
+        ColoredBeetle = 4205,
+        Box2Hits = 4206,
+        BossCrawler2 = 4207,
+        Cannon = 4208,
+        SpaceCollector = 4209,
+        SpaceCollector2 = 4210,
+        SpaceCollector4 = 4211,
+        SpaceCollectorBrownEgg = 4212,
+        EnemyHumanoidArcher = 4213,
+        EnemyHumanoidMachete = 4214,
+        EnemyHumanoidPistol1 = 4215,
+        EnemyHumanoidPistol2 = 4216,
+        ObstacleBreaker = 4217,
+        TileMageDoorGrey = 4218,
+        TileMageTower = 4219,
+        TilesTwoParts_Resource = 4220,
     }
 }

@@ -28,5 +28,6 @@ namespace Assets.Scripts.Shared
         None = Undefined,
         Empty = Undefined,
         NoRoleAssigned = Undefined,
+        Orc = 0x15,
     }
 }
