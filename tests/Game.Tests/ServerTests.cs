@@ -31,6 +31,8 @@ namespace Game.Tests
             {
                 var host = TestPlayer.Start(null, url);
                 host.FramesUntil(() => GameBalanceManager.Instance.GetCoefficientValueByType(BalanceCoeffTypeEnum.KMoves) == 2.5f);
+                var hashes = Path.Combine(TestPlayer.DataFolder, "Cache", "Hashes");
+                host.FramesUntil(() => Directory.Exists(hashes) && Directory.GetFiles(hashes).Length == 4);
 
                 var gets = server.ReceivedCommands.Count(c => c == "get");
                 host = TestPlayer.Start(TestPlayer.DataFolder, url);
