@@ -36,6 +36,7 @@ namespace Player
             { FirstScene, typeof(AppDelegate) },
             { MapNavigationArgs.MapSceneName, typeof(MapScene) },
             { GameNavigationArgs.GameSceneName, typeof(GameScene) },
+            { MapOldScene.MapOldSceneName, typeof(MapOldScene) },
         };
 
         /// <summary>Where the battle background's first relief was before the last frame ran.</summary>
