@@ -1823,9 +1823,13 @@ namespace Assets.Scripts.Shared
 
         #region Pieces on the board
 
+        /// <summary>
+        /// A board piece within the grid; effects (flash pieces) play over the cells and take none.
+        /// </summary>
         public static bool CheckGameObjectInsideGrid(PuzzleGameObject puzzleObject, int dimX, int dimY)
         {
-            return CheckPointInsideGrid(puzzleObject.Coordinates, dimX, dimY);
+            return puzzleObject.ObjectGroup != ObjectGroupEnum.Flash && puzzleObject.ObjectGroup != ObjectGroupEnum.FlashSystem
+                   && CheckPointInsideGrid(puzzleObject.Coordinates, dimX, dimY);
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 
 using Assets.Scripts.Animation.BackGround;
@@ -15,6 +16,7 @@ using Assets.Scripts.Animation.PlayerObjects;
 using Assets.Scripts.Game;
 using Assets.Scripts.Game.Managers;
 using Assets.Scripts.GameObjects.BaseGameObjects;
+using Assets.Scripts.GamePlay;
 using Assets.Scripts.GUI.Map;
 using Assets.Scripts.GUI.RootElements.Base;
 using Assets.Scripts.Navigation.Scenes.Game;
@@ -174,8 +176,8 @@ namespace Player
         /// <summary>
         /// The rendering stand-in: the scene, its root objects, each open UI element with its labels'
         /// texts and the buttons that take clicks, the map's levels, the board (each cell's piece type and
-        /// colour, top row first), the hero's and enemy's health with what they do, and whether the battle's
-        /// background scrolls.
+        /// colour, and a special piece's state, top row first) with what the specials have counted, the hero's
+        /// and enemy's health with what they do, and whether the battle's background scrolls.
         /// </summary>
         public string Show()
         {
@@ -231,6 +233,13 @@ namespace Player
             text.AppendLine("Background " + scroller.LocationType + ": " + (x != null && x != _reliefXBeforeLastFrame ? "scrolling" : "still"));
         }
 
+        /// <summary>A piece type's own name: the first member declared with its value, not one of its later aliases.</summary>
+        private static string NameOf(ObjectTypeEnum type)
+        {
+            return typeof(ObjectTypeEnum).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .First(f => (ObjectTypeEnum)f.GetValue(null) == type).Name;
+        }
+
         /// <summary>The board's pieces by cell (type, and colour where the type does not name it); "." is an empty cell.</summary>
         private static void ShowBoard(StringBuilder text)
         {
@@ -240,11 +249,11 @@ namespace Player
             {
                 var at = piece.Coordinates;
                 if (piece.ObjectGroup == ObjectGroupEnum.Flash || piece.ObjectGroup == ObjectGroupEnum.FlashSystem
-                    || piece.ObjectType == ObjectTypeEnum.ScoreText || piece.ObjectType == ObjectTypeEnum.LabelText
+                    || piece.ObjectGroup == ObjectGroupEnum.AddedComponent || piece.ObjectType == ObjectTypeEnum.ScoreText || piece.ObjectType == ObjectTypeEnum.LabelText
                     || at.X < 0 || at.Y < 0 || at.X >= dimension.DimX || at.Y >= dimension.DimY || cells[at.X, at.Y] != null) continue;
-                var name = piece.ObjectType.ToString();
+                var name = NameOf(piece.ObjectType);
                 var color = piece.Color;
-                cells[at.X, at.Y] = color == ColorEnum.Undefined || name.EndsWith(color.ToString()) ? name : name + "/" + color;
+                cells[at.X, at.Y] = (color == ColorEnum.Undefined || name.EndsWith(color.ToString()) ? name : name + "/" + color) + SpecialStateOf(piece);
             }
             var width = cells.Cast<string>().Max(c => c == null ? 1 : c.Length);
             text.AppendLine("Board " + dimension.DimX + "x" + dimension.DimY + " (row y: cells x=0..):");
@@ -253,6 +262,53 @@ namespace Player
                 var row = Enumerable.Range(0, dimension.DimX).Select(x => (cells[x, y] ?? ".").PadRight(width));
                 text.AppendLine("  " + y + ": " + string.Join(" ", row).TrimEnd());
             }
+            ShowSpecialsDone(text);
+        }
+
+        /// <summary>
+        /// The state a special piece is in, in brackets: the kicks a digging, a three-part obstacle, a slime or a
+        /// prison took, an iced villager's ice, the keys a runic door holds of those it needs, what fell into a
+        /// pocket, the sides of a bordered obstacle that show a border (Left, Top, Right, Bottom); nothing for
+        /// other pieces.
+        /// </summary>
+        private static string SpecialStateOf(PuzzleGameObject piece)
+        {
+            switch (piece.ObjectType)
+            {
+                case ObjectTypeEnum.ObstacleDigging:
+                case ObjectTypeEnum.ObstacleThreePartsBreakable:
+                case ObjectTypeEnum.ObstacleSlime:
+                case ObjectTypeEnum.ObstacleSlimeClassic:
+                case ObjectTypeEnum.Prison:
+                    return "[kicks:" + piece.KickCounter + "]";
+                case ObjectTypeEnum.HumanoidIced:
+                    return "[ice:" + piece.StateTexturing + "]";
+                case ObjectTypeEnum.RunicDoor:
+                    return "[keys:" + piece.KickCounter + "/" + piece.Configuration.Keyable.MaxKeys + "]";
+                case ObjectTypeEnum.ObstaclePocket:
+                    return "[filled:" + piece.KickCounter + "]";
+                case ObjectTypeEnum.ObstacleSpaceBordered:
+                    var border = piece.Border;
+                    return "[border:" + (border.Left ? "L" : "") + (border.Top ? "T" : "") + (border.Right ? "R" : "") + (border.Bottom ? "B" : "") + "]";
+                default:
+                    return string.Empty;
+            }
+        }
+
+        /// <summary>What the level's specials have counted so far (supplies collected, villagers freed...), if any.</summary>
+        private static void ShowSpecialsDone(StringBuilder text)
+        {
+            var scorer = CellSuperVisor.Instance == null ? null : CellSuperVisor.Instance.Scorer;
+            if (scorer == null) return;
+            var counts = new[]
+            {
+                Tuple.Create("supplies collected", scorer.Aggregator.CollectMatch),
+                Tuple.Create("iced villagers freed", scorer.Aggregator.IcedHumanoids),
+                Tuple.Create("prisons broken", scorer.Aggregator.Prisons),
+                Tuple.Create("three-part obstacles broken", scorer.Aggregator.ThreePartsBreakables),
+                Tuple.Create("rows dug", scorer.Aggregator.Diggings),
+            }.Where(c => c.Item2 > 0).Select(c => c.Item1 + " " + c.Item2).ToList();
+            if (counts.Count > 0) text.AppendLine("Specials done: " + string.Join(", ", counts));
         }
     }
 }

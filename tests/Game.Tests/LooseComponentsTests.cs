@@ -3,12 +3,32 @@ using System.IO;
 
 using Assets.Scripts.Shared.DebugTools;
 
+using UnityEngine;
+
 using Xunit;
+
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
     public class LooseComponentsTests
     {
+        [Fact]
+        public void AutoDestructEffectGoesOnceItsParticlesHaveEndedButNotOnTheBoardsEffects()
+        {
+            var host = TestPlayer.Start();
+            var effect = new GameObject("Effect");
+            effect.AddComponent<ParticleSystem>();
+            effect.AddComponent<CFX_AutoDestructShuriken>();
+            var boardEffect = (GameObject)Object.Instantiate(Resources.Load("Prefabs/CartoonFX/CFX2 Prefabs (Mobile)/EnemyDeath/CFXM2_EnemyDeathSkull"));
+
+            host.Execute("wait 0.6");
+            Assert.True(effect);
+            host.Execute("wait 1");
+            Assert.False(effect);
+            Assert.True(boardEffect);
+        }
+
         [Fact]
         public void TimeStampLoggerWritesATimingFileForEachTag()
         {

@@ -685,6 +685,9 @@ namespace Assets.Scripts.Configuration.Classes
 
         private IStrategyConfiguration<T> GetConfigurationPowerUpRanger(T baseObject, ObjectTypeEnum objectType)
         {
+            // the power-up on the board brings its kind into the level's features, as a dropping does its lines
+            _objectStorage.DictionaryParamArray[objectType == ObjectTypeEnum.PowerUpRangerMatch5 ? GameFeatureTypeEnum.IsWithPowerUpPreciseShot
+                : objectType == ObjectTypeEnum.PowerUpRangerMatch6 ? GameFeatureTypeEnum.IsWithPowerUpExplosiveArrow : GameFeatureTypeEnum.IsWithPowerUpVolleyShot] = true;
             var configuration = GetDefaultConfiguration(baseObject, _startOffset, 0);
             configuration.Groupable = new ObjectGroupable(ObjectGroupEnum.PowerUps, objectType);
             configuration.Movable = new OriginalMovable<T>(configuration);
@@ -835,6 +838,7 @@ namespace Assets.Scripts.Configuration.Classes
 
         private IStrategyConfiguration<T> GetConfigurationSpecialDropping(T baseObject, ObjectTypeEnum objectType)
         {
+            _objectStorage.DictionaryParamArray[GameFeatureTypeEnum.DroppingLines] = true;
             var configuration = GetDefaultConfiguration(baseObject, _startOffset, 0);
             configuration.Groupable = new ObjectGroupable(ObjectGroupEnum.Special, objectType);
             configuration.Scorable = new ScorablePuzzle<T>(configuration, _scoresConstants);

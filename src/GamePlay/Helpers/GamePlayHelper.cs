@@ -704,7 +704,7 @@ namespace Assets.Scripts.GamePlay.Helpers
 		
         public IEnumerator WaitWhileScalingDown(Action action)
         {
-            bool flagAtMoving = IsActiveScaleDown();
+            bool flagAtMoving = true; // look at least once: the scaling may have ended already
 
             while (flagAtMoving) 
             {
@@ -719,7 +719,7 @@ namespace Assets.Scripts.GamePlay.Helpers
 
         public IEnumerator WaitWhileScalingGrow(Action action)
         {
-            bool flagAtMoving = IsActiveScaleGrow();
+            bool flagAtMoving = true; // look at least once: the scaling may have ended already
 
             while (flagAtMoving) 
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Game.GameplayWorkers.Managers;
+using Assets.Scripts.Game.GameplayWorkers.WorkerRangerPlayerRole.WorkerRangerGroup;
 using Assets.Scripts.Game.GameplayWorkers.WorkerWarriorPlayerRole.WorkerAggregators;
 using Assets.Scripts.Game.GameplayWorkers.WorkerWarriorPlayerRole.WorkerWarriorComboMode;
 using Assets.Scripts.Game.GameplayWorkers.WorkerWarriorPlayerRole.WorkerWarriorGroup;
@@ -122,6 +123,10 @@ namespace Assets.Scripts.Game.GameplayWorkers.BaseClasses
 			var swipeWorker = aggregatorWorker.GetWorkerByType<WorkerSwipe>();
 			swipeWorker.ModeWorker = WorkerModeEnum.Short;
 			_queueWorkers.Enqueue(swipeWorker);
+
+			var rangerWorker = _cellSuperVisor.GetWorkerByType<WorkerRangerParent>();
+			rangerWorker.ModeWorker = WorkerModeEnum.Short;
+			_queueWorkers.Enqueue(rangerWorker);
 
 			var slimesWorker = _cellSuperVisor.GetWorkerByType<WorkerSlimes>();
 			slimesWorker.ModeWorker = WorkerModeEnum.Short;
