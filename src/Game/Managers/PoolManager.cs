@@ -63,7 +63,11 @@ namespace Assets.Scripts.Game.Managers
             foreach (var pair in probabilities)
             {
                 var identifier = pair.Key;
-                if (identifier.Color != ColorEnum.None)
+                if (identifier.Color != ColorEnum.None && identifier.BackTexture != BackgroundTextureEnum.Undefined)
+                {
+                    GetPuzzleGameObjectTexture(identifier.ObjectType, identifier.BackTexture, identifier.Color);
+                }
+                else if (identifier.Color != ColorEnum.None)
                 {
                     GetPuzzleGameObjectTexture(identifier.ObjectType, identifier.Color);
                 }

@@ -44,7 +44,7 @@ namespace Assets.Scripts.Navigation.Scenes.Game
             {
                 var levelGamePlayInfo = new LevelGamePlayInfoProvider<PuzzleGameObject, ActionAreaGameObject>().GetLevelGamePlayInfo(GameData.LevelInfo);
                 var grid = GameData.LevelInfo.ElementGrid;
-                gamePlayManager = GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.InitInstance(grid.Columns, grid.Rows, levelGamePlayInfo);
+                gamePlayManager = GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.InitInstance(grid.Columns, grid.VisibleRows, levelGamePlayInfo);
             }
             else
             {
