@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 
 using Assets.Scripts.Animation.BackGround;
 using Assets.Scripts.Animation.BackGround.Relief;
@@ -82,7 +81,7 @@ namespace Game.Tests
             player.Execute("wait 3");
             var show = player.Execute("show");
 
-            Assert.Contains("EnemySkeleton", string.Join(" ", Enumerable.Range(0, 5).SelectMany(y => Row(show, y))));
+            Assert.Contains("EnemySkeleton", string.Join(" ", Enumerable.Range(0, 5).SelectMany(y => TestPlayer.Row(show, y))));
             Assert.Contains("\nEnemy EnemySkeleton: health 40/40\nBackground Forest: still", show);
             Assert.False(Hero().IsWalking);
         }
@@ -102,7 +101,7 @@ namespace Game.Tests
 
             Assert.True(attacked);
             Assert.Equal(40 - Mathf.RoundToInt(Hero().Damage * Mathf.Pow(Coefficients.KPieces, 3)), Enemy().CurrentHealth);
-            Assert.DoesNotContain("EnemySkeleton/Red", Row(player.Execute("show"), 0));
+            Assert.DoesNotContain("EnemySkeleton/Red", TestPlayer.Row(player.Execute("show"), 0));
         }
 
         [Fact]
@@ -143,7 +142,7 @@ namespace Game.Tests
         public void HeroAtZeroHealthReachesTheLevelsHealthLimit()
         {
             var player = Play(WithHeads, level => level.Replace("<EnemyDamage>5<", "<EnemyDamage>500<"));
-            var events = Events();
+            var events = TestPlayer.Events();
 
             player.Execute(ChainOfRunes);
             player.Execute("wait 3");
@@ -214,21 +213,6 @@ namespace Game.Tests
         private static BaseReliefObject Relief()
         {
             return UnityEngine.Object.FindObjectOfType<BackGroundScroller>().GetComponentInChildren<BaseReliefObject>();
-        }
-
-        /// <summary>The game manager's events from now on: name and what they carry.</summary>
-        private static List<string> Events()
-        {
-            var events = new List<string>();
-            GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.GamePlayManagerEvent += (sender, e) => events.Add(e.Info + " " + e.SomeObject);
-            return events;
-        }
-
-        /// <summary>The colours (or piece types) of a board row in the show output.</summary>
-        private static string[] Row(string show, int y)
-        {
-            var row = Regex.Match(show, "^  " + y + ": (.*)$", RegexOptions.Multiline).Groups[1].Value;
-            return row.Split(' ').Where(c => c.Length > 0).Select(c => c.StartsWith("Rune") ? c.Substring(4) : c).ToArray();
         }
 
         /// <summary>A fighter with only a damage and an armour, for the formulas.</summary>

@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 
 using Assets.Scripts.Animation.PlayerObjects;
 using Assets.Scripts.AppEngine.Infrascructure.User;
@@ -44,7 +42,7 @@ namespace Game.Tests
             var show = player.Execute("show");
 
             Assert.Equal(energy - 1, UserProfileManager.Instance.Energy.TotalValue);
-            Assert.Equal(Board.Reverse(), Enumerable.Range(0, 5).Select(y => string.Join(" ", Row(show, y))));
+            Assert.Equal(Board.Reverse(), Enumerable.Range(0, 5).Select(y => string.Join(" ", TestPlayer.Row(show, y))));
             Assert.Contains("LblContraint \"15\", LblLevelProgress \"0/100\"", show);
             Assert.Contains("Hero MainRoleWarrior: health", show);
         }
@@ -58,12 +56,12 @@ namespace Game.Tests
             player.Execute("wait 3");
             var show = player.Execute("show");
 
-            Assert.Equal("Yellow Blue Green Red Green", string.Join(" ", Row(show, 0)));
-            Assert.Equal("Blue Red Blue Green Yellow", string.Join(" ", Row(show, 1)));
-            Assert.Equal("Green Yellow Red Yellow Red", string.Join(" ", Row(show, 2)));
-            Assert.Equal("Yellow Green Blue Blue Green", string.Join(" ", Row(show, 3)));
-            Assert.Equal(new[] { "Red", "Yellow" }, Row(show, 4).Skip(3));
-            Assert.Equal(5, Row(show, 4).Length);
+            Assert.Equal("Yellow Blue Green Red Green", string.Join(" ", TestPlayer.Row(show, 0)));
+            Assert.Equal("Blue Red Blue Green Yellow", string.Join(" ", TestPlayer.Row(show, 1)));
+            Assert.Equal("Green Yellow Red Yellow Red", string.Join(" ", TestPlayer.Row(show, 2)));
+            Assert.Equal("Yellow Green Blue Blue Green", string.Join(" ", TestPlayer.Row(show, 3)));
+            Assert.Equal(new[] { "Red", "Yellow" }, TestPlayer.Row(show, 4).Skip(3));
+            Assert.Equal(5, TestPlayer.Row(show, 4).Length);
             Assert.Contains("LblContraint \"14\", LblLevelProgress \"30/100\"", show);
         }
 
@@ -106,7 +104,7 @@ namespace Game.Tests
         public void ReachingTheScoreWins()
         {
             var player = Play(score: 30);
-            var events = Events();
+            var events = TestPlayer.Events();
 
             player.Execute("drag 0,0 1,0 2,0");
             player.Execute("wait 3");
@@ -118,7 +116,7 @@ namespace Game.Tests
         public void RunningOutOfMovesMeetsTheRestriction()
         {
             var player = Play(moves: 1);
-            var events = Events();
+            var events = TestPlayer.Events();
 
             player.Execute("drag 0,0 1,0 2,0");
             player.Execute("wait 3");
@@ -162,19 +160,5 @@ namespace Game.Tests
             return player;
         }
 
-        /// <summary>The game manager's events from now on: name and what they carry.</summary>
-        private static List<string> Events()
-        {
-            var events = new List<string>();
-            GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.GamePlayManagerEvent += (sender, e) => events.Add(e.Info + " " + e.SomeObject);
-            return events;
-        }
-
-        /// <summary>The colours (or piece types) of a board row in the show output.</summary>
-        private static string[] Row(string show, int y)
-        {
-            var row = Regex.Match(show, "^  " + y + ": (.*)$", RegexOptions.Multiline).Groups[1].Value;
-            return row.Split(' ').Where(c => c.Length > 0).Select(c => c.StartsWith("Rune") ? c.Substring(4) : c).ToArray();
-        }
     }
 }

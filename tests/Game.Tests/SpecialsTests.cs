@@ -29,7 +29,7 @@ namespace Game.Tests
         public void SupplyTakenIntoAChainIsCollectedAndTheLastOneWins()
         {
             var player = Play(3, "Y . B G B", "B R B G B", "Y R B . G", ". B R R B", "B B G B R");
-            var events = Events();
+            var events = TestPlayer.Events();
 
             player.Execute("drag 1,2 2,1 3,2");
             player.Execute("wait 3");
@@ -51,7 +51,7 @@ namespace Game.Tests
         public void VillagerReachingTheBottomRowIsBroughtDownAndCounts()
         {
             var player = Play(4, "B Y G Y B", "Y . B . G", "B R Y G Y", "Y R B G B", "B R Y G Y");
-            var events = Events();
+            var events = TestPlayer.Events();
 
             player.Execute("drag 1,0 1,1 1,2");
             player.Execute("wait 3");
@@ -97,7 +97,7 @@ namespace Game.Tests
         {
             var player = Play(8, new[] { "R Y R Y B", "R G R Y B", "B . G . B", "Y G B B B", "B G Y R B" },
                 level => level.Replace("<IcedHumanoidsCount>2</IcedHumanoidsCount>", "<IcedHumanoidsCount>1</IcedHumanoidsCount>"));
-            var events = Events();
+            var events = TestPlayer.Events();
 
             Assert.Equal("HumanoidIced/Red[ice:OneQuorter]", Row(player.Execute("show"), 2)[1]);
             player.Execute("drag 0,3 1,2 2,3");
@@ -120,7 +120,7 @@ namespace Game.Tests
         public void EachKeyInAChainTurnsTheRunicDoorAndTheLastOneOpensIt()
         {
             var player = Play(6, "B Y G Y B", "R G R . B", "B G . G B", "Y . G B B", "B G Y R B");
-            var events = Events();
+            var events = TestPlayer.Events();
 
             Assert.Equal("RunicDoor/Green[keys:0/2]", Row(player.Execute("show"), 2)[2]);
             player.Execute("drag 1,1 2,2 3,2");
@@ -144,7 +144,7 @@ namespace Game.Tests
         {
             var player = Play(9, new[] { "B Y G Y B", "R G . Y B", "B G R G B", "Y R . B B", "B R Y R B" },
                 level => level.Replace("<Score>100</Score>", "<Score>90</Score>"));
-            var events = Events();
+            var events = TestPlayer.Events();
 
             Assert.Equal(2, Regex.Matches(player.Execute("show"), Regex.Escape("ObstacleSlime[kicks:1]")).Count);
             player.Execute("drag 1,0 1,1 2,2");
@@ -222,14 +222,6 @@ namespace Game.Tests
         private static PlayerHost Play(int levelNumber, params string[] board)
         {
             return Play(levelNumber, board, null);
-        }
-
-        /// <summary>The game manager's events from now on: name and what they carry.</summary>
-        private static List<string> Events()
-        {
-            var events = new List<string>();
-            GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.GamePlayManagerEvent += (sender, e) => events.Add(e.Info + " " + e.SomeObject);
-            return events;
         }
 
         /// <summary>The cells of a board row in the show output (piece type, colour and state).</summary>

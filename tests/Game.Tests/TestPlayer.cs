@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 using Assets.Scripts.Animation.PlayerObjects;
@@ -72,6 +74,21 @@ namespace Game.Tests
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
             while (!File.Exists(Path.Combine(dir.FullName, "Game.sln"))) dir = dir.Parent;
             return dir.FullName;
+        }
+
+        /// <summary>The game manager's events from now on: name and what they carry.</summary>
+        public static List<string> Events()
+        {
+            var events = new List<string>();
+            GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.GamePlayManagerEvent += (sender, e) => events.Add(e.Info + " " + e.SomeObject);
+            return events;
+        }
+
+        /// <summary>The colours (or piece types) of a board row in the show output.</summary>
+        public static string[] Row(string show, int y)
+        {
+            var row = Regex.Match(show, "^  " + y + ": (.*)$", RegexOptions.Multiline).Groups[1].Value;
+            return row.Split(' ').Where(c => c.Length > 0).Select(c => c.StartsWith("Rune") ? c.Substring(4) : c).ToArray();
         }
     }
 }
