@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
+using Assets.Scripts.AppEngine.Infrascructure.User;
 using Assets.Scripts.Animation.BackGround;
 using Assets.Scripts.Animation.BackGround.Relief;
 using Assets.Scripts.Animation.PlayerObjects;
@@ -149,6 +150,22 @@ namespace Game.Tests
 
             Assert.Equal(0, Hero().CurrentHealth);
             Assert.Contains(EventMessages.EventLevelObjectivesAtRestriction + " " + LevelFailTypeEnum.EndedHealth, events);
+        }
+
+        [Fact]
+        public void HealthContinueBoughtWithCoinsGivesTheHeroHealthBack()
+        {
+            var player = Play(WithHeads, level => level.Replace("<EnemyDamage>5<", "<EnemyDamage>500<"));
+            UserProfileManager.Instance.ModifySoftCurrencyValue(500);
+            player.Execute(ChainOfRunes);
+            player.Execute("wait 3");
+            Assert.Contains("UI PopupOutOfConstraint: LblTitle \"Health!\"", player.Execute("show"));
+
+            player.Execute("click BtnBuy");
+            player.Execute("wait 2");
+
+            Assert.Equal(350, UserProfileManager.Instance.CurrencySoft.TotalValue);
+            Assert.True(Hero().CurrentHealth > 0);
         }
 
         [Fact]
