@@ -209,11 +209,7 @@ namespace Game.Tests
             });
             var level = File.ReadAllText(Path.Combine(Resources.RootPath, "Levels", "Level_002.EQLevel"))
                 .Replace("</ElementGrid>", string.Concat(elements) + "</ElementGrid>");
-            FileExtensions.TextToCache("Levels/Level_001", ".EQLevel", HelperCrypt.Crypt(change == null ? level : change(level)));
-            player.Execute("click Select_Level_Expand_0/Level_1");
-            player.Execute("frames 2");
-            player.Execute("click BtnStartGame");
-            player.Execute("wait 2");
+            player.StartAsLevelOne(change == null ? level : change(level));
             return player;
         }
 

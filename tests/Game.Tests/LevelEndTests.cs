@@ -196,11 +196,7 @@ namespace Game.Tests
                 .Replace("<MovesCount>15</MovesCount>", "<MovesCount>" + moves + "</MovesCount>")
                 .Replace("<FirstPassMoneyHard>0</FirstPassMoneyHard>", "<FirstPassMoneyHard>" + firstPassGold + "</FirstPassMoneyHard>")
                 .Replace("</ElementGrid>", string.Concat(elements) + "</ElementGrid>");
-            FileExtensions.TextToCache("Levels/Level_001", ".EQLevel", HelperCrypt.Crypt(level));
-            player.Execute("click Select_Level_Expand_0/Level_1");
-            player.Execute("frames 2");
-            player.Execute("click BtnStartGame");
-            player.Execute("wait 2");
+            player.StartAsLevelOne(level);
             return player;
         }
     }

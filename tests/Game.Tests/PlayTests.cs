@@ -145,9 +145,7 @@ namespace Game.Tests
                 .Replace("<Score>100</Score>", "<Score>" + score + "</Score>")
                 .Replace("<MovesCount>15</MovesCount>", "<MovesCount>" + moves + "</MovesCount>")
                 .Replace("</ElementGrid>", string.Concat(elements) + "</ElementGrid>");
-            FileExtensions.TextToCache("Levels/Level_001", ".EQLevel", HelperCrypt.Crypt(level));
-            player.Execute("click Select_Level_Expand_0/Level_1");
-            player.Execute("frames 2");
+            player.OpenAsLevelOne(level);
             return player;
         }
 

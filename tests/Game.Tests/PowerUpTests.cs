@@ -180,11 +180,7 @@ namespace Game.Tests
             var level = File.ReadAllText(Path.Combine(Resources.RootPath, "Levels", "Level_001.EQLevel"))
                 .Replace("<Score>100</Score>", "<Score>1000</Score>")
                 .Replace("</ElementGrid>", string.Concat(elements) + "</ElementGrid>");
-            FileExtensions.TextToCache("Levels/Level_001", ".EQLevel", HelperCrypt.Crypt(level));
-            player.Execute("click Select_Level_Expand_0/Level_1");
-            player.Execute("frames 2");
-            player.Execute("click BtnStartGame");
-            player.Execute("wait 2");
+            player.StartAsLevelOne(level);
             return player;
         }
     }

@@ -9,9 +9,11 @@ using System.Threading;
 using Assets.Scripts.Animation.PlayerObjects;
 using Assets.Scripts.Game;
 using Assets.Scripts.Game.Managers;
+using Assets.Scripts.Levels;
 using Assets.Scripts.GameObjects.BaseGameObjects;
 using Assets.Scripts.Navigation.Scenes.Main;
 using Assets.Scripts.Server.Requests;
+using Assets.Scripts.Shared;
 
 using UnityEngine;
 
@@ -89,6 +91,22 @@ namespace Game.Tests
         {
             var row = Regex.Match(show, "^  " + y + ": (.*)$", RegexOptions.Multiline).Groups[1].Value;
             return row.Split(' ').Where(c => c.Length > 0).Select(c => c.StartsWith("Rune") ? c.Substring(4) : c).ToArray();
+        }
+
+        /// <summary>This level in level 1's place (the cached copy wins), picked on the map: its loadout opens.</summary>
+        public static void OpenAsLevelOne(this PlayerHost player, string level)
+        {
+            FileExtensions.TextToCache("Levels/Level_001", ".EQLevel", HelperCrypt.Crypt(level));
+            player.Execute("click Select_Level_Expand_0/Level_1");
+            player.Execute("frames 2");
+        }
+
+        /// <summary>This level in level 1's place, started from its loadout, the hero come.</summary>
+        public static void StartAsLevelOne(this PlayerHost player, string level)
+        {
+            player.OpenAsLevelOne(level);
+            player.Execute("click BtnStartGame");
+            player.Execute("wait 2");
         }
     }
 }
