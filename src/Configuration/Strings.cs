@@ -118,6 +118,7 @@ namespace Assets.Scripts.Configuration
 						"Prefabs/PuzzleArea/Obstacles/ObstacleThreePartsBreakable"
 					},
 					{ObjectTypeEnum.ObstacleSpaceWithPocket, "Prefabs/PuzzleArea/Obstacles/ObstaclePocket"},
+					{ObjectTypeEnum.ObstaclePocketAdded, "Prefabs/PuzzleArea/Obstacles/ObstaclePocketAdded"},
 					{ObjectTypeEnum.RunicChestFake, "Prefabs/PuzzleArea/Fake/ObstacleRunicChest"},
 					{ObjectTypeEnum.RunicChestRune, "Prefabs/PuzzleArea/Fake/RuneForRunicChest"},
 					{

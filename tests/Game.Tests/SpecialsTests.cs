@@ -189,6 +189,24 @@ namespace Game.Tests
             Assert.Equal("ObstacleSpaceBordered[border:TRB]", row[2]);
         }
 
+        [Fact]
+        public void RuneOfAPocketsColourFallingOntoItIsTakenInAndScores()
+        {
+            var player = Play(1, new[] { "B Y G Y B", "G Y R Y B", "B G B G B", "Y B B R Y", "B G . R Y" }, level =>
+                level.Replace("</ElementGrid>", "<Element X=\"2\" Y=\"0\" ExternalType=\"ObstaclePocket\" Color=\"Red\" /></ElementGrid>"));
+            var before = player.Execute("show");
+
+            player.Execute("drag 1,1 2,1 2,2");
+            player.Execute("wait 3");
+            var show = player.Execute("show");
+
+            Assert.Equal("ObstaclePocket/Red[filled:0]", Row(before, 0)[2]);
+            Assert.DoesNotContain(".", Cells(before));
+            Assert.Equal("ObstaclePocket/Red[filled:10]", Row(show, 0)[2]);
+            Assert.DoesNotContain(".", Cells(show));
+            Assert.Contains("LblLevelProgress \"50/100\"", show);
+        }
+
         /// <summary>
         /// The level (changed as given) in level 1's place, with this board, started, the hero come. Level 1
         /// is the one the new user's map opens.

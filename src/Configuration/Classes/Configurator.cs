@@ -421,7 +421,7 @@ namespace Assets.Scripts.Configuration.Classes
                 configuration = GetConfigurationScoreText(baseObject, objectType);
                 SetConfigurationAndAddedParameters(baseObject, configuration);
             }
-            else if (objectType == ObjectTypeEnum.LabelText)
+            else if (objectType == ObjectTypeEnum.LabelText || objectType == ObjectTypeEnum.ObstaclePocketAdded)
             {
                 configuration = GetConfigurationLabelText(baseObject, objectType);
                 SetConfigurationAndAddedParameters(baseObject, configuration);
@@ -930,6 +930,8 @@ namespace Assets.Scripts.Configuration.Classes
 
         private IStrategyConfiguration<T> GetConfigurationObstaclePocket(T baseObject, ObjectTypeEnum objectType)
         {
+            // the pocket on the board brings its fill rule into the level's features, as a dropping does its lines
+            _objectStorage.DictionaryParamArray[GameFeatureTypeEnum.IronPocket] = true;
             T customPocketObject;
             _objectStorage.AddGameObject(ObjectTypeEnum.ObstaclePocketAdded,
                                          baseObject.Coordinates,
