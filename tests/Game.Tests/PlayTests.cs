@@ -124,6 +124,23 @@ namespace Game.Tests
             Assert.Equal(new[] { EventMessages.EventLevelObjectivesAtRestriction + " " + LevelFailTypeEnum.EndedMoves }, events);
         }
 
+        [Fact]
+        public void LevelWithPurpleDropsFillsWithPurpleRunesAndAChainOfThemScores()
+        {
+            var player = TestPlayer.Start();
+            player.StartAsLevelOne(File.ReadAllText(Path.Combine(Resources.RootPath, "Levels", "Level_001.EQLevel"))
+                .Replace("<Red>25</Red><Green>25</Green><Blue>25</Blue><Yellow>25</Yellow>", "<Purple>100</Purple>"));
+            var before = player.Execute("show");
+
+            player.Execute("drag 0,0 1,0 2,0");
+            player.Execute("wait 3");
+            var show = player.Execute("show");
+
+            Assert.Equal(Enumerable.Repeat("Purple", 25), Enumerable.Range(0, 5).SelectMany(y => TestPlayer.Row(before, y)));
+            Assert.Equal(Enumerable.Repeat("Purple", 25), Enumerable.Range(0, 5).SelectMany(y => TestPlayer.Row(show, y)));
+            Assert.Contains("LblLevelProgress \"30/100\"", show);
+        }
+
         private static void AssertDragChangesNothing(string drag)
         {
             var player = Play();
