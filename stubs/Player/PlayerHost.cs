@@ -47,7 +47,7 @@ namespace Player
         public PlayerHost(string dataFolder, string resourcesFolder)
         {
             Engine.Reset();
-            Application.persistentDataPath = dataFolder;
+            Application.persistentDataPath = Path.GetFullPath(dataFolder);
             Resources.RootPath = resourcesFolder;
             PlayerPrefs.Reload();
             Engine.SceneLoader = LoadScene;
