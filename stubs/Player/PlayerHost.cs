@@ -1,6 +1,6 @@
 /*
  * Stand-in for Unity's player: it loads scenes from its scene table, runs frames, and carries out the
- * commands a user types (click, drag, key, frames, wait, show, quit).
+ * commands a user types (click, drag, key, wheel, frames, wait, show, quit).
  */
 using System;
 using System.Collections.Generic;
@@ -112,6 +112,10 @@ namespace Player
                     Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), argument));
                     Frames(1);
                     return string.Empty;
+                case "wheel":
+                    Input.SetAxis("Mouse ScrollWheel", float.Parse(argument, CultureInfo.InvariantCulture));
+                    Frames(1);
+                    return string.Empty;
                 case "click":
                     return Click(argument);
                 case "drag":
@@ -199,6 +203,7 @@ namespace Player
                 var open = levels.Where(b => b.IsOpened).Select(b => b.LevelNumber.RealNumber + "(" + b.Stars + " stars)");
                 text.AppendLine("Levels open: " + string.Join(", ", open) + "; " + levels.Count(b => !b.IsOpened) + " locked");
             }
+            ShowMapCamera(text);
             if (GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.IsInstasntiated)
             {
                 ShowBoard(text);
@@ -210,6 +215,23 @@ namespace Player
                 ShowBackground(text);
             }
             return text.ToString();
+        }
+
+        /// <summary>What the map's camera sees on the map's plane (its touch area's near face): the centre, the width and height.</summary>
+        private static void ShowMapCamera(StringBuilder text)
+        {
+            var map = UnityEngine.Object.FindObjectOfType<UIMapScrollAndZoom>();
+            if (map == null) return;
+            var camera = map.camera;
+            var z = map.MapTouchArea.collider.bounds.min.z;
+            Func<float, float, Vector3> onMap = (x, y) =>
+            {
+                var ray = camera.ScreenPointToRay(new Vector3(x, y));
+                return ray.origin + ray.direction * ((z - ray.origin.z) / ray.direction.z);
+            };
+            var centre = onMap(camera.pixelWidth / 2f, camera.pixelHeight / 2f);
+            var size = onMap(camera.pixelWidth, camera.pixelHeight) - onMap(0, 0);
+            text.AppendLine(string.Format(CultureInfo.InvariantCulture, "Map camera: centre {0:0.##},{1:0.##}, sees {2:0.##}x{3:0.##}", centre.x, centre.y, size.x, size.y));
         }
 
         /// <summary>What a person in the battle does now, from its animator's flags (", walking"), or nothing.</summary>

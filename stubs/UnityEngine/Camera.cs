@@ -1,6 +1,7 @@
 /*
- * Stand-ins for Unity's Camera and Screen. The screen has a fixed size; every camera projects
- * orthographically, looking along its forward axis, and fills the screen.
+ * Stand-ins for Unity's Camera and Screen. The screen has a fixed size; a camera looks along its forward
+ * axis and fills the screen, orthographically unless a view sets orthographic=false: then in perspective,
+ * its field of view the vertical angle.
  */
 using System.Linq;
 
@@ -30,6 +31,11 @@ namespace UnityEngine
         /// <summary>Half the height of the view, in world units.</summary>
         public float orthographicSize { get; set; } = 5f;
 
+        public bool orthographic { get; set; } = true;
+
+        /// <summary>The vertical angle of a perspective view, in degrees.</summary>
+        public float fieldOfView { get; set; } = 60f;
+
         public int pixelWidth
         {
             get { return Screen.width; }
@@ -40,22 +46,29 @@ namespace UnityEngine
             get { return Screen.height; }
         }
 
-        private float UnitsPerPixel
+        /// <summary>World units a pixel spans at a distance in front of the camera.</summary>
+        private float UnitsPerPixel(float distance)
         {
-            get { return 2f * orthographicSize / pixelHeight; }
+            if (orthographic) return 2f * orthographicSize / pixelHeight;
+            return 2f * distance * (float)System.Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) / pixelHeight;
         }
 
         /// <summary>The world point at a screen point (pixels); z is the distance in front of the camera.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
-            var local = new Vector3((position.x - pixelWidth / 2f) * UnitsPerPixel, (position.y - pixelHeight / 2f) * UnitsPerPixel, position.z);
+            float units = UnitsPerPixel(position.z);
+            var local = new Vector3((position.x - pixelWidth / 2f) * units, (position.y - pixelHeight / 2f) * units, position.z);
             return transform.position + transform.rotation * local;
         }
 
-        /// <summary>The ray from the camera's plane at a screen point, along the camera's forward axis.</summary>
+        /// <summary>
+        /// The ray through a screen point: orthographic, from the camera's plane along its forward axis; in
+        /// perspective, from the camera's position.
+        /// </summary>
         public Ray ScreenPointToRay(Vector3 position)
         {
-            return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, 0f)), transform.forward);
+            if (orthographic) return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, 0f)), transform.forward);
+            return new Ray(transform.position, ScreenToWorldPoint(new Vector3(position.x, position.y, 1f)) - transform.position);
         }
     }
 }

@@ -1,4 +1,11 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+
 using Assets.Scripts.AppEngine.Infrascructure.User;
+
+using Player;
 
 using UnityEngine;
 
@@ -37,6 +44,48 @@ namespace Game.Tests
 
             Assert.True(camera.position.y < start.y);
             Assert.Equal(start.x, camera.position.x);
+        }
+
+        [Fact]
+        public void WheelZoomsAroundThePointerUntilTheLimitsAndADragStillScrolls()
+        {
+            var host = TestPlayer.Start();
+            Input.SetMouse(new Vector3(640, 540, 0), false);
+            var start = MapSeen(host);
+
+            host.Execute("wheel 1");
+            var zoomed = MapSeen(host);
+            Assert.True(zoomed[3] < start[3]);
+            // the point under the pointer, a quarter of the height above the centre, stays under it
+            Assert.True(Math.Abs(zoomed[1] + zoomed[3] / 4 - (start[1] + start[3] / 4)) < 0.02);
+
+            var zoomedIn = Wheel(host, 1, 10);
+            Assert.Equal(zoomedIn, Wheel(host, 1, 1));
+
+            Input.SetMouse(new Vector3(640, 200, 0), true);
+            host.Frames(1);
+            Input.SetMouse(new Vector3(640, 500, 0), true);
+            host.Frames(1);
+            Input.SetMouse(new Vector3(640, 500, 0), false);
+            host.Frames(1);
+            Assert.True(MapSeen(host)[1] < zoomedIn[1]);
+
+            var zoomedOut = Wheel(host, -1, 10);
+            Assert.True(zoomedOut[2] > start[2]);
+            Assert.Equal(zoomedOut, Wheel(host, -1, 1));
+        }
+
+        /// <summary>The map camera's centre x, y and visible width and height after the wheel turned so many times.</summary>
+        private static float[] Wheel(PlayerHost host, int amount, int times)
+        {
+            for (int i = 0; i < times; i++) host.Execute("wheel " + amount);
+            return MapSeen(host);
+        }
+
+        private static float[] MapSeen(PlayerHost host)
+        {
+            var seen = Regex.Match(host.Show(), "Map camera: centre ([-.0-9]+),([-.0-9]+), sees ([.0-9]+)x([.0-9]+)");
+            return seen.Groups.Cast<Group>().Skip(1).Select(g => float.Parse(g.Value, CultureInfo.InvariantCulture)).ToArray();
         }
 
         [Fact]
