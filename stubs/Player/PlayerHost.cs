@@ -141,13 +141,14 @@ namespace Player
 
         /// <summary>
         /// Presses the mouse on the first board cell ("X,Y"), moves it through the others a frame each,
-        /// and releases it on the last.
+        /// and releases it on the last. With no board, the points are screen pixels.
         /// </summary>
         private string Drag(string argument)
         {
-            if (!GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.IsInstasntiated) return "no board" + Environment.NewLine;
-            var points = argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(ScreenPointOfCell).ToList();
-            if (points.Count == 0) return "drag needs board cells X,Y" + Environment.NewLine;
+            Func<string, Vector3> toScreen = ScreenPointOfCell;
+            if (!GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.IsInstasntiated) toScreen = ScreenPoint;
+            var points = argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(toScreen).ToList();
+            if (points.Count == 0) return "drag needs points X,Y" + Environment.NewLine;
             foreach (var point in points)
             {
                 Input.SetMouse(point, true);
@@ -156,6 +157,12 @@ namespace Player
             Input.SetMouse(points[points.Count - 1], false);
             Frames(1);
             return string.Empty;
+        }
+
+        private static Vector3 ScreenPoint(string pixels)
+        {
+            var xy = pixels.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+            return new Vector3(xy[0], xy[1], 0f);
         }
 
         /// <summary>Where the main camera shows the centre of a board cell, placed as the pieces place themselves.</summary>

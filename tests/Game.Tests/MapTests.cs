@@ -35,12 +35,7 @@ namespace Game.Tests
             var camera = Camera.main.transform;
             var start = camera.position;
 
-            Input.SetMouse(new Vector3(640, 200, 0), true);
-            host.Frames(1);
-            Input.SetMouse(new Vector3(640, 500, 0), true);
-            host.Frames(1);
-            Input.SetMouse(new Vector3(640, 500, 0), false);
-            host.Frames(1);
+            host.Execute("drag 640,200 640,500");
 
             Assert.True(camera.position.y < start.y);
             Assert.Equal(start.x, camera.position.x);
@@ -62,12 +57,7 @@ namespace Game.Tests
             var zoomedIn = Wheel(host, 1, 10);
             Assert.Equal(zoomedIn, Wheel(host, 1, 1));
 
-            Input.SetMouse(new Vector3(640, 200, 0), true);
-            host.Frames(1);
-            Input.SetMouse(new Vector3(640, 500, 0), true);
-            host.Frames(1);
-            Input.SetMouse(new Vector3(640, 500, 0), false);
-            host.Frames(1);
+            host.Execute("drag 640,200 640,500");
             Assert.True(MapSeen(host)[1] < zoomedIn[1]);
 
             var zoomedOut = Wheel(host, -1, 10);
