@@ -79,6 +79,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SignedInTheWinsEnergyGivenWhileTheCoinsSyncIsOutIsKeptAndSentNext()
+        {
+            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
+            var url = server.Start();
+            try
+            {
+                var host = TestPlayer.Start(null, url);
+                FbManager.Instance.FbLogin();
+                host.FramesUntil(() => ServerTools.Instance.IsAuthorizationCompleted);
+                var profile = UserProfileManager.Instance;
+                profile.ModifyEnergy(-1);
+                host.FramesUntil(() => profile.Energy.Synchronized);
+
+                // The win's rewards, in the order the level's end gives them.
+                profile.ModifySoftCurrencyValue(21);
+                profile.ModifyEnergy(1);
+                int energy = 0, soft, hard;
+                host.FramesUntil(() => server.TryGetTotals(ServerTools.Instance.User.Id, out energy, out soft, out hard) && energy == 5 && profile.Energy.Synchronized);
+
+                Assert.Equal(5, profile.Energy.TotalValue);
+            }
+            finally
+            {
+                FbManager.Instance.FbLogout();
+                server.Stop();
+            }
+        }
+
+        [Fact]
         public void LevelChangedOnTheServerIsDownloadedAndPlayedAndRemovedWhenTheServerDropsIt()
         {
             var server = new GameServerStandIn(TestPlayer.ResourcesFolder);

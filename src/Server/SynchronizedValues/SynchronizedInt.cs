@@ -1,7 +1,8 @@
 /*
  * A whole number kept in step with the server: the total the server last confirmed plus the local
- * change not yet sent to it. Modify adds to the local change; Synchronize takes the server's new
- * total and clears the local change. Changed fires whenever the total changes.
+ * change not yet confirmed by it. Modify adds to the local change; Send marks the change that goes out;
+ * Synchronize takes the server's new total and drops the sent part of the change, so that what was
+ * changed while the request was out is kept and sent next. Changed fires whenever the total changes.
  */
 using System;
 
@@ -11,6 +12,7 @@ namespace Assets.Scripts.Server.SynchronizedValues
     {
         private int _synchronizedValue;
         private int _differenceValue;
+        private int _sentValue;
 
         public event EventHandler<IntChangeArgs> Changed;
 
@@ -58,11 +60,21 @@ namespace Assets.Scripts.Server.SynchronizedValues
             OnChanged(oldValue);
         }
 
+        /// <summary>
+        /// The local change, marked as sent to the server.
+        /// </summary>
+        public int Send()
+        {
+            _sentValue = _differenceValue;
+            return _sentValue;
+        }
+
         public void Synchronize(int serverTotal)
         {
             int oldValue = TotalValue;
             _synchronizedValue = serverTotal;
-            _differenceValue = 0;
+            _differenceValue -= _sentValue;
+            _sentValue = 0;
             OnChanged(oldValue);
         }
 

@@ -18,9 +18,9 @@ namespace Assets.Scripts.AppEngine.Infrascructure.User
         public override void RunAsync()
         {
             JSONObject jsonObject = new JSONObject();
-            jsonObject.AddField(EnergyKey, UserProfileManager.Instance.Energy.DifferenceValue);
-            jsonObject.AddField(CoinsKey, UserProfileManager.Instance.CurrencySoft.DifferenceValue);
-            jsonObject.AddField(GoldKey, UserProfileManager.Instance.CurrencyHard.DifferenceValue);
+            jsonObject.AddField(EnergyKey, UserProfileManager.Instance.Energy.Send());
+            jsonObject.AddField(CoinsKey, UserProfileManager.Instance.CurrencySoft.Send());
+            jsonObject.AddField(GoldKey, UserProfileManager.Instance.CurrencyHard.Send());
 
             RunAsync(jsonObject);
 
