@@ -39,12 +39,12 @@ namespace Assets.Scripts.Server
         {
             var isOtherUser = User == null || User.Id != user.Id;
             User = user;
-            IsAuthorizationCompleted = true;
             if (isOtherUser)
             {
                 Raise(FbIdChanged);
             }
             Raise(LoginStateChanged);
+            IsAuthorizationCompleted = true;
             Raise(AuthorizationCompleted);
         }
 

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 
+using Assets.Scripts.AppEngine.Helpers;
 using Assets.Scripts.AppEngine.Infrascructure.Balance;
 using Assets.Scripts.AppEngine.Infrascructure.Balance.ConstAndHelpers;
 using Assets.Scripts.AppEngine.Infrascructure.Storages;
@@ -99,6 +100,33 @@ namespace Game.Tests
                 host.FramesUntil(() => server.TryGetTotals(ServerTools.Instance.User.Id, out energy, out soft, out hard) && energy == 5 && profile.Energy.Synchronized);
 
                 Assert.Equal(5, profile.Energy.TotalValue);
+            }
+            finally
+            {
+                FbManager.Instance.FbLogout();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void SigningInOnASecondDeviceKeepsTheHerosHigherXpFromTheServer()
+        {
+            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
+            var url = server.Start();
+            try
+            {
+                var host = TestPlayer.Start(null, url);
+                RepositoryHeroes.Instance.CurrentHero.IncreaseExp(25);
+                HelperDataSync.SyncRepositoryHero();
+                FbManager.Instance.FbLogin();
+                host.FramesUntil(() => server.ReceivedCommands.Count(c => c == "reset") == 2);
+
+                host = TestPlayer.Start(null, url);
+                host.Execute("click BtnSettings");
+                host.Execute("click Profile/BtnFacebook");
+                host.FramesUntil(() => server.ReceivedCommands.Count(c => c == "reset") == 4);
+
+                Assert.Equal(25, RepositoryHeroes.Instance.CurrentHero.Xp);
             }
             finally
             {

@@ -43,11 +43,12 @@ namespace Assets.Scripts.AppEngine.Helpers
         }
 
         /// <summary>
-        /// Signed in, the server's copy of the repository becomes the saved one.
+        /// Signed in, the server's copy of the repository becomes the saved one; only once the
+        /// authorization is completed, on which the server's copy is fetched and merged first.
         /// </summary>
         private static void SendToServer(IDataSynchronizable repository)
         {
-            if (ServerTools.Instance.IsLogged)
+            if (ServerTools.Instance.IsLogged && ServerTools.Instance.IsAuthorizationCompleted)
             {
                 repository.Synchronizer.MakeResetRequestToServer();
             }
