@@ -136,6 +136,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SigningInMergesTheServersLevelProgressWithTheDevicesAndSendsTheDevicesToo()
+        {
+            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
+            var url = server.Start();
+            try
+            {
+                var host = TestPlayer.Start(null, url);
+                FbManager.Instance.FbLogin();
+                host.FramesUntil(() => ServerTools.Instance.IsAuthorizationCompleted);
+                LevelsProgressStorage.Instance.Update(new LevelNumber(0), new LevelProgress(110, 1, 21, 0, 25, true));
+                LevelsProgressStorage.Instance.Update(new LevelNumber(1), new LevelProgress(370, 2, 28, 0, 49, true));
+                var userId = ServerTools.Instance.User.Id;
+                host.FramesUntil(() => server.GetProgress(userId, "_points_lt_2") != null);
+
+                host = TestPlayer.Start(null, url);
+                LevelsProgressStorage.Instance.Update(new LevelNumber(0), new LevelProgress(150, 1, 24, 0, 24, true));
+                FbManager.Instance.FbLogin();
+                host.FramesUntil(() => LevelsProgressStorage.Instance.LevelsProgress[1].Stars == 2 && server.GetProgress(userId, "_points_lt_1") == "150");
+
+                Assert.Contains("Levels open: 1(1 stars), 2(2 stars), 3(0 stars); 77 locked", TestPlayer.Start(TestPlayer.DataFolder).Show());
+            }
+            finally
+            {
+                FbManager.Instance.FbLogout();
+                server.Stop();
+            }
+        }
+
+        [Fact]
         public void LevelChangedOnTheServerIsDownloadedAndPlayedAndRemovedWhenTheServerDropsIt()
         {
             var server = new GameServerStandIn(TestPlayer.ResourcesFolder);

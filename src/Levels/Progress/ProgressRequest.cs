@@ -18,6 +18,9 @@ namespace Assets.Scripts.Levels.Progress
 
 		public event EventHandler Completed;
 
+		/// <summary>The user's level progress the server answered with.</summary>
+		public LevelProgressStorageRequestData Data { get; private set; }
+
 		protected virtual void OnCompleted()
 		{
 			EventHandler h = Completed;
@@ -90,6 +93,7 @@ namespace Assets.Scripts.Levels.Progress
 
 		protected override void OnXSFDataReady(JSONObject xsfData)
 		{
+			Data = LevelProgressStorageRequestDataParser.Parse(xsfData);
 			OnCompleted();
 		}
 	}

@@ -1,8 +1,10 @@
 /*
  * The first scene's class: it creates the game's services, which live across scenes, in the order
  * their constructors need, has them load their data (and check the shared data with the server; the
- * player's own gear and heroes are merged with the server's copy once signed in), then opens the map.
+ * player's own gear, heroes and level progress are merged with the server's copy once signed in),
+ * then opens the map.
  */
+using System.Collections.Generic;
 using Assets.Scripts.AppEngine.Helpers;
 using Assets.Scripts.AppEngine.Infrascructure.Balance;
 using Assets.Scripts.AppEngine.Infrascructure.Storages;
@@ -60,6 +62,9 @@ namespace Assets.Scripts.Navigation.Scenes.Main
             {
                 gearPlayer.Synchronizer.MakeGetAllRequestToServerAuth();
                 heroes.Synchronizer.MakeGetAllRequestToServerAuth();
+                var progressRequest = new ProgressRequest(new List<int>(), false);
+                progressRequest.Completed += (sender, e) => LevelsProgressStorage.Instance.Synchronize(progressRequest.Data);
+                progressRequest.RunAsync();
             };
 
             SoundManager.Instance.LoadSettings();
