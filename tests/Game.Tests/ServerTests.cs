@@ -155,7 +155,7 @@ namespace Game.Tests
                 FbManager.Instance.FbLogin();
                 host.FramesUntil(() => LevelsProgressStorage.Instance.LevelsProgress[1].Stars == 2 && server.GetProgress(userId, "_points_lt_1") == "150");
 
-                Assert.Contains("Levels open: 1(1 stars), 2(2 stars), 3(0 stars); 77 locked", TestPlayer.Start(TestPlayer.DataFolder).Show());
+                Assert.Contains("Levels open: 1(1 stars), 2(2 stars), 3(0 stars); 77 locked", host.Show());
             }
             finally
             {

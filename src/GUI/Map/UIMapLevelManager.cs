@@ -1,7 +1,7 @@
 /*
  * The map's level picker, on the map root above the level expand buttons and the touch area: each
  * of them registers here. A level button shows its stars and whether it is open from the level
- * progress; a click on an open level loads it when the player has energy, else opens the
+ * progress, again whenever the progress changes (e.g. merged with the server's); a click on an open level loads it when the player has energy, else opens the
  * get-energy popup. A click on an expand button selects it, a click on the map background drops
  * the selection.
  */
@@ -20,6 +20,7 @@ namespace Assets.Scripts.GUI.Map
     {
         private static UIMapLevelManager _instance;
         private readonly List<LevelExpandButton> _levelExpandButtons = new List<LevelExpandButton>();
+        private readonly List<LevelButton> _levelButtons = new List<LevelButton>();
 
         public static UIMapLevelManager Instance
         {
@@ -29,6 +30,7 @@ namespace Assets.Scripts.GUI.Map
         protected override void InitUIHandlers()
         {
             _instance = this;
+            LevelsProgressStorage.Instance.Changed += OnProgressChanged;
         }
 
         public void AddLevelExpandButton(LevelExpandButton levelExpandButton)
@@ -39,10 +41,21 @@ namespace Assets.Scripts.GUI.Map
 
         public void AddLevelExpandLevelButton(LevelExpandButton levelExpandButton, LevelButton levelButton)
         {
+            _levelButtons.Add(levelButton);
+            ShowProgress(levelButton);
+            Commands[levelButton.gameObject] = new ActionClickOnMap(levelNumber => LevelClick(levelExpandButton, levelButton), levelButton.LevelNumber);
+        }
+
+        private static void ShowProgress(LevelButton levelButton)
+        {
             var levelsStorage = LevelsProgressStorage.Instance;
             levelButton.IsOpened = levelButton.LevelNumber <= levelsStorage.MaxOpenedLevel;
             levelButton.Stars = levelsStorage.LevelsProgress[levelButton.LevelNumber.LevelIndex].Stars;
-            Commands[levelButton.gameObject] = new ActionClickOnMap(levelNumber => LevelClick(levelExpandButton, levelButton), levelButton.LevelNumber);
+        }
+
+        private void OnProgressChanged(object sender, System.EventArgs e)
+        {
+            _levelButtons.ForEach(ShowProgress);
         }
 
         public void AddMapBackroundButton(GameObject mapBackground)
@@ -75,6 +88,7 @@ namespace Assets.Scripts.GUI.Map
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            LevelsProgressStorage.Instance.Changed -= OnProgressChanged;
             _instance = null;
         }
     }
