@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 using Assets.Scripts.AppEngine.Infrascructure.User;
 using Assets.Scripts.Animation.BackGround;
@@ -124,6 +125,28 @@ namespace Game.Tests
             Assert.Empty(ObjectsStorage<PuzzleGameObject>.Instance.GetEnemyRoleObjects());
             Assert.Equal(1, CellSuperVisor.Instance.Scorer.Aggregator.KilledEnemies);
             Assert.True(Hero().IsWalking);
+        }
+
+        [Fact]
+        public void LevelWonWithTwoKillsPaysTheCoinsOfBoth()
+        {
+            // a head on the top row; red runes and red heads drop, a new enemy after a move; no task money, no moves kept
+            var player = Play(new[] { "Red ERed Red Green Yellow" }.Concat(Runes.Skip(1)).ToArray(), level => level
+                .Replace("<EnemyHealth>40<", "<EnemyHealth>10<").Replace("<MovesCount>20<", "<MovesCount>3<")
+                .Replace("<AverageEnemyMoneySoft>5<", "<AverageEnemyMoneySoft>100<").Replace("<AverageTaskMoneySoft>20<", "<AverageTaskMoneySoft>0<")
+                .Replace("<RunesDropChance>85<", "<RunesDropChance>1<").Replace("<EnemyDropChance>15<", "<EnemyDropChance>100<")
+                .Replace("<Green>25</Green><Blue>25</Blue><Yellow>25</Yellow>", "<Green>0</Green><Blue>0</Blue><Yellow>0</Yellow>")
+                .Replace("<Blue>50</Blue>", "<Blue>0</Blue>"));
+
+            for (var i = 0; i < 3; i++)
+            {
+                player.Execute("drag 0,4 1,4 2,4");
+                player.Execute("wait 8");
+            }
+
+            // a kill pays 100 x KRewMin..KRewMax (0.9..1.1) x KLevels^(0 - hero level 1): 85..104
+            var coins = int.Parse(Regex.Match(player.Execute("show"), "PopupGameResultWin: .*LblSoftCurrency \"(\\d+)\"").Groups[1].Value);
+            Assert.InRange(coins, 2 * 85, 2 * 105);
         }
 
         [Fact]

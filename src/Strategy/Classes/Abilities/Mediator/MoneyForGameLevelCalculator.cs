@@ -108,7 +108,7 @@ namespace Assets.Scripts.Strategy.Classes.Abilities.Mediator
             // Если не произошло обработки удаленных пользователями врагов, то мы принудительно вызываем 
             // метод для обработки
             // если метод вызывался ранее, то условие не сработывает
-            while (_moneyForKilledEnemies.Count < data.EnemyRoleUnitsKilled)
+            while (_moneyForKilledEnemies.Count(m => m.Currency == CurrencyTypeEnum.Soft) < data.EnemyRoleUnitsKilled)
             {
                 EnemyWasKilled(data.AveargeHeroLevel);
             }
