@@ -70,6 +70,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RangersChainOfTenLeavesTwoPowerUpsOnTwoCells()
+        {
+            var player = Play("Red", "Green", Ranger);
+
+            player.Execute("drag " + Chain(9) + " 2,2");
+            player.Execute("wait 4");
+            var show = player.Execute("show");
+
+            // at the chain's last rune (2,2, fallen to 2,0) and five runes back (4,0); each rune scored once
+            Assert.Equal(new[] { "PowerUpRangerMatch5/Red", "PowerUpRangerMatch5/Red" }, TestPlayer.Row(show, 0).Where((c, x) => x == 2 || x == 4));
+            Assert.Contains("LblContraint \"14\", LblLevelProgress \"100/1000\"", show);
+        }
+
+        [Fact]
         public void ChainThroughAPowerUpDestroysItsAreaAndTheBoardRefills()
         {
             var player = Play("PowerUpWarriorMatch5/Red", "Green");

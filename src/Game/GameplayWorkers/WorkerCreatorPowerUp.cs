@@ -149,7 +149,7 @@ namespace Assets.Scripts.Game.GameplayWorkers
             var pretenders = new PuzzleGameObject[amount];
             for (var i = 0; i < amount; i++)
             {
-                pretenders[i] = gameObjectsByPoints.FindLast(o => o.ObjectGroup == ObjectGroupEnum.Rune);
+                pretenders[i] = gameObjectsByPoints.Take(gameObjectsByPoints.Count - i * creationAmount).LastOrDefault(o => o.ObjectGroup == ObjectGroupEnum.Rune);
             }
             var pretendersNull = Array.FindAll(pretenders, o => o == null);
             if (pretendersNull.Length > 0)
@@ -225,7 +225,7 @@ namespace Assets.Scripts.Game.GameplayWorkers
         }
 
         /// <summary>
-        /// Creates a power-up at the last tracked point.
+        /// Creates the power-ups: the first at the last tracked point, each next one the power-up's track length back.
         /// </summary>
         /// <param name="trackedPoints"></param>
         /// <param name="powerUpsAmount"></param>
