@@ -43,6 +43,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void InAppTabsSwitchEachWayAndTheMapsButtonsOpenTheirTab()
+        {
+            var host = TestPlayer.Start();
+            host.Execute("click BtnAddSoftCur");
+            Assert.Contains("UI PopupInApp: LblTitle \"Buy Coins!\"", host.Show());
+
+            host.Execute("click tpBuyHardCur");
+            Assert.Contains("UI PopupInApp: LblTitle \"Buy Gold!\"", host.Show());
+            host.Execute("click tpBuySoftCur");
+            Assert.Contains("UI PopupInApp: LblTitle \"Buy Coins!\"", host.Show());
+            host.Execute("click _EQUIInApp(Clone)/btnClose");
+            host.Execute("click BtnAddHardCur");
+            Assert.Contains("UI PopupInApp: LblTitle \"Buy Gold!\"", host.Show());
+        }
+
+        [Fact]
         public void UnpaidCurrencyPackGrantsNothingAndItsFailureIsLogged()
         {
             var host = TestPlayer.Start();
