@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 using Assets.Scripts.AppEngine.Infrascructure.Storages;
@@ -125,6 +126,21 @@ namespace Game.Tests
             Assert.DoesNotContain(RepositoryGearPlayer.Instance.GetAll(), g => g.Name == "Primitive Sword");
         }
 
+        [Fact]
+        public void GearListsEachItemOnceFromItsFirstOpening()
+        {
+            var host = TestPlayer.Start();
+            host.Execute("click BtnGear");
+            var inventory = Listed();
+            host.Execute("click BtnSwitchToShop");
+            var shop = Listed();
+            host.Execute("click BtnSwitchToInventory");
+
+            Assert.Equal(inventory.Distinct(), inventory);
+            Assert.Equal(shop.Distinct(), shop);
+            Assert.Equal(inventory, Listed());
+        }
+
         private static PlayerHost StartLevelTwoHeroInTheShop(int coins)
         {
             var host = TestPlayer.Start();
@@ -133,6 +149,12 @@ namespace Game.Tests
             host.Execute("click BtnGear");
             host.Execute("click BtnSwitchToShop");
             return host;
+        }
+
+        /// <summary>The names of the gear items listed in the gear popup, in order.</summary>
+        private static List<string> Listed()
+        {
+            return Object.FindObjectsOfType<EQUIGearItem>().Select(i => i.Item.Name).OrderBy(n => n).ToList();
         }
 
         /// <summary>Clicks the picture of the listed gear item of that name, as the player would.</summary>

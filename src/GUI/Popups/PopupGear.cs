@@ -118,7 +118,6 @@ namespace Assets.Scripts.GUI.Popups
 
             if (StaticUserUiDataStorage.IsFirstTimeShowGear.Value)
             {
-                _gearItemsUI.Clear();
                 StaticUserUiDataStorage.IsFirstTimeShowGear.Value = false;
             }
 
