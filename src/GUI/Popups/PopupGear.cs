@@ -118,6 +118,7 @@ namespace Assets.Scripts.GUI.Popups
 
             if (StaticUserUiDataStorage.IsFirstTimeShowGear.Value)
             {
+                _gearItemsUI.Clear();
                 StaticUserUiDataStorage.IsFirstTimeShowGear.Value = false;
             }
 
