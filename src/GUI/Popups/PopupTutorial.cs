@@ -10,7 +10,7 @@ using Assets.Scripts.AppEngine;
 
 namespace Assets.Scripts.GUI.Popups
 {
-    public class PopupTutorial : PopupBase{
+    public class PopupTutorial : PopupEmpty{
         #region Events
         public event Action Learned;
 
@@ -35,7 +35,8 @@ namespace Assets.Scripts.GUI.Popups
 
         public override void Close()
         {
-            if (GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.IsInstasntiated)
+            // Only from the gameplay screen: over PopupLevelUp the game stays paused for that popup.
+            if (GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.IsInstasntiated && Parent.ObjectType == UIElementTypeEnum.GamePlay)
                 GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.Pause(false);
 
             base.Close();
