@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 
@@ -52,9 +53,7 @@ namespace Game.Tests
         [Fact]
         public void SignedInTheHeroesGearCurrencyAndLevelProgressReachTheServerAndItsTotalsComeBack()
         {
-            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
-            var url = server.Start();
-            try
+            AgainstAServer((server, url) =>
             {
                 var host = TestPlayer.Start(null, url);
                 FbManager.Instance.FbLogin();
@@ -71,20 +70,13 @@ namespace Game.Tests
                 Assert.Equal(150, UserProfileManager.Instance.CurrencySoft.SynchronizedValue);
                 Assert.Equal("420", server.GetProgress(userId, "_points_lt_1"));
                 host.FramesUntil(() => server.ReceivedCommands.Count(c => c == "reset") == 2);
-            }
-            finally
-            {
-                FbManager.Instance.FbLogout();
-                server.Stop();
-            }
+            });
         }
 
         [Fact]
         public void SignedInTheWinsEnergyGivenWhileTheCoinsSyncIsOutIsKeptAndSentNext()
         {
-            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
-            var url = server.Start();
-            try
+            AgainstAServer((server, url) =>
             {
                 var host = TestPlayer.Start(null, url);
                 FbManager.Instance.FbLogin();
@@ -100,20 +92,13 @@ namespace Game.Tests
                 host.FramesUntil(() => server.TryGetTotals(ServerTools.Instance.User.Id, out energy, out soft, out hard) && energy == 5 && profile.Energy.Synchronized);
 
                 Assert.Equal(5, profile.Energy.TotalValue);
-            }
-            finally
-            {
-                FbManager.Instance.FbLogout();
-                server.Stop();
-            }
+            });
         }
 
         [Fact]
         public void SigningInOnASecondDeviceKeepsTheHerosHigherXpFromTheServer()
         {
-            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
-            var url = server.Start();
-            try
+            AgainstAServer((server, url) =>
             {
                 var host = TestPlayer.Start(null, url);
                 RepositoryHeroes.Instance.CurrentHero.IncreaseExp(25);
@@ -127,20 +112,13 @@ namespace Game.Tests
                 host.FramesUntil(() => server.ReceivedCommands.Count(c => c == "reset") == 4);
 
                 Assert.Equal(25, RepositoryHeroes.Instance.CurrentHero.Xp);
-            }
-            finally
-            {
-                FbManager.Instance.FbLogout();
-                server.Stop();
-            }
+            });
         }
 
         [Fact]
         public void SigningInMergesTheServersLevelProgressWithTheDevicesAndSendsTheDevicesToo()
         {
-            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
-            var url = server.Start();
-            try
+            AgainstAServer((server, url) =>
             {
                 var host = TestPlayer.Start(null, url);
                 FbManager.Instance.FbLogin();
@@ -156,12 +134,7 @@ namespace Game.Tests
                 host.FramesUntil(() => LevelsProgressStorage.Instance.LevelsProgress[1].Stars == 2 && server.GetProgress(userId, "_points_lt_1") == "150");
 
                 Assert.Contains("Levels open: 1(1 stars), 2(2 stars), 3(0 stars); 77 locked", host.Show());
-            }
-            finally
-            {
-                FbManager.Instance.FbLogout();
-                server.Stop();
-            }
+            });
         }
 
         [Fact]
@@ -186,6 +159,21 @@ namespace Game.Tests
             }
             finally
             {
+                server.Stop();
+            }
+        }
+
+        /// <summary>Runs a test against a new server stand-in; after it, the test user is signed out and the server stopped.</summary>
+        private static void AgainstAServer(Action<GameServerStandIn, string> test)
+        {
+            var server = new GameServerStandIn(TestPlayer.ResourcesFolder);
+            try
+            {
+                test(server, server.Start());
+            }
+            finally
+            {
+                FbManager.Instance.FbLogout();
                 server.Stop();
             }
         }
