@@ -64,6 +64,7 @@ namespace Assets.Scripts.Animation.BackGround
                 for (var j = 0; j < pack[i].Length; j++)
                     SetTreeParentTransform(pack[i][j]);
             }
+            _reliefComponents = GetComponentsInChildren<BaseReliefObject>();
         }
 
         private void ClearLocationPack()
