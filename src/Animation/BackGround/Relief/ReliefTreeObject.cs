@@ -11,7 +11,7 @@ namespace Assets.Scripts.Animation.BackGround.Relief
 
                 Vector3 currentPosition = transform.position;
 
-                _CurrentPosition += _Speed;
+                _CurrentPosition += _Speed * Time.deltaTime;
 
                 if (_CurrentPosition < -2f)
                     _CurrentPosition += 14f;
