@@ -492,6 +492,8 @@ namespace Assets.Scripts.Animation.PlayerObjects
                 _CoordinateX = _Coordinates.X;
                 _CoordinateY = _Coordinates.Y;
                 _CoordinatesFloat = Helper.AdeptPosition(_Coordinates);
+                _CoordinateXFloat = _CoordinatesFloat.X;
+                _CoordinateYFloat = _CoordinatesFloat.Y;
             }
         }
 
@@ -603,7 +605,7 @@ namespace Assets.Scripts.Animation.PlayerObjects
 
         protected void Update()
         {
-            if (_updateMode == UpdateModeEnum.ObjectStorage)
+            if (_updateMode == UpdateModeEnum.ObjectStorage && _configuration != null)
             {
                 CustomUpdate();
             }
