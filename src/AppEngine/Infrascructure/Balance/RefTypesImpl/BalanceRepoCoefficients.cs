@@ -38,7 +38,7 @@ namespace Assets.Scripts.AppEngine.Infrascructure.Balance.RefTypesImpl
                    BalanceCoeffTypeEnum type =
                     (BalanceCoeffTypeEnum) Enum.Parse(typeof (BalanceCoeffTypeEnum), json[StrJSONTypeKeyName].str);
 
-                Single value = Single.Parse(json[StrJSONValueKeyName].ToString());
+                Single value = Single.Parse(json[StrJSONValueKeyName].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 
                 _dictBalanceCoeffs.Add(type, value);
             }
