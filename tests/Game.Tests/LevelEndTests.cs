@@ -126,6 +126,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HeroAtTheTopLevelWinsWithoutALevelUpAndItsXpHasNoTotal()
+        {
+            var player = Play(score: 30);
+            RepositoryHeroes.Instance.CurrentHero.IncreaseExp(20000);
+            player.Execute(Chain);
+            player.Execute("wait 8");
+
+            Assert.Matches("UI PopupGameResultWin: .*LblPercentXP \"[\\d,]+\"", player.Execute("show"));
+            Assert.Equal(20, RepositoryHeroes.Instance.CurrentHero.Level);
+        }
+
+        [Fact]
         public void PauseContinuesOpensTheSettingsAndGoesToTheMap()
         {
             var player = Play();

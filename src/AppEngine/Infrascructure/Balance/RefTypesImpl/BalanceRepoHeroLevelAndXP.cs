@@ -52,7 +52,7 @@ namespace Assets.Scripts.AppEngine.Infrascructure.Balance.RefTypesImpl
 
         public Int32 GetXpToNextLevel(Int32 lvlCurrent)
         {
-            if (lvlCurrent > _dictDependencyHeroLvlAndXP.Count)
+            if (lvlCurrent > _dictDependencyHeroLvlAndXP.Count || !_dictDependencyHeroLvlAndXP.ContainsKey(lvlCurrent + 1))
             {
                 return 0;
             }
@@ -65,7 +65,7 @@ namespace Assets.Scripts.AppEngine.Infrascructure.Balance.RefTypesImpl
         {
 
 
-            if (lvlCurrent > _dictDependencyHeroLvlAndXP.Count)
+            if (lvlCurrent > _dictDependencyHeroLvlAndXP.Count || !_dictDependencyHeroLvlAndXP.ContainsKey(lvlCurrent + 1))
             {
                 return false;
             }
