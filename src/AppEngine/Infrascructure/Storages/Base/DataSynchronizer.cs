@@ -232,6 +232,7 @@ namespace Assets.Scripts.AppEngine.Infrascructure.Storages.Base
                     }
                     LoadFromClient();
                     Debug.LogError("Something wrong with init from decrypted cache file, load from resources " + _repository.GetType().Name);
+                    return;
                 }
             }
             OnDataLoadedFromClient();
