@@ -139,6 +139,11 @@ namespace Assets.Scripts.AppEngine.Infrascructure.Storages
                 _Collection.Add(newHero);
 
             }
+            foreach (var serverHero in listHeroesServer)
+            {
+                if (listHeroesClient.All(c => c.Role != serverHero.Role))
+                    _Collection.Add(serverHero);
+            }
             var roleBefore = _currentHero.Role;
             _currentHero = Get(f => f.Role == roleBefore);
             Debug.Log("currenthero=" + _currentHero);
