@@ -191,7 +191,9 @@ namespace Assets.Scripts.AppEngine.Infrascructure.User
 
         public void SetSoftCurrencyValue(int value)
         {
-            _currencySoft = new SynchronizedInt(value);
+            CurrencySoft.Changed -= OnSoftCurValueChanged;
+            CurrencySoft = new SynchronizedInt(value);
+            CurrencySoft.Changed += OnSoftCurValueChanged;
         }
 
         public void ModifyHardCurrencyValue(int value)
@@ -205,7 +207,9 @@ namespace Assets.Scripts.AppEngine.Infrascructure.User
 
         public void SetHardCurrencyValue(int value)
         {
-            _currencyHard = new SynchronizedInt(value);
+            CurrencyHard.Changed -= OnHardCurValueChanged;
+            CurrencyHard = new SynchronizedInt(value);
+            CurrencyHard.Changed += OnHardCurValueChanged;
         }
 
         public void Synchronize(UserStorageRequestData result)
@@ -270,7 +274,13 @@ namespace Assets.Scripts.AppEngine.Infrascructure.User
             }
             if (PlayerPrefs.HasKey("energy_time"))
             {
-                EnergyRestoringStartTime = DateTime.Parse(PlayerPrefs.GetString("energy_time"), NumberFormatInfo.InvariantInfo);
+                string savedTime = PlayerPrefs.GetString("energy_time");
+                DateTime energyTime;
+                if (DateTime.TryParse(savedTime, CultureInfo.InvariantCulture, DateTimeStyles.None, out energyTime) ||
+                    DateTime.TryParse(savedTime, out energyTime))
+                {
+                    EnergyRestoringStartTime = energyTime;
+                }
             }
         }
 
@@ -285,7 +295,7 @@ namespace Assets.Scripts.AppEngine.Infrascructure.User
             PlayerPrefs.SetInt("gold", CurrencyHard.SynchronizedValue);
             PlayerPrefs.SetInt("gold_difference", CurrencyHard.DifferenceValue);
                 
-            PlayerPrefs.SetString("energy_time", EnergyRestoringStartTime.ToString(NumberFormatInfo.InvariantInfo));
+            PlayerPrefs.SetString("energy_time", EnergyRestoringStartTime.ToString(CultureInfo.InvariantCulture));
               
             PlayerPrefs.Save();
             Synchronize();
