@@ -5,7 +5,7 @@
  * subclasses call the protected Log methods when each moment happens. Two one-time flags (first
  * run, registration done) and two full-screen ad counters are saved in player prefs and read
  * lazily into nullable caches. The banner depends on the highest opened level, and full-screen ads
- * depend on win and fail counters that reset when an ad fires. Dispose unhooks the login handler
+ * depend on win and fail counters that reset when an ad fires. Dispose unhooks the event handlers
  * and drops the server reference.
  */
 namespace Assets.Scripts.AppEngine.PlatformServices {
@@ -517,7 +517,14 @@ namespace Assets.Scripts.AppEngine.PlatformServices {
                     // Clearing the reference means the null check above skips this block on any
                     // later path.
                     ServerTools.LoginStateChanged -= LogLoginStateChanged;
+                    ServerTools.FbIdChanged -= LogFbIdChanged;
                     ServerTools = null;
+                }
+                if (UserProfile != null)
+                {
+                    UserProfile.EnergyChanged -= LogEnergyChanged;
+                    UserProfile.HardCurChanged -= LogHardCurChanged;
+                    UserProfile.SoftCurChanged -= LogSoftCurChanged;
                 }
             }
             catch(Exception)
