@@ -22,6 +22,7 @@ namespace Assets.Scripts.Configuration.UnitAbilities
             if (_commonSpec == null || gameUnitType != _unitType)
             {
                 _commonSpec = new TestGameUnitSpec(gameUnitType);
+                _unitType = gameUnitType;
             }
 
             return _commonSpec;
