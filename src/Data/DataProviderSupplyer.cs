@@ -117,6 +117,11 @@ namespace Assets.Scripts.Data
         {
             if (_cellSuperVisor.PlayersAI.IsMainRoleExists())
             {
+                if (HasDroppedEnoughEnemies())
+                {
+                    return DataProvidersIdentifier.NoMoreEnemiesIdentifier;
+                }
+
                 return new DataProvidersIdentifier(false,
                     _cellSuperVisor.PlayersAI.IsEnemyExists(),
                     HasDroppedEnoughEnemies());
