@@ -30,7 +30,7 @@ namespace Assets.Scripts.GUI.Map
 
             foreach (Transform t in this.gameObject.GetComponentsInChildren<Transform>())
             {
-                if (t.GetComponent<BoxCollider>() != null && t.GetComponent<UIButton>() != null && t.GetComponent<UIToggle>() == null && t.GetComponent<UISlider>() == null)
+                if (t.GetComponent<BoxCollider>() != null && t.GetComponent<UIButton>() != null && t.GetComponent<UIToggle>() == null && t.GetComponent<UISlider>() == null && t.GetComponent<UIEventRaiserGameObject>() == null)
                 {
                     t.gameObject.AddComponent<UIEventRaiserGameObject>();
                 }
