@@ -71,7 +71,10 @@ namespace Assets.Scripts.GUI.Map
             Ray cameraRay = camera.ScreenPointToRay((touchZero.position + touchOne.position) / 2f);
             
             float zoomSpeed = ZoomSpeed;
-            zoomSpeed = ZoomSpeedAndroid;
+            if(Application.platform == RuntimePlatform.IPhonePlayer)
+                zoomSpeed = ZoomSpeedIOS;
+            else if(Application.platform == RuntimePlatform.Android)
+                zoomSpeed = ZoomSpeedAndroid;
 
             float deltaZoom = -deltaMagnitudeDiff * zoomSpeed * Time.deltaTime;
             if(ZoomIsPossible(deltaZoom))
@@ -99,7 +102,7 @@ namespace Assets.Scripts.GUI.Map
             if(Math.Abs(_scrollVelocityX) <= float.Epsilon && Math.Abs(_scrollVelocityY) <= float.Epsilon) return;
             
             float timeDelta = Time.time - _timeTouchPhaseEnded;
-            float per = timeDelta / InertiaDuration;
+            float per = Mathf.Clamp01(timeDelta / InertiaDuration);
             float normal = 1f - per;
 
             float dx = _scrollVelocityX * normal;
@@ -334,7 +337,7 @@ namespace Assets.Scripts.GUI.Map
             if(!_centerSlightlyActive)
                 return;
             _centerSlightlyTimePassed += Time.deltaTime;
-            float normal = _centerSlightlyTimePassed / PutSelectedLevelInCenterMovingTime;
+            float normal = Mathf.Min(_centerSlightlyTimePassed / PutSelectedLevelInCenterMovingTime, 1f);
 
             if(_centerSlightlyInOneStep)
             {
