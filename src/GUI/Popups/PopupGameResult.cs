@@ -234,12 +234,12 @@ namespace Assets.Scripts.GUI.Popups
             if (exp != 0)
             {
                 _LblPercentXP.text = GameResultOptions.HeroXp.ToCommaString() + "/" + exp.ToCommaString();
+                _PbPlayerXP.value = (float)GameResultOptions.HeroXp/(float) exp;
             }
             else
             {
                 _LblPercentXP.text = GameResultOptions.HeroXp.ToCommaString();
             }
-            _PbPlayerXP.value = (float)GameResultOptions.HeroXp/(float) exp;
         }
 
         protected override void OnDestroy()
