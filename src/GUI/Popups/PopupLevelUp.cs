@@ -232,13 +232,18 @@ namespace Assets.Scripts.GUI.Popups
 
 			for (float i = 0f; i <= PopupLevelUpOptions.NewHeroExp; i += delta)
 			{
-				_LblHeroExpCurrent.text = string.Format(
-					"{0}/{1}",
-					Convert.ToInt32(i).ToCommaString(),
-					newLevelTopExpMargin.ToCommaString());
+				_LblHeroExpCurrent.text = newLevelTopExpMargin != 0
+					? string.Format(
+						"{0}/{1}",
+						Convert.ToInt32(i).ToCommaString(),
+						newLevelTopExpMargin.ToCommaString())
+					: string.Format("{0}", Convert.ToInt32(i).ToCommaString());
 
 				// Float division, so the bar shows the share of the next-level requirement.
-				_PbHeroExp.value = i / newLevelTopExpMargin;
+				if (newLevelTopExpMargin != 0)
+				{
+					_PbHeroExp.value = i / newLevelTopExpMargin;
+				}
 
 				SoundManager.Instance.PlaySoundOneShot(_SoundXpProgressBarIteration);
 
