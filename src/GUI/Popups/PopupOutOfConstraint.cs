@@ -30,6 +30,7 @@ namespace Assets.Scripts.GUI.Popups
         private IPurchase _purchaseTarget;
         private IServiceLevelProcess _serviceLevelProcess;
         private MBTimerRegressive _timer;
+        private UnityEngine.GameObject _timerObject;
 
         private IHeroInfo _hero;
 
@@ -39,7 +40,8 @@ namespace Assets.Scripts.GUI.Popups
 
             GamePlayManager<PuzzleGameObject, ActionAreaGameObject>.Instance.Pause(true);
             _hero = RepositoryHeroes.Instance.CurrentHero;
-			_timer = new MBTimerRegressive(new UnityEngine.GameObject("timer_regeneration" + GetType().Name).AddComponent<Game.Managers.UpdateManager>(), 15);
+			_timerObject = new UnityEngine.GameObject("timer_regeneration" + GetType().Name);
+			_timer = new MBTimerRegressive(_timerObject.AddComponent<Game.Managers.UpdateManager>(), 15);
             _timer.TimedTicked += OnTimeTicked;
             _timer.Start();
 
@@ -50,6 +52,7 @@ namespace Assets.Scripts.GUI.Popups
         {
             base.OnDestroy();
             _timer.TimedTicked -= OnTimeTicked;
+            UnityEngine.Object.Destroy(_timerObject);
         }
 
         protected override void InitUIHandlers()
