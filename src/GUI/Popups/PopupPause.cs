@@ -95,12 +95,14 @@ namespace Assets.Scripts.GUI.Popups
             int expToNewLvl = _gameBalanceDataService.GetExpCountToNextLevel(_hero.Level);
 
             if (expToNewLvl != 0)
+            {
                 _LblExp.text = _hero.Xp.ToCommaString() + "/" + expToNewLvl.ToCommaString();
+                _pbHeroExp.value = (float)_hero.Xp / expToNewLvl;
+            }
             else
             {
                 _LblExp.text = _hero.Xp.ToCommaString();
             }
-            _pbHeroExp.value = (float)_hero.Xp / expToNewLvl;
         }
 
         protected override void TurnOnActivePlayer(IObjectStorage<PuzzleGameObject> objectStorage, PlayerRoleEnum playerRole, MannequinViewArea viewArea)
