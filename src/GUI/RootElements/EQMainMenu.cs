@@ -161,6 +161,14 @@ namespace Assets.Scripts.GUI.RootElements
             UserProfileManager.Instance.EnergyChanged += FillUIElementsInfo;
         }
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            UserProfileManager.Instance.HardCurChanged -= FillUIElementsInfo;
+            UserProfileManager.Instance.SoftCurChanged -= FillUIElementsInfo;
+            UserProfileManager.Instance.EnergyChanged -= FillUIElementsInfo;
+        }
+
         void LoadLevelFreeFromPrison()
         {
             var c = new CommandLoadLevel(
