@@ -41,6 +41,10 @@ namespace Assets.Scripts.GUI.RootElements
             {
                 NGUITools.SetActive(_LblEnergyTimer.gameObject, false);
             }
+            else
+            {
+                NGUITools.SetActive(_LblEnergyTimer.gameObject, true);
+            }
         }
 
         protected override void PreInitAndSubscribe()
