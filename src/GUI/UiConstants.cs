@@ -164,6 +164,7 @@ namespace Assets.Scripts.GUI
 
         private static void FillDictionaryPopupWinStrings()
         {
+            UiPopupWinStrings.Add(LevelPrimaryObjectiveEnum.Collect, "You collected all supplies! ");
             UiPopupWinStrings.Add(LevelPrimaryObjectiveEnum.CollectMatch, "You collected all supplies! ");
             UiPopupWinStrings.Add(LevelPrimaryObjectiveEnum.Dropping, "You saved all the villagers!");
             UiPopupWinStrings.Add(LevelPrimaryObjectiveEnum.KillEnemies, "You defeated all the enemies!");
