@@ -32,6 +32,7 @@ namespace Assets.Scripts.Game.Commands.ConcreteCommands
         {
             if (e.Info == EventMessages.EventMoveToPositionEnd)
             {
+                _playerObject.Changed -= CallBackStopMovement;
                 OnChanged(EventMessages.EventStopCommandAppearPlayerOject, null);
             }
         }
