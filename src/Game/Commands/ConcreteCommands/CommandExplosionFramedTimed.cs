@@ -93,9 +93,18 @@ namespace Assets.Scripts.Game.Commands.ConcreteCommands
                 return;
             }
             _listOfExplosions.Clear();
-            InitCommandTimer(_duration + (int)(_intervalBetweenExplosions*(_pointsBuffer.Count)));
+            InitCommandTimer(_duration);
+            _CellSuperVisor.StartCoroutine(ExplodeAndStartTimer());
+        }
+
+        private IEnumerator ExplodeAndStartTimer()
+        {
+            var explosions = RemoveNewFormedObjects(_pointsBuffer, _WorkersManager, _explosionContext.IsSmartDigging);
+            while (explosions.MoveNext())
+            {
+                yield return explosions.Current;
+            }
             _Timer.Start();
-            _CellSuperVisor.StartCoroutine(RemoveNewFormedObjects(_pointsBuffer, _WorkersManager, _explosionContext.IsSmartDigging));
         }
 
         public override void Clear()
