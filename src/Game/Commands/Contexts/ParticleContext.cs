@@ -47,6 +47,7 @@ namespace Assets.Scripts.Game.Commands.Contexts
         {
             Direction = direction;
             ValidationPointFunction = validationPointFunction;
+            FlashArea = flashArea;
             _mode = mode;
         }
 
@@ -54,6 +55,7 @@ namespace Assets.Scripts.Game.Commands.Contexts
         {
             Direction = direction;
             ValidationPointFunction = validationPointFunction;
+            FlashArea = flashArea;
             _mode = mode;
         }
 
