@@ -332,9 +332,9 @@ namespace Assets.Scripts.Game.Commands
             for (var tempIndex = 0; tempIndex < singleFlashObjectTypes.Length; tempIndex++)
             {
                 var startPointParticle = new Point();
-                if (tempIndex > (columnIndex + 1) * 8)
+                if (tempIndex >= (columnIndex + 1) * 8)
                     columnIndex++;
-                startPointParticle.X = tempIndex - columnIndex * 8 - 1;
+                startPointParticle.X = tempIndex - columnIndex * 8;
 
                 IFlashCommandPack columnCommandPack = new FlashCommandContinuedLinkedPack(baseContext);
 
