@@ -52,6 +52,10 @@ namespace Assets.Scripts.Game.GameplayWorkers.WorkerWarriorPlayerRole.WorkerWarr
             {
                 _listOfDiggingsAreNeighboursForTrackedObjectsOutOfParticleZone = _totalListOfDiggingsAreNeighboursForTrackedObjects.FindAll(o => !_totalListOfDiggingsAtParticleZone.Contains(o));
             }
+            else
+            {
+                _listOfDiggingsAreNeighboursForTrackedObjectsOutOfParticleZone = new List<Point>(_totalListOfDiggingsAreNeighboursForTrackedObjects);
+            }
         }
 
         protected override bool CheckWorkerValidation()
