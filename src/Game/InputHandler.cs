@@ -100,7 +100,7 @@ namespace Assets.Scripts.Game
         {
             _blockInput = true;
 
-            if (_instance == this)
+            if (_instance != null && _instance != this)
             {
                 DestroyImmediate(gameObject);
             }
