@@ -279,6 +279,7 @@ namespace Assets.Scripts.Game.Kernel
             if (testGamePlayFeature == TestGamePlayFeature.ScoreWithEmpties)
             {
                 FillAt_LQTWO_194();
+                InputHandler.Instance.UnBlockInput();
                 return;
             }
 
