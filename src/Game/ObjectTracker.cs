@@ -88,7 +88,7 @@ namespace Assets.Scripts.Game
         {
             _objectsStorage = ObjectsStorage<PuzzleGameObject>.Instance;
 
-            if (_instance == this)
+            if (_instance != null && _instance != this)
             {
                 DestroyImmediate(gameObject);
             }
