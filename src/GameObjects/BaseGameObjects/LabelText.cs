@@ -15,6 +15,8 @@ namespace Assets.Scripts.GameObjects.BaseGameObjects
             set
             {
                 _Coordinates = value;
+                _CoordinateX = _Coordinates.X;
+                _CoordinateY = _Coordinates.Y;
                 try
                 {
                     SetCoordinates();
