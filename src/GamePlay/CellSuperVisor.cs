@@ -838,7 +838,7 @@ namespace Assets.Scripts.GamePlay
 						if (_dictionaryParamArray[GameFeatureTypeEnum.DroppingLines]
 							&& bottomLineCell.ObjectType == ObjectTypeEnum.SpecialDropping)
 						{
-							if (_objectStorage.GetGameObjectByPosition(new Point(0, -1), ObjectGroupEnum.AddedComponent) == null)
+							if (_objectStorage.GetGameObjectByPosition(new Point(i, -1), ObjectGroupEnum.AddedComponent) == null)
 							{ // No missed dropping add new 
 								OnChanged(EventMessages.EventSoundInvokeForPuzzle, SoundPuzzleAreaActionEnum.DroppingResqued);
 								_workersManager.ShowScoreAndRemoveSingleObject(bottomLineCell);
