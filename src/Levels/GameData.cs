@@ -40,7 +40,7 @@ namespace Assets.Scripts.Levels
 				if (_levelInfo == null)
 				{
 					_levelInfo = new LevelInfo();
-					LevelsLoader.InitializeLevelInfo(new LevelNumber(0));
+					LevelsLoader.InitializeLevelInfo(LevelNumber);
 				}
 				return _levelInfo;
 			}
