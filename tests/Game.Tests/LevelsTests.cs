@@ -106,6 +106,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheLastLevelWonLeavesItTheHighestOpenAfterRestart()
+        {
+            TestPlayer.Start();
+            LevelsProgressStorage.Instance.Update(LevelsProgressStorage.MaxLevel, new LevelProgress(420, 2, 30, 1, 55, true));
+
+            PlayerPrefs.Reload();
+            var restarted = (LevelsProgressStorage)Activator.CreateInstance(typeof(LevelsProgressStorage), true);
+
+            Assert.Equal(LevelsProgressStorage.MaxLevel.LevelIndex, restarted.MaxOpenedLevel.LevelIndex);
+            Assert.True(restarted.LevelsProgress[restarted.MaxOpenedLevel.LevelIndex].HasWon);
+        }
+
+        [Fact]
         public void FiveWonLevelsPayTheirRewardsOnceWithTheGroupBonus()
         {
             TestPlayer.Start();

@@ -141,7 +141,7 @@ namespace Assets.Scripts.Levels.Progress
 				}
 			}
 
-			_maxOpenedLevel = new LevelNumber(Mathf.Min(maxFinisedLevel + 1, LevelsCount));
+			_maxOpenedLevel = new LevelNumber(Mathf.Min(maxFinisedLevel + 1, LevelsCount - 1));
 
 			if (PlayerPrefsHelper.HasKey("lplayed"))
 			{
@@ -193,7 +193,7 @@ namespace Assets.Scripts.Levels.Progress
 					}
 				}
 
-				var serverMaxOpenedLevel = new LevelNumber(Mathf.Min(maxLevelNumber + 1, LevelsCount));
+				var serverMaxOpenedLevel = new LevelNumber(Mathf.Min(maxLevelNumber + 1, LevelsCount - 1));
 				if (serverMaxOpenedLevel > _maxOpenedLevel)
 				{
 					isDirty = true;
