@@ -78,6 +78,7 @@ namespace Assets.Scripts.MovingEffects
 			_FlagFallDownEffect = true;
 			_InternalFlagForMoveToPositionEffect = true;
 			_IsUnderFallEffect = true;
+			_Counter = 0;
 			_DefaultMoveState = _GamePlayObject.transform.position;
 		}
 
