@@ -25,7 +25,7 @@ namespace Assets.Scripts.PlatformServices.AnalyticEvents
             string tempStr = string.Empty;
             if (value == null)
             {
-                value = string.Empty;
+                value = "null";
                 isQuoted = false;
             }
             else if (value.Length > 0)
