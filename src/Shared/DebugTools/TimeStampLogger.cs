@@ -105,13 +105,30 @@ namespace Assets.Scripts.Shared.DebugTools
 
         private void ResetDurationTime_int(string tag)
         {
+            if (string.IsNullOrEmpty(_workingDir))
+            {
+                return;
+            }
+
             String usedTag = tag.ToLower();
             DateTime currentDateTime = DateTime.Now;
 
             bool isContainingKey = KnownStamps.ContainsKey(usedTag);
             if (!isContainingKey)
             {
-                StartMonitoring(tag, currentDateTime, false);
+                try
+                {
+                    StartMonitoring(tag, currentDateTime, false);
+                }
+                catch (Exception e)
+                {
+                    if (!_ioTroubles)
+                    {
+                        Debug.LogError(string.Format("TimeStampLogger: error writing to file\r\n{0}", e));
+                    }
+
+                    _ioTroubles = true;
+                }
             }
             else
             {
@@ -183,7 +200,7 @@ namespace Assets.Scripts.Shared.DebugTools
             {
                 using (StreamWriter tw = new StreamWriter(stream))
                 {
-                    tw.Write(DateTime.Now.ToString("dd/MM/yy hh:mm:ss.fff"));
+                    tw.Write(DateTime.Now.ToString("dd/MM/yy HH:mm:ss.fff"));
                     tw.Write(" {0}", tag);
                     tw.Write(" - Monitoring started \r\n");
                     tw.Write("    Duration | From begining | Operation\r\n");
@@ -222,7 +239,7 @@ namespace Assets.Scripts.Shared.DebugTools
             {
                 using (StreamWriter tw = new StreamWriter(stream))
                 {
-                    tw.Write(DateTime.Now.ToString("dd/MM/yy hh:mm:ss.fff"));
+                    tw.Write(DateTime.Now.ToString("dd/MM/yy HH:mm:ss.fff"));
                     tw.Write(" {0}", tag);
                     tw.Write(" Monitoring stoped \r\n");
                     tw.Write("Total duration: {0} ({1:F3}s)\r\n\r\n", ts.TotalDuration, ts.TotalDuration.TotalSeconds);
