@@ -18,6 +18,7 @@ namespace Assets.Scripts.State.Classes.Border
             var renderObject        = _blockedObstacle.renderer.materials;
             var myMaterial          = Resources.Load(Helper.GetBordersMaterials()[4]) as Material;
             _blockedObstacle.renderer.materials = new[] { myMaterial, myMaterial, myMaterial, myMaterial };
+            renderObject = _blockedObstacle.renderer.materials;
 
             if (border.Left)
             {
