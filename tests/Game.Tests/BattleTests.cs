@@ -157,7 +157,7 @@ namespace Game.Tests
             player.Execute(ChainOfRunes);
             player.Execute("wait 3");
 
-            // The enemy's damage of 5 less the hero's armour of 4, times KDmgMin (1).
+            // The enemy's damage of 5 less the hero's armour of 4.
             Assert.Equal(Hero().BaseHealth - 1, Hero().CurrentHealth);
             Assert.Equal(40, Enemy().CurrentHealth);
         }
@@ -192,20 +192,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EnemyDamageAboveTheArmourHitsByTheDifferenceTimesKDmgMin()
+        public void EnemyDamageAboveTheArmourHitsByTheDifference()
         {
             TestPlayer.Start();
 
-            Assert.Equal(6 * Coefficients.KDmgMin, Formulas.GetBalancedEnemyDamaged(new Fighter(0, 4), new Fighter(10, 0)));
+            Assert.Equal(6f, Formulas.GetBalancedEnemyDamaged(new Fighter(0, 4), new Fighter(10, 0)));
         }
 
         [Fact]
-        public void EnemyDamageNotAboveTheArmourHitsInFull()
+        public void EnemyDamageNotAboveTheArmourHitsByKDmgMinOfIt()
         {
             TestPlayer.Start();
 
-            Assert.Equal(3f, Formulas.GetBalancedEnemyDamaged(new Fighter(0, 4), new Fighter(3, 0)));
-            Assert.Equal(4f, Formulas.GetBalancedEnemyDamaged(new Fighter(0, 4), new Fighter(4, 0)));
+            Assert.Equal(3 * Coefficients.KDmgMin, Formulas.GetBalancedEnemyDamaged(new Fighter(0, 4), new Fighter(3, 0)));
+            Assert.Equal(4 * Coefficients.KDmgMin, Formulas.GetBalancedEnemyDamaged(new Fighter(0, 4), new Fighter(4, 0)));
+            Assert.True(Formulas.GetBalancedEnemyDamaged(new Fighter(0, 4), new Fighter(4, 0)) < Formulas.GetBalancedEnemyDamaged(new Fighter(0, 3), new Fighter(4, 0)));
         }
 
         [Fact]

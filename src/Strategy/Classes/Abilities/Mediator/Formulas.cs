@@ -13,11 +13,11 @@ namespace Assets.Scripts.Strategy.Classes.Abilities.Mediator
             var difference = actDmg - redDmg;
             if (difference <= 0)
             {
-                result = actDmg;
+                result = actDmg * Coefficients.KDmgMin;
             }
             else
             {
-                result = difference * Coefficients.KDmgMin;
+                result = difference;
             }
 
             return result;
