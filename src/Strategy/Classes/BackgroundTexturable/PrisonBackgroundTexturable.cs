@@ -43,7 +43,7 @@ namespace Assets.Scripts.Strategy.Classes.BackgroundTexturable
                         _componentCustom.renderer.material.mainTexture = Resources.Load(texture) as Texture;                        
                     }
                 }
-                else
+                else if (_componentCustom != null)
                 {
                     var tempcolor = _componentCustom.renderer.material.color;
                     // Only alpha changes, so the tint comes back when a background is set again.
