@@ -39,7 +39,7 @@ namespace Assets.Scripts.Strategy.Classes.Colorable
 
 	        _color = color;
 
-            var newColor = PoolManager.GetSimpleColor(ColorEnum.Blue);
+            var newColor = PoolManager.GetSimpleColor(color);
 	        _baseObject.renderer.material.color = newColor;
 	    }
 
