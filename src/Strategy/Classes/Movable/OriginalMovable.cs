@@ -431,13 +431,13 @@ namespace Assets.Scripts.Strategy.Classes.Movable
 
                         _isDiagonalMovements = false;
                     }
-
-                    // Перемещение к позиции сцены
-                    float step = _puzzleGameObject.Speed * 100 * Time.deltaTime;
-
-                    // Обновление позиции
-                    _puzzleTransform.position = Vector3.MoveTowards(_puzzleTransform.position, _targetPosition, step);
                 }
+
+                // Перемещение к позиции сцены
+                float step = _puzzleGameObject.Speed * 100 * Time.deltaTime;
+
+                // Обновление позиции
+                _puzzleTransform.position = Vector3.MoveTowards(_puzzleTransform.position, _targetPosition, step);
 
                 // Проверка на положение (и отключения флага для дельнейших перемещений)
                 if (CheckPositioning(_targetPosition.x, _targetPosition.y))
@@ -477,6 +477,11 @@ namespace Assets.Scripts.Strategy.Classes.Movable
                 Point nextOwnTrackPoint = _puzzleGameObject.OwnTrackList[_ownTrackCounter];
                 _endPositionX = nextOwnTrackPoint.X;
                 _endPositionY = nextOwnTrackPoint.Y;
+                _targetPosition = new Vector3((_endPositionX + _puzzleGameObject.StartOffset.X) * ratioPositioningX +
+                                              deltaPositioningX,
+                                              (_endPositionY + _puzzleGameObject.StartOffset.Y) * ratioPositioningY +
+                                              deltaPositioningY,
+                                              _puzzleGameObject.FixedZPosition);
 
                 // Проверка на одагональность
                 CheckDiagonalCharacter(_endPositionX, _endPositionY);
@@ -518,6 +523,11 @@ namespace Assets.Scripts.Strategy.Classes.Movable
                 FloatPoint nextOwnTrackPoint = _puzzleGameObject.OwnTrackListFloat[_ownTrackCounter];
                 _endPositionXFloat = nextOwnTrackPoint.X;
                 _endPositionYFloat = nextOwnTrackPoint.Y;
+                _targetPosition = new Vector3((_endPositionXFloat + _puzzleGameObject.StartOffset.X) * ratioPositioningX +
+                                              deltaPositioningX,
+                                              (_endPositionYFloat + _puzzleGameObject.StartOffset.Y) * ratioPositioningY +
+                                              deltaPositioningY,
+                                              _puzzleGameObject.FixedZPosition);
 
                 // Проверка на одагональность
                 CheckDiagonalCharacter(_endPositionXFloat, _endPositionYFloat);
@@ -647,6 +657,8 @@ namespace Assets.Scripts.Strategy.Classes.Movable
 
             _isAtMoving = false;
 
+            _ownTrackCounter = 0;
+
             // Сигнал о достижении конечной позиции
             _puzzleGameObject.OnChanged(EventMessages.EventMoveToPositionEnd, null);
         }
@@ -694,6 +706,9 @@ namespace Assets.Scripts.Strategy.Classes.Movable
                                               (_endPositionYFloat + _puzzleGameObject.StartOffset.Y) * ratioPositioningY +
                                               deltaPositioningY,
                                               _puzzleGameObject.FixedZPosition);
+
+            // Проверка на диагоналище
+            CheckDiagonalCharacter(_endPositionXFloat, _endPositionYFloat);
 
             // Размер объекта
             _puzzleTransform.localScale = _puzzleGameObject.DefaultScaleState;
