@@ -235,9 +235,6 @@ namespace Assets.Scripts.Strategy.Classes.Movable
                         _playerObject.Speed = Mathf.Sqrt(2)*_playerObject.Speed;
                         _isDiagonalMovements = false;
                     }
-                    var realSpeed = _playerObject.Speed*100*Time.deltaTime;
-                    var from = new Vector3(_endPositionXFloat, _endPositionYFloat, _playerObject.FixedZPosition);
-                    _playerObject.transform.position = Vector3.MoveTowards(_playerObject.transform.position, from, realSpeed);
                 }
                 else
                 {
@@ -246,6 +243,9 @@ namespace Assets.Scripts.Strategy.Classes.Movable
                         _isDiagonalMovements = false;
                     }
                 }
+                var realSpeed = _playerObject.Speed*100*Time.deltaTime;
+                var from = new Vector3(_endPositionXFloat, _endPositionYFloat, _playerObject.FixedZPosition);
+                _playerObject.transform.position = Vector3.MoveTowards(_playerObject.transform.position, from, realSpeed);
                 if (CheckPositioning(_endPositionXFloat, _endPositionYFloat))
                 {
                     _playerObject.CoordinatesFloat = new FloatPoint(_endPositionXFloat, _endPositionYFloat);
@@ -354,6 +354,7 @@ namespace Assets.Scripts.Strategy.Classes.Movable
             _isDiagonalMovements = false;
             _playerObject.Speed = _defaultSpeed;
             IsAtMoving = false;
+            _ownTrackCounter = 0;
             _playerObject.OnChanged(EventMessages.EventMoveToPositionEnd);
         }
 
