@@ -57,6 +57,10 @@ namespace Assets.Scripts.Game.GameplayWorkers.WorkerRangerPlayerRole.WorkerRange
             {
                 _listOfDiggingsAreNeighboursForTrackedObjectsOutOfParticleZone = _totalListOfDiggingsAreNeighboursForTrackedObjects.FindAll(o => !candidatesToDestructionByPowerUp.Contains(o));
             }
+            else
+            {
+                _listOfDiggingsAreNeighboursForTrackedObjectsOutOfParticleZone = new List<Point>(_totalListOfDiggingsAreNeighboursForTrackedObjects);
+            }
         }
         
         public override void MeetSpecificPoint(string message, Point point)

@@ -69,6 +69,10 @@ namespace Assets.Scripts.Game.GameplayWorkers.WorkerWarriorPlayerRole.WorkerWarr
 			{
 				this._listOfDiggingsAreNeighboursForTrackedObjectsOutOfParticleZone = _totalListOfDiggingsAreNeighboursForTrackedObjects.FindAll (o => !_candidatesToDestructionByPowerUp.Contains (o));
 			}
+			else
+			{
+				this._listOfDiggingsAreNeighboursForTrackedObjectsOutOfParticleZone = new List<Point> (_totalListOfDiggingsAreNeighboursForTrackedObjects);
+			}
 
 		}
 		private List<Point> GetCandidatesToDestructionByPowerUp (Point keyPoint)
