@@ -17,7 +17,7 @@ namespace Assets.Scripts.Game.Kernel
 
         protected void Awake()
         {
-            if (_instance == this)
+            if (_instance != null && _instance != this)
             {
                 DestroyImmediate(gameObject);
             }
