@@ -32,7 +32,7 @@ namespace Assets.Scripts.GUI.Popups
         {
             base.PreInitAndSubscribe();
             _purchaseStorage = PurchaseStorage.Instance;
-            if (UserProfileManager.Instance.Energy.TotalValue == 5)
+            if (UserProfileManager.Instance.Energy.TotalValue == UserProfileManager.MaxEnergy)
             {
                 _LblText.text = "------";
                 _BtnRefill.isEnabled = false;
@@ -44,7 +44,7 @@ namespace Assets.Scripts.GUI.Popups
         {
             int energy = UserProfileManager.Instance.Energy.TotalValue;
             _LblCountEnergy.text = energy.ToString(CultureInfo.InvariantCulture);
-            if (energy == 5)
+            if (energy == UserProfileManager.MaxEnergy)
             {
                 _LblText.text = "------";
                 _BtnRefill.isEnabled = false;
@@ -85,7 +85,7 @@ namespace Assets.Scripts.GUI.Popups
 
         private void Update()
         {
-            if (UserProfileManager.Instance.Energy.TotalValue == 5)
+            if (UserProfileManager.Instance.Energy.TotalValue == UserProfileManager.MaxEnergy)
             {
                 return;
             }

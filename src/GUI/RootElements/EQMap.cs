@@ -37,7 +37,7 @@ namespace Assets.Scripts.GUI.RootElements
             _LblEnergy.text =
                 UserProfileManager.Instance.Energy.TotalValue.ToString(CultureInfo.InvariantCulture);
 
-            if (UserProfileManager.Instance.Energy.TotalValue == 5)
+            if (UserProfileManager.Instance.Energy.TotalValue == UserProfileManager.MaxEnergy)
             {
                 NGUITools.SetActive(_LblEnergyTimer.gameObject, false);
             }
