@@ -1,6 +1,7 @@
 namespace Assets.Scripts.GUI.Map
 {
     using System;
+    using Assets.Scripts.Levels.Progress;
     using UnityEngine;
 
     public struct LevelNumber : IComparable, IComparable<LevelNumber>
@@ -11,7 +12,7 @@ namespace Assets.Scripts.GUI.Map
         {
             get
             {
-                return new LevelNumber(Mathf.Min(this.LevelIndex + 1, 79));
+                return new LevelNumber(Mathf.Min(this.LevelIndex + 1, LevelsProgressStorage.MaxLevel.LevelIndex));
             }
         }
 
