@@ -157,8 +157,8 @@ namespace Assets.Scripts.Server.Levels
         {
             // BitConverter turns the 20 hash bytes into dash-separated pairs such as 3F-A0, and
             // removing the dashes leaves 40 uppercase hex characters.
-            var md5 = new SHA1CryptoServiceProvider();
-            var hash = md5.ComputeHash(levelBytes);
+            var sha1 = new SHA1CryptoServiceProvider();
+            var hash = sha1.ComputeHash(levelBytes);
             var hashSum = BitConverter.ToString(hash).Replace("-", string.Empty);
             return hashSum;
         }
@@ -270,7 +270,7 @@ namespace Assets.Scripts.Server.Levels
 
         private void LevelReques_Completed(object sender, LevelRequestResult e)
         {
-            UpdateLevel(e.LevelNumber, e.LevelContent);
+            UpdateLevel(e.LevelIndex, e.LevelContent);
             DownloadNext();
         }
 

@@ -22,13 +22,13 @@ namespace Assets.Scripts.Server.Requests
         public override void RunAsync()
         {
             var data = new JSONObject();
-            data.AddField("level", _updateInfo.LevelNumber);
+            data.AddField("level", _updateInfo.LevelIndex);
             RunAsync(data);
         }
 
         protected override void OnXSFDataReady(JSONObject xsfData)
         {
-            OnCompleted(new LevelRequestResult(_updateInfo.LevelNumber, xsfData["content"].str));
+            OnCompleted(new LevelRequestResult(_updateInfo.LevelIndex, xsfData["content"].str));
         }
 
         protected void OnCompleted(LevelRequestResult e)

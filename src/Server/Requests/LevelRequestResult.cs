@@ -7,13 +7,13 @@ namespace Assets.Scripts.Server.Requests
 {
     public class LevelRequestResult : EventArgs
     {
-        public LevelRequestResult(int levelNumber, string levelContent)
+        public LevelRequestResult(int levelIndex, string levelContent)
         {
-            LevelNumber = levelNumber;
+            LevelIndex = levelIndex;
             LevelContent = levelContent;
         }
 
-        public int LevelNumber { get; private set; }
+        public int LevelIndex { get; private set; }
         public string LevelContent { get; private set; }
     }
 }

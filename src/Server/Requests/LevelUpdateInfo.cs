@@ -6,11 +6,11 @@ namespace Assets.Scripts.Server.Requests
 {
     public class LevelUpdateInfo
     {
-        public LevelUpdateInfo(int levelNumber)
+        public LevelUpdateInfo(int levelIndex)
         {
-            LevelNumber = levelNumber;
+            LevelIndex = levelIndex;
         }
 
-        public int LevelNumber { get; private set; }
+        public int LevelIndex { get; private set; }
     }
 }
