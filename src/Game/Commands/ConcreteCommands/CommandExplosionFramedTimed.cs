@@ -99,11 +99,7 @@ namespace Assets.Scripts.Game.Commands.ConcreteCommands
 
         private IEnumerator ExplodeAndStartTimer()
         {
-            var explosions = RemoveNewFormedObjects(_pointsBuffer, _WorkersManager, _explosionContext.IsSmartDigging);
-            while (explosions.MoveNext())
-            {
-                yield return explosions.Current;
-            }
+            yield return _CellSuperVisor.StartCoroutine(RemoveNewFormedObjects(_pointsBuffer, _WorkersManager, _explosionContext.IsSmartDigging));
             _Timer.Start();
         }
 
