@@ -105,30 +105,13 @@ namespace Assets.Scripts.Shared.DebugTools
 
         private void ResetDurationTime_int(string tag)
         {
-            if (string.IsNullOrEmpty(_workingDir))
-            {
-                return;
-            }
-
             String usedTag = tag.ToLower();
             DateTime currentDateTime = DateTime.Now;
 
             bool isContainingKey = KnownStamps.ContainsKey(usedTag);
             if (!isContainingKey)
             {
-                try
-                {
-                    StartMonitoring(tag, currentDateTime, false);
-                }
-                catch (Exception e)
-                {
-                    if (!_ioTroubles)
-                    {
-                        Debug.LogError(string.Format("TimeStampLogger: error writing to file\r\n{0}", e));
-                    }
-
-                    _ioTroubles = true;
-                }
+                SaveToFile(tag, string.Empty, true, false);
             }
             else
             {
