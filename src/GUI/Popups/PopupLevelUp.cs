@@ -232,12 +232,7 @@ namespace Assets.Scripts.GUI.Popups
 
 			for (float i = 0f; i <= PopupLevelUpOptions.NewHeroExp; i += delta)
 			{
-				_LblHeroExpCurrent.text = newLevelTopExpMargin != 0
-					? string.Format(
-						"{0}/{1}",
-						Convert.ToInt32(i).ToCommaString(),
-						newLevelTopExpMargin.ToCommaString())
-					: string.Format("{0}", Convert.ToInt32(i).ToCommaString());
+				ShowHeroExp(Convert.ToInt32(i), newLevelTopExpMargin);
 
 				// Float division, so the bar shows the share of the next-level requirement.
 				if (newLevelTopExpMargin != 0)
@@ -251,19 +246,26 @@ namespace Assets.Scripts.GUI.Popups
 			}
 
 			// Float stepping may stop short of NewHeroExp, so the exact final value is written
-			// here. A zero requirement shows the experience without a total.
-			if (newLevelTopExpMargin != 0)
+			// here.
+			ShowHeroExp(PopupLevelUpOptions.NewHeroExp, newLevelTopExpMargin);
+		}
+
+		/// <summary>
+		/// The experience over the next level's requirement; a zero requirement shows the
+		/// experience without a total.
+		/// </summary>
+		private void ShowHeroExp(int exp, int topExpMargin)
+		{
+			if (topExpMargin != 0)
 			{
 				_LblHeroExpCurrent.text = string.Format(
 					"{0}/{1}",
-					PopupLevelUpOptions.NewHeroExp.ToCommaString(),
-					newLevelTopExpMargin.ToCommaString());
+					exp.ToCommaString(),
+					topExpMargin.ToCommaString());
 			}
 			else
 			{
-				_LblHeroExpCurrent.text = string.Format(
-					"{0}",
-					PopupLevelUpOptions.NewHeroExp.ToCommaString());
+				_LblHeroExpCurrent.text = exp.ToCommaString();
 			}
 		}
 
@@ -304,21 +306,7 @@ namespace Assets.Scripts.GUI.Popups
 
 			_LblHeroLevel.text = PopupLevelUpOptions.NewHeroLevel.ToString(CultureInfo.InvariantCulture);
 
-			int newLevelTopExpMargin = _gameBalanceDataService.GetExpCountToNextLevel(PopupLevelUpOptions.NewHeroLevel);
-
-			if (newLevelTopExpMargin != 0)
-			{
-				_LblHeroExpCurrent.text = string.Format(
-					"{0}/{1}",
-					PopupLevelUpOptions.NewHeroExp.ToCommaString(),
-					newLevelTopExpMargin.ToCommaString());
-			}
-			else
-			{
-				_LblHeroExpCurrent.text = string.Format(
-					"{0}",
-					PopupLevelUpOptions.NewHeroExp.ToCommaString());
-			}
+			ShowHeroExp(PopupLevelUpOptions.NewHeroExp, _gameBalanceDataService.GetExpCountToNextLevel(PopupLevelUpOptions.NewHeroLevel));
 		}
 
 		#endregion
