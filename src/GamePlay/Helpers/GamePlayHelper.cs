@@ -629,7 +629,7 @@ namespace Assets.Scripts.GamePlay.Helpers
 
         public IEnumerator WaitWhileMovement(Action action)
         {
-            bool flagAtMoving = IsActiveMovement();
+            bool flagAtMoving = true; // look at least once: the movement may have ended already
 
             while (flagAtMoving) 
             {
@@ -644,7 +644,7 @@ namespace Assets.Scripts.GamePlay.Helpers
 
         public IEnumerator WaitWhileFallDown(Action action)
         {
-            bool flagFallDown = IsActiveFallDown();
+            bool flagFallDown = true; // look at least once: the fall-down may have ended already
 
             while (flagFallDown) 
             {
@@ -673,7 +673,7 @@ namespace Assets.Scripts.GamePlay.Helpers
         
         public IEnumerator WaitWhileMovementByObjectsStorage(Action action)
         {
-            bool flagAtMoving = IsActiveMovementByObjectsStorage();
+            bool flagAtMoving = true; // look at least once: the movement may have ended already
 
             while (flagAtMoving) 
             {

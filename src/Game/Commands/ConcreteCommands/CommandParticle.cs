@@ -211,7 +211,7 @@ namespace Assets.Scripts.Game.Commands.ConcreteCommands
         /// <param name="movable">Movable strategy</param>
         IEnumerator WaitWhileMovement(Action action, IMovable movable)
         {
-            var flagIsAtMoving = movable.IsAtMoving;
+            var flagIsAtMoving = true; // look at least once: the movement may have ended already
 
             while (flagIsAtMoving)
             {
