@@ -1306,16 +1306,16 @@ namespace Assets.Scripts.GamePlay.Helpers
                 return;
             }
 
+            endPointOfRay = Point.OutOfGrid(_gridDimension);
             foreach (Point point in rawRayPoints)
             {
                 if (pointsBuffer.Contains(point)) { continue; }
                 if (validationFunction(point))
                 {
                     pointsBuffer.Add(point);
+                    endPointOfRay = point;
                 }
             }
-
-            endPointOfRay = pointsBuffer[pointsBuffer.Count - 1];
         }
         	
         public void AddOneDirectionRayPointsToBuffer(List<Point> pointsBuffer, 
@@ -1336,16 +1336,16 @@ namespace Assets.Scripts.GamePlay.Helpers
                 return;
             }
 
+            endPointOfRay = Point.OutOfGrid(_gridDimension);
             foreach (Point point in rawRayPoints)
             {
                 if (pointsBuffer.Contains(point)) { continue; }
                 if (validationFunction(point))
                 {
                     pointsBuffer.Add(point);
+                    endPointOfRay = point;
                 }
             }
-
-            endPointOfRay = pointsBuffer[pointsBuffer.Count - 1];
         }
         
         public void AddOneDirectionRayPointsToBuffer(List<Point> pointsBuffer, 
