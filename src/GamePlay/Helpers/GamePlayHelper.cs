@@ -1648,7 +1648,7 @@ namespace Assets.Scripts.GamePlay.Helpers
             {
                 T baseObject = GetGameObjectByPoint(neighbour);
 
-                if (baseObject.ObjectGroup == ObjectGroupEnum.Obstacle)
+                if (baseObject != null && baseObject.ObjectGroup == ObjectGroupEnum.Obstacle)
                     continue;
 
                 Vector3 candidateVector3 = new Vector3(neighbour.X - specificPoint.X, neighbour.Y - specificPoint.Y, 0);
