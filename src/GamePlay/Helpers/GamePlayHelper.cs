@@ -1485,6 +1485,8 @@ namespace Assets.Scripts.GamePlay.Helpers
                     return GetWarriorPowerUpsInTrack(puzzles);
                 case PlayerRoleEnum.MainRoleRanger:
                     return GetRangerPowerUpsInTrack(puzzles);
+                case PlayerRoleEnum.MainRoleMage:
+                    return GetMagePowerUpsInTrack(puzzles);
                 default:
                     throw new UnityException(ErrorMessages.ErrorNoValidPlayerType);
             }
@@ -1496,6 +1498,14 @@ namespace Assets.Scripts.GamePlay.Helpers
             int amountFirecrackerShot = puzzles.FindAll(o => o.ObjectType == ObjectTypeEnum.PowerUpRangerMatch6).Count;
             int amountScatterShot = puzzles.FindAll(o => o.ObjectType == ObjectTypeEnum.PowerUpRangerMatch7).Count;
             return new PowerUpsInTrack(amountExpertShot, amountFirecrackerShot, amountScatterShot);
+        }
+
+        private PowerUpsInTrack GetMagePowerUpsInTrack(List<PuzzleGameObject> puzzles)
+        {
+            int amountMagicStrike = puzzles.FindAll(o => o.ObjectType == ObjectTypeEnum.PowerUpMageMatch5).Count;
+            int amountFireTrail = puzzles.FindAll(o => o.ObjectType == ObjectTypeEnum.PowerUpMageMatch6).Count;
+            int amountVanish = puzzles.FindAll(o => o.ObjectType == ObjectTypeEnum.PowerUpMageMatch7).Count;
+            return new PowerUpsInTrack(amountMagicStrike, amountFireTrail, amountVanish);
         }
 
         private PowerUpsInTrack GetWarriorPowerUpsInTrack(List<PuzzleGameObject> puzzles)
