@@ -115,7 +115,7 @@ namespace Assets.Scripts.AppEngine.Infrascructure.Entity
 
         public void MakeLevelUp()
         {
-            _lvl++;
+            _xp = Math.Max(_xp, GameBalanceManager.Instance.GetExpCountToNextLevel(Level));
         }
 
         public void IncreaseExp(Int32 pointCountExp)
