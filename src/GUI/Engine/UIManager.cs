@@ -262,11 +262,11 @@ namespace Assets.Scripts.GUI.Engine
           CreateDarkAlphaObj(); // == effect "from light to dark"
         }
 
-        // Popups take the explicit parent if one is given, otherwise the current top element.
-        // Non-popup elements leave the element below them active.
+        // Popups take the explicit parent if one is given, otherwise the current top element, if
+        // any. Non-popup elements leave the element below them active.
         if (parent != null && equiElementNewUIElement is PopupBase)
           MakeAddingPopupPostAction(equiElementNewUIElement as PopupBase, parent);
-        else if (equiElementNewUIElement is PopupBase)
+        else if (equiElementNewUIElement is PopupBase && _uiCollection.Any())
           MakeAddingPopupPostAction(equiElementNewUIElement as PopupBase, _uiCollection.Last());
 
         // The type is set before the element is added, so the duplicate check and GetUiElement see
