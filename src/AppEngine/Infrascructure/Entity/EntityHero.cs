@@ -28,7 +28,6 @@ namespace Assets.Scripts.AppEngine.Infrascructure.Entity
         private readonly RepositoryGearHero _gearSet;
         private readonly IManagementMediator _mediator;
         private readonly RepositoryGearPlayer _repositoryGearGearPlayerShared;
-        private Int32 _lvl;
         private String _name;
         private PlayerRoleEnum _role;
 
